@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CheckPermission : MonoBehaviour
+{
+    void Start()
+    {
+        UniAndroidPermission.IsPermitted(AndroidPermission.WRITE_EXTERNAL_STORAGE);
+    }
+}

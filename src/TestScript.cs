@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TestScript : MonoBehaviour
+{
+    public Text t;
+    
+    int count = 0;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Placeholder text shown until the first T press replaces it.
+        t.text = "test %S test";
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.T))
+        {
+            count++;
+            // skill_exp is used as a format string, so its placeholders beyond {0} and {1} would
+            // throw a FormatException.
+            string str = CharSkillDataJson.instance.m_ActiveList[0].skill_exp;
+
+            t.text = string.Format(str, count, 3);
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using BackEnd;
+using LitJson;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Value;
+
+/// <summary>
+/// Owns the regular attendance popup and creates it the first time it is requested.
+/// </summary>
+public class UI_Config_DailyCheck : MonoBehaviour
+{
+	public static UI_Config_DailyCheck instance;
+
+	public GameObject prefab_DailyCheck;
+
+	public GameObject m_UI_DailyCheck;
+
+	private void Awake()
+	{
+		if (instance == null)
+		{
+			instance = this;
+		}
+		else if (instance != null)
+		{
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+
+	private void Start()
+	{
+	}
+
+	/// <summary>
+	/// type 0 is the automatic open, skipped once today's reward is taken; type 1 always shows the
+	/// popup.
+	/// </summary>
+	public void Initialize_Popup_DailyCheck(int type)
+	{
+		if (m_UI_DailyCheck == null)
+		{
+			m_UI_DailyCheck = UnityEngine.Object.Instantiate(prefab_DailyCheck);
+			m_UI_DailyCheck.transform.SetParent(base.transform);
+			m_UI_DailyCheck.transform.localScale = Vector3.one;
+			m_UI_DailyCheck.transform.localPosition = Vector3.zero;
+			m_UI_DailyCheck.GetComponent<UI_DailyCheck>().Initialize_Daily();
+		}
+		// This runs on every open so a finished cycle resets before the cells refresh.
+		m_UI_DailyCheck.GetComponent<UI_DailyCheck>().Check_ChangeDaily();
+		if (type == 0)
+		{
+			BackendReturnObject serverTime = Backend.Utils.GetServerTime();
+			string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
+			DateTime dateTime = DateTime.Parse(value);
+			// It compares only the day of the month, so a claim on the same date of an earlier
+			// month also suppresses the popup. -1 means nothing has been recorded yet.
+			int @int = PlayerPrefs.GetInt("GetDay", -1);
+			if (dateTime.Day == @int)
+			{
+				m_UI_DailyCheck.SetActive(false);
+				return;
+			}
+			m_UI_DailyCheck.SetActive(true);
+			Daily_CheckAble();
+		}
+		else if (type == 1)
+		{
+			m_UI_DailyCheck.SetActive(true);
+			Daily_CheckAble();
+		}
+	}
+
+	private void Daily_CheckAble()
+	{
+		// Only the first seven of the twenty cells are checked.
+		for (int i = 0; i < 7; i++)
+		{
+			m_UI_DailyCheck.GetComponent<UI_DailyCheck>().List_Daily[i].GetComponent<DailyData>().Daily_CheckAble();
+		}
+	}
+}

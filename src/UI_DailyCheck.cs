@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using BackEnd;
+using DG.Tweening;
+using LitJson;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Value;
+
+/// <summary>
+/// Regular attendance board: twenty daily cells and the attendance level they raise.
+/// </summary>
+public class UI_DailyCheck : MonoBehaviour
+{
+	public static UI_DailyCheck instance;
+
+	public Text daily_vip;
+
+	[Header("Daily List")]
+	public GameObject prefab_Daily;
+
+	public Transform daily_panel;
+
+	public List<GameObject> List_Daily;
+
+	public Sprite[] daily_icons;
+
+	public GameObject daily_effect;
+
+	private void Awake()
+	{
+		if (instance == null)
+		{
+			instance = this;
+		}
+		else if (instance != null)
+		{
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+
+	private void Start()
+	{
+	}
+
+	public void Initialize_Daily()
+	{
+		List_Daily = new List<GameObject>();
+		// This needs at least twenty entries in List_DailyItem, or the indexer throws.
+		for (int i = 0; i < 20; i++)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(prefab_Daily);
+			gameObject.transform.SetParent(daily_panel);
+			gameObject.transform.localScale = Vector3.one;
+			gameObject.SetActive(true);
+			gameObject.GetComponent<DailyData>().daily = DailyDataJson.instance.List_DailyItem[i];
+			gameObject.GetComponent<DailyData>().today.text = "D-" + (i + 1);
+			gameObject.GetComponent<DailyData>().DailyCheck_Initialize();
+			List_Daily.Add(gameObject);
+		}
+		daily_vip.text = "출석레벨 " + UserDataJson.instance.userData.user_vip;
+	}
+
+	/// <summary>
+	/// When all twenty cells are claimed and a new server day has begun since the last one, it
+	/// raises the level and clears every cell.
+	/// </summary>
+	public void Check_ChangeDaily()
+	{
+		int num = 0;
+		bool flag = false;
+		for (int i = 0; i < List_Daily.Count; i++)
+		{
+			if (List_Daily[i].GetComponent<DailyData>().daily.daily_get == 1)
+			{
+				num++;
+			}
+		}
+		if (num == 20)
+		{
+			BackendReturnObject serverTime = Backend.Utils.GetServerTime();
+			string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
+			DateTime dateTime = DateTime.Parse(value);
+			// Entry 19 is the last day of the cycle, and its claim time decides when the reset is
+			// allowed.
+			DateTime dateTime2 = DateTime.Parse(DailyDataJson.instance.List_DailyItem[19].daily_time);
+			if (dateTime.Day > dateTime2.Day)
+			{
+				flag = true;
+			}
+			else if (dateTime.Month > dateTime2.Month)
+			{
+				flag = true;
+			}
+			else if (dateTime.Year > dateTime2.Year)
+			{
+				flag = true;
+			}
+			else
+			{
+				flag = false;
+			}
+			if (flag)
+			{
+				// The level is saved before the cells are cleared, so the reset cannot repeat for
+				// the same cycle.
+				UserDataJson.instance.userData.user_vip++;
+				UserDataJson.instance.SaveUserJson();
+				daily_vip.text = "출석레벨 " + UserDataJson.instance.userData.user_vip;
+				for (int j = 0; j < DailyDataJson.instance.List_DailyItem.Count; j++)
+				{
+					// This loop goes over the data list count but indexes List_Daily, so both must
+					// hold twenty items.
+					DailyDataJson.instance.List_DailyItem[j].daily_time = string.Empty;
+					DailyDataJson.instance.List_DailyItem[j].daily_get = 0;
+					List_Daily[j].GetComponent<DailyData>().daily = DailyDataJson.instance.List_DailyItem[j];
+					List_Daily[j].GetComponent<DailyData>().DailyCheck_Initialize();
+				}
+			}
+		}
+	}
+
+	public void Close_Daily()
+	{
+		MainSoundManager.instance._UI_Btn_Sound();
+		UI_Config_DailyCheck.instance.m_UI_DailyCheck.SetActive(false);
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>Starts the game at build index 0 and reads the host's commands from standard input.</summary>
+public static class Program
+{
+    public static void Main()
+    {
+        Directory.CreateDirectory(Engine.DataFolder);
+        Engine.Output = new StreamWriter(Path.Combine(Engine.DataFolder, "log.txt"), true) { AutoFlush = true };
+        Scenes.Start();
+        Console.WriteLine("Started; Debug.Log goes to " + Path.Combine(Engine.DataFolder, "log.txt") + ". Commands: " + Commands.Help);
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            var output = Commands.Run(line);
+            if (output.Length > 0)
+            {
+                Console.WriteLine(output.TrimEnd());
+            }
+        }
+    }
+}

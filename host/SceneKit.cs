@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>Helpers for the scene builders: objects named after the fields that hold them.</summary>
+public static class SceneKit
+{
+    public static GameObject Make(string name, Transform parent, params Type[] components)
+    {
+        var go = new GameObject(name, components);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent, false);
+        }
+        return go;
+    }
+
+    public static T Add<T>(string name, Transform parent) where T : Component => Make(name, parent, typeof(T)).GetComponent<T>();
+
+    /// <summary>A template object that Instantiate copies; it never runs by itself.</summary>
+    public static GameObject Prefab(string name, params Type[] components) => Engine.Prefab(new GameObject(name, components));
+
+    /// <summary>Points every empty reference field of a script at a blank object of the field's
+    /// type, made under the script's object (arrays are left to the builder).</summary>
+    public static T Fill<T>(T script, params string[] except) where T : Component
+    {
+        foreach (var f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            if (except.Contains(f.Name) || !(f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) || f.GetValue(script) != null)
+            {
+                continue;
+            }
+            var t = f.FieldType;
+            if (t == typeof(GameObject))
+            {
+                f.SetValue(script, Make(f.Name, script.transform));
+            }
+            else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+            {
+                f.SetValue(script, Make(f.Name, script.transform, t).GetComponent(t));
+            }
+            else if (typeof(UnityEngine.Object).IsAssignableFrom(t) && !t.IsAbstract)
+            {
+                var asset = (UnityEngine.Object)Activator.CreateInstance(t);
+                asset.name = f.Name;
+                f.SetValue(script, asset);
+            }
+        }
+        return script;
+    }
+
+    /// <summary>n blank objects named name_0 … under a parent, each with the given components.</summary>
+    public static GameObject[] Many(string name, int n, Transform parent, params Type[] components) =>
+        Enumerable.Range(0, n).Select(i => Make(name + "_" + i, parent, components)).ToArray();
+
+    public static T[] Assets<T>(string name, int n) where T : UnityEngine.Object, new() =>
+        Enumerable.Range(0, n).Select(i => new T { name = name + "_" + i }).ToArray();
+}

@@ -1,0 +1,150 @@
+// Stand-in for Unity's UI components (UnityEngine.UI) and UnityEvent: they keep their values; a
+// Button's onClick listeners run when the host presses it.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public abstract class UnityEventBase
+    {
+        internal readonly List<Delegate> calls = new List<Delegate>();
+
+        public void RemoveAllListeners() => calls.Clear();
+
+        /// <summary>A copy for a clone: listeners on objects of the cloned hierarchy point at their
+        /// copies, as Unity remaps the listeners set in a prefab.</summary>
+        internal UnityEventBase CloneWith(Func<object, object> remap)
+        {
+            var copy = (UnityEventBase)Activator.CreateInstance(GetType());
+            foreach (var d in calls)
+            {
+                var target = d.Target == null ? null : remap(d.Target);
+                copy.calls.Add(ReferenceEquals(target, d.Target) ? d : Delegate.CreateDelegate(d.GetType(), target, d.Method));
+            }
+            return copy;
+        }
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.Remove(call);
+
+        public void Invoke()
+        {
+            foreach (UnityAction l in calls.ToArray())
+            {
+                l();
+            }
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) => calls.Add(call);
+
+        public void Invoke(T0 arg)
+        {
+            foreach (UnityAction<T0> l in calls.ToArray())
+            {
+                l(arg);
+            }
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    using UnityEngine.Events;
+
+    public class Graphic : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public Material material { get; set; }
+        public bool raycastTarget { get; set; } = true;
+    }
+
+    public class Image : Graphic
+    {
+        public enum Type
+        {
+            Simple,
+            Sliced,
+            Tiled,
+            Filled
+        }
+
+        public Sprite sprite { get; set; }
+        public float fillAmount { get; set; } = 1f;
+        public Type type { get; set; }
+    }
+
+    public enum TextAnchor
+    {
+        UpperLeft,
+        MiddleCenter
+    }
+
+    public class Text : Graphic
+    {
+        public string text { get; set; } = "";
+        public int fontSize { get; set; } = 14;
+        public TextAnchor alignment { get; set; }
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable { get; set; } = true;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        bool on;
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+
+        public bool isOn
+        {
+            get => on;
+            set
+            {
+                if (on != value)
+                {
+                    on = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public string text { get; set; } = "";
+    }
+
+    public class Shadow : Behaviour
+    {
+        public Color effectColor { get; set; } = Color.black;
+        public Vector2 effectDistance { get; set; } = new Vector2(1, -1);
+    }
+
+    public class Outline : Shadow
+    {
+    }
+}

@@ -6,9 +6,11 @@ using UnityEngine;
 /// <summary>Helpers for the scene builders: objects named after the fields that hold them.</summary>
 public static class SceneKit
 {
+    /// <summary>An object of the scene's art, named after the field that holds it; it carries the
+    /// given components and any rendering or UI component a script asks it for.</summary>
     public static GameObject Make(string name, Transform parent, params Type[] components)
     {
-        var go = new GameObject(name, components);
+        var go = Engine.Blank(new GameObject(name, components));
         if (parent != null)
         {
             go.transform.SetParent(parent, false);
@@ -19,7 +21,7 @@ public static class SceneKit
     public static T Add<T>(string name, Transform parent) where T : Component => Make(name, parent, typeof(T)).GetComponent<T>();
 
     /// <summary>A template object that Instantiate copies; it never runs by itself.</summary>
-    public static GameObject Prefab(string name, params Type[] components) => Engine.Prefab(new GameObject(name, components));
+    public static GameObject Prefab(string name, params Type[] components) => Engine.Prefab(Make(name, null, components));
 
     /// <summary>Points every empty reference field of a script at a blank object of the field's
     /// type, made under the script's object (arrays are left to the builder).</summary>
@@ -56,4 +58,21 @@ public static class SceneKit
 
     public static T[] Assets<T>(string name, int n) where T : UnityEngine.Object, new() =>
         Enumerable.Range(0, n).Select(i => new T { name = name + "_" + i }).ToArray();
+
+    /// <summary>n blank objects under a parent, each with script T, returned as the scripts.</summary>
+    public static T[] Parts<T>(string name, int n, Transform parent) where T : Component =>
+        Many(name, n, parent, typeof(T)).Select(g => g.GetComponent<T>()).ToArray();
+
+    /// <summary>Gives an object's Animator a controller of these clips; the first is the default state,
+    /// a trigger or bool of a clip's name plays it, and a clip's events call the object's scripts.</summary>
+    public static Animator Animate(GameObject go, params AnimationClip[] clips)
+    {
+        var animator = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
+        animator.runtimeAnimatorController = new RuntimeAnimatorController(go.name, clips);
+        return animator;
+    }
+
+    /// <summary>A clip that calls a script method (an animation event) once, at its end.</summary>
+    public static AnimationClip ClipThen(string name, float length, string function) =>
+        new AnimationClip(name, length, false, (length, function));
 }

@@ -13,6 +13,11 @@ public static partial class Scenes
         Add<GPGSManager>("GPGSManager", null);
         Add<StageDataJson>("StageDataJson", null);
         Add<TipTextJson>("TipTextJson", null);
+        Make("JsonData", null, typeof(JsonManager), typeof(UserDataJson), typeof(DogDataJson), typeof(TreasureDataJson),
+            typeof(CharSkillDataJson), typeof(CostumeDataJson), typeof(QuestDataJson), typeof(RepeatQuestDataJson),
+            typeof(ShopDataJson), typeof(StoryDataJson), typeof(PostDataJson), typeof(UserPostDataJson), typeof(DailyDataJson),
+            typeof(SpecialDailyDataJson), typeof(GuideTextJson), typeof(TutorialDataJson), typeof(AdsTimeJson), typeof(GameTestData),
+            typeof(CloudDataJson));
     }
 
     /// <summary>Build index 0: logo, intro, network and version checks, agreement, login, Continue.</summary>

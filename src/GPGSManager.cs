@@ -1,9 +1,12 @@
 using BackEnd;
 using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine;
 
 /*  GPGS Manager
  *  구글 플레이 게임즈로 로그인한 뒤, 그 계정으로 뒤끝 서버에 로그인합니다.
+ *  클라우드 불러오기(AutoLoadData)도 여기서 합니다 (저장은 CloudDataJson.SaveToCloud).
  *  타이틀 씬에서 만들어져 씬이 바뀌어도 유지됩니다.
  */
 
@@ -70,5 +73,50 @@ public class GPGSManager : MonoBehaviour
 
         gpgs_nickname = "";
         gpgs_id = "";
+    }
+
+    /// <summary>
+    /// Reads the saved game CloudDataJson.SaveName back into every table and saves their files; then
+    /// UI_Popup_Cloud_Load.Cloud_Load_Complete runs on the next frame. With no save (or an empty one)
+    /// or a failed request, UI_Popup_Cloud_Load.Failed_CloudLoad runs instead.
+    /// </summary>
+    public void AutoLoadData()
+    {
+        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(CloudDataJson.SaveName, DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime, OnSavedGameOpened);
+    }
+
+    void OnSavedGameOpened(SavedGameRequestStatus status, ISavedGameMetadata game)
+    {
+        if (status != SavedGameRequestStatus.Success)
+        {
+            Debug.Log("Cloud Load Open Failed : " + status);
+            UI_Popup_Cloud_Load.instance.Failed_CloudLoad();
+            return;
+        }
+
+        PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(game, OnSavedGameDataRead);
+    }
+
+    void OnSavedGameDataRead(SavedGameRequestStatus status, byte[] data)
+    {
+        SaveCloudData cloud = null;
+        if (status == SavedGameRequestStatus.Success)
+        {
+            cloud = CloudDataJson.FromBytes(data);
+        }
+
+        if (cloud == null)
+        {
+            // 저장된 데이터가 없습니다
+            Debug.Log("Cloud Load Failed : " + status);
+            UI_Popup_Cloud_Load.instance.Failed_CloudLoad();
+            return;
+        }
+
+        // 테이블에 넣고 파일로 저장합니다 (다시 시작하면 이 파일들을 읽습니다)
+        CloudDataJson.instance.Load_Cloud_Data(cloud);
+        Debug.Log("Cloud Load : " + CloudDataJson.SaveName);
+        UI_Popup_Cloud_Load.instance.Cloud_Load_Complete();
     }
 }

@@ -12,6 +12,15 @@ public class UI_RepeatQueset : MonoBehaviour
 {
     public static UI_RepeatQueset instance;
 
+    // 반복 퀘스트 표의 줄 번호 (4, 5 레벨업은 DefineData.RepeatQuestRequest, 6, 7 탭 스킬)
+    public enum Repeat_Request_Type
+    {
+        Kill_Monster = 0,
+        Kill_Monster_Success = 1,
+        Stage_Clear = 2,
+        Stage_Clear_Success = 3,
+    }
+
     public GameObject m_UI_Repaet_Quest;
     public Image m_Icon_Repeat_Quest_Arrow;
     bool isOpen = false;

@@ -48,7 +48,7 @@ namespace BackEnd
         {
             this.statusCode = statusCode;
             this.message = message ?? "";
-            returnValue = value == null ? "" : value.ToJson();
+            returnValue = value == null ? "" : BackendServer.ToText(value);
             this.inDate = inDate ?? "";
         }
 

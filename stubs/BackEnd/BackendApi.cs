@@ -1,6 +1,7 @@
 // Stand-in of the BackEnd server SDK for running the game here: the call groups reached as
-// Backend.Utils, Backend.Android, Backend.BMember, Backend.GameInfo and Backend.Chart. Each call
-// reads or changes BackendServer; the callback forms run the call and invoke the callback at once.
+// Backend.Utils, Backend.Android, Backend.BMember, Backend.GameInfo and Backend.Chart (Social and
+// Coupon are in BackendSocial.cs). Each call reads or changes BackendServer; the callback forms
+// run the call and invoke the callback at once.
 using System;
 using System.Globalization;
 using LitJson;
@@ -196,6 +197,50 @@ namespace BackEnd
 
         public void InsertLog(string logName, Param param, Action<BackendReturnObject> callback)
             => callback?.Invoke(InsertLog(logName, param));
+
+        /// <summary>
+        /// Stores the typed columns as a new row of the table, owned by the logged-in account; the
+        /// row gets "inDate", "owner_inDate" and "updatedAt" as {"S":..}. Answers {"inDate":..}.
+        /// </summary>
+        public BackendReturnObject Insert(string table, Param param) => AsUser(account =>
+        {
+            if (string.IsNullOrEmpty(table))
+            {
+                return Fail("400", "BadParameterException: table is empty");
+            }
+            JsonData row = param == null ? NewObject() : Copy(param.Values);
+            string inDate = NewInDate();
+            row["inDate"] = Obj("S", inDate);
+            row["owner_inDate"] = Obj("S", Str(account, "inDate"));
+            row["updatedAt"] = Obj("S", inDate);
+            ArrayOf(Root["tables"], table).Add(row);
+            Save();
+            return Ok("200", Obj("inDate", inDate), inDate);
+        });
+
+        public void Insert(string table, Param param, Action<BackendReturnObject> callback)
+            => callback?.Invoke(Insert(table, param));
+
+        /// <summary>{"rows":[the logged-in account's rows of the table, newest first]}; empty rows if none.</summary>
+        public BackendReturnObject GetPrivateContents(string table) => AsUser(account =>
+        {
+            JsonData rows = NewArray();
+            if (!string.IsNullOrEmpty(table) && Root["tables"].ContainsKey(table))
+            {
+                JsonData all = Root["tables"][table];
+                for (int i = all.Count - 1; i >= 0; i--)
+                {
+                    if (Str(all[i]["owner_inDate"], "S") == Str(account, "inDate"))
+                    {
+                        rows.Add(Copy(all[i]));
+                    }
+                }
+            }
+            return Ok("200", Obj("rows", rows));
+        });
+
+        public void GetPrivateContents(string table, Action<BackendReturnObject> callback)
+            => callback?.Invoke(GetPrivateContents(table));
     }
 
     public class BackendChart

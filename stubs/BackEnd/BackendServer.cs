@@ -11,8 +11,9 @@ namespace BackEnd
 {
     /// <summary>
     /// Holds what the server knows: the settings (version, adminPosts, coupons, charts), the
-    /// accounts, the logs, the device id and the saved session. Loaded on first use, saved after
-    /// every change. Calls run one at a time under <see cref="Run"/>.
+    /// accounts (with their received admin posts, user posts and used coupons), the game tables
+    /// (table name → rows), the logs, the device id and the saved session. Loaded on first use,
+    /// saved after every change. Calls run one at a time under <see cref="Run"/>.
     /// </summary>
     internal static class BackendServer
     {
@@ -57,6 +58,10 @@ namespace BackEnd
                     root[list] = NewArray();
                 }
             }
+            if (!root.ContainsKey("tables") || root["tables"] == null || !root["tables"].IsObject)
+            {
+                root["tables"] = NewObject();
+            }
             current = Str(root, "session");
         }
 
@@ -78,7 +83,7 @@ namespace BackEnd
         {
             string path = SavePath;
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path + ".tmp", root.ToJson());
+            File.WriteAllText(path + ".tmp", ToText(root));
             File.Move(path + ".tmp", path, true);
         }
 
@@ -139,6 +144,36 @@ namespace BackEnd
             return Str(root, "deviceId");
         }
 
+        /// <summary>The array obj[key], made empty first if missing.</summary>
+        internal static JsonData ArrayOf(JsonData obj, string key)
+        {
+            if (!obj.ContainsKey(key) || obj[key] == null || !obj[key].IsArray)
+            {
+                obj[key] = NewArray();
+            }
+            return obj[key];
+        }
+
+        /// <summary>
+        /// The index of the first item of list that is the string value (key null) or whose key
+        /// holds it, plain or typed {"S":..}; -1 if none.
+        /// </summary>
+        internal static int IndexOf(JsonData list, string value, string key = null)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                JsonData field = key == null ? list[i] : list[i].IsObject && list[i].ContainsKey(key) ? list[i][key] : null;
+                string text = field != null && field.IsObject ? Str(field, "S") : field?.ToString();
+                if (text != null && text == value)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        internal static void RemoveAt(JsonData list, int index) => ((System.Collections.IList)list).RemoveAt(index);
+
         internal static string Hash(string password)
             => Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(password ?? "")));
 
@@ -171,7 +206,18 @@ namespace BackEnd
         }
 
         internal static JsonData Copy(JsonData data)
-            => JsonMapper.ToObject(data.ToJson());
+            => JsonMapper.ToObject(ToText(data));
+
+        /// <summary>
+        /// The JSON text of data as it is now. JsonData.ToJson() keeps the text of its first call and
+        /// misses later changes made inside nested members, so the store never uses it.
+        /// </summary>
+        internal static string ToText(JsonData data)
+        {
+            StringWriter text = new StringWriter(CultureInfo.InvariantCulture);
+            data.ToJson(new JsonWriter(text));
+            return text.ToString();
+        }
 
         internal static BackendReturnObject Ok(string status, JsonData value = null, string inDate = null)
             => new BackendReturnObject(status, "Success", value, inDate);

@@ -69,6 +69,16 @@ namespace Firebase.Analytics
             LogEvent(name, new Parameter(parameterName, parameterValue));
         }
 
+        public static void LogEvent(string name, string parameterName, long parameterValue)
+        {
+            LogEvent(name, new Parameter(parameterName, parameterValue));
+        }
+
+        public static void LogEvent(string name, string parameterName, double parameterValue)
+        {
+            LogEvent(name, new Parameter(parameterName, parameterValue));
+        }
+
         public static void LogEvent(string name, params Parameter[] parameters)
         {
             LoggedEvent logged = new LoggedEvent(name, (Parameter[])(parameters ?? new Parameter[0]).Clone());

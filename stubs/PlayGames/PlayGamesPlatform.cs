@@ -1,10 +1,11 @@
 // Stand-in for Google Play Games Services (GooglePlayGames.PlayGamesPlatform): a plain stand-in
 // for running the game here. The device has one local player, and sign-in always succeeds.
 // Achievement progress and leaderboard scores are kept in playgames.json under
-// Application.persistentDataPath.
+// Application.persistentDataPath; saved games are in SavedGames.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using GooglePlayGames.BasicApi.SavedGame;
 using LitJson;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -21,6 +22,7 @@ namespace GooglePlayGames
         private static PlayGamesPlatform instance;
 
         private readonly LocalUser user;
+        private readonly SavedGameClient savedGame;
         private readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
         private readonly Dictionary<string, long> scores = new Dictionary<string, long>();
         private string loadedFrom;
@@ -56,6 +58,7 @@ namespace GooglePlayGames
         private PlayGamesPlatform()
         {
             user = new LocalUser(this);
+            savedGame = new SavedGameClient(this);
         }
 
         public static bool DebugLogEnabled { get; set; }
@@ -81,6 +84,12 @@ namespace GooglePlayGames
         public ILocalUser localUser
         {
             get { return user; }
+        }
+
+        /// <summary>The player's saved games (files under persistentDataPath/savedgames).</summary>
+        public ISavedGameClient SavedGame
+        {
+            get { return savedGame; }
         }
 
         public void Authenticate(ILocalUser localUser, Action<bool> callback)

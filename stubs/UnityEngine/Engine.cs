@@ -39,6 +39,7 @@ namespace UnityEngine
         static string pendingScene;
         static AsyncOperation pendingAsync;
         internal static string activeScene = "";
+        static readonly List<Action> nextFrame = new List<Action>();
 
         internal sealed class Invocation
         {
@@ -65,6 +66,7 @@ namespace UnityEngine
             objects.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
+            nextFrame.Clear();
             scenes.Clear();
             pending.Clear();
             batchDepth = 0;
@@ -81,6 +83,9 @@ namespace UnityEngine
             DG.Tweening.DOTween.KillAll();
         }
 
+        /// <summary>Runs an action at the start of the next frame: how a stand-in answers later.</summary>
+        public static void NextFrame(Action action) => nextFrame.Add(action);
+
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
 
         public static IReadOnlyList<string> SceneNames => scenes.Select(s => s.name).ToList();
@@ -90,6 +95,18 @@ namespace UnityEngine
         {
             Time.Advance();
             LoadPendingScene();
+            foreach (var action in nextFrame.ToArray())
+            {
+                nextFrame.Remove(action);
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    ReportException(e);
+                }
+            }
             foreach (var b in behaviours.ToArray())
             {
                 if (!b.started && b.isActiveAndEnabled)
@@ -526,6 +543,19 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>Marks an object that stands for a piece of scene art: asked for a rendering, UI,
+        /// sound or animation component it does not have, it gets a blank one, as the art would have
+        /// carried it.</summary>
+        public static GameObject Blank(GameObject go)
+        {
+            go.blank = true;
+            return go;
+        }
+
+        internal static bool IsEnginePart(Type type) => type.Assembly == typeof(Engine).Assembly && !type.IsAbstract
+            && typeof(Component).IsAssignableFrom(type) && !typeof(MonoBehaviour).IsAssignableFrom(type)
+            && !typeof(Transform).IsAssignableFrom(type) && type != typeof(Camera);
+
         // ---- Instantiate ----
 
         internal static Object Clone(Object original, Transform parent)
@@ -577,6 +607,7 @@ namespace UnityEngine
                 tag = original.tag,
                 layer = original.layer,
                 activeSelfValue = original.activeSelfValue,
+                blank = original.blank,
             };
             map[original] = go;
             map[original.transform] = go.transform;

@@ -81,6 +81,7 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         internal bool keepOnLoad;
         internal bool isAsset;
+        internal bool blank;
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -131,9 +132,21 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+        public Component GetComponent(Type type)
+        {
+            var found = components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+            if (found == null && blank && Engine.IsEnginePart(type))
+            {
+                found = AddComponent(type);
+            }
+            return found;
+        }
         public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            var found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+            return found == null && blank ? GetComponent<T>() : found;
+        }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {

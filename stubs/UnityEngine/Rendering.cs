@@ -201,7 +201,8 @@ namespace UnityEngine
             stateTime += Time.deltaTime * speed;
             foreach (var e in state.events)
             {
-                if (e.time >= from && e.time < stateTime || from == 0f && e.time == 0f)
+                bool ends = stateTime >= state.length && e.time <= state.length;
+                if (e.time >= from && (e.time < stateTime || ends) || from == 0f && e.time == 0f)
                 {
                     gameObject.SendMessage(e.functionName);
                 }

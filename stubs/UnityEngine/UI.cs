@@ -66,6 +66,7 @@ namespace UnityEngine.UI
         public Color color { get; set; } = Color.white;
         public Material material { get; set; }
         public bool raycastTarget { get; set; } = true;
+        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Image : Graphic

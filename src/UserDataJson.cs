@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/*  User Data
+ *  플레이어의 재화, 스테이지, 던전 기록, 버프 시간 등(UserData)을 가지고 있습니다.
+ *  처음 실행하면 새 플레이어의 기본값(new UserData())으로 만들어 UserData.json에 저장하고,
+ *  다음부터는 파일에서 불러옵니다. JsonManager 오브젝트에 붙어 씬이 바뀌어도 유지됩니다.
+ */
+
+public class UserDataJson : MonoBehaviour
+{
+    public static UserDataJson instance;
+
+    const string FileName = "UserData.json";
+
+    public UserData userData;
+
+    private void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+        else if (instance != null)
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// Reads UserData.json; a first start saves and uses a new player's defaults.
+    /// </summary>
+    public void CheckJson()
+    {
+        userData = JsonManager.Load(FileName, () => new UserData());
+    }
+
+    public void SaveUserJson()
+    {
+        JsonManager.Save(FileName, userData);
+    }
+}

@@ -12,6 +12,7 @@ public static partial class Scenes
     {
         Engine.AddScene(TitleScene, Title);
         Engine.AddScene("Scene_99_Loading", Loading);
+        Engine.AddScene(MainSceneName, MainScene);
     }
 
     /// <summary>Registers the scenes and loads build index 0.</summary>

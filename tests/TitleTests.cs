@@ -127,6 +127,6 @@ public class TitleTests : GameTest
         Assert.Contains(Find<LoadingTipText>().Tips.text, TipTextJson.instance.List_Tips);
         Assert.NotNull(LoadingManager.instance);
         Run("wait 2");
-        Assert.Contains(Engine.Log, l => l.Contains("Scene 'Scene_01_Main' is not there"));
+        Assert.Equal("Scene_01_Main", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 }

@@ -13,6 +13,8 @@ public static partial class Scenes
         Engine.AddScene(TitleScene, Title);
         Engine.AddScene("Scene_99_Loading", Loading);
         Engine.AddScene(MainSceneName, MainScene);
+        Engine.AddScene("Scene_02_Dungeon", DungeonScene);
+        Engine.AddScene("Scene_90_ServerTest", ServerTestScene);
     }
 
     /// <summary>Registers the scenes and loads build index 0.</summary>

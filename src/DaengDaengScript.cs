@@ -756,7 +756,7 @@ public class DaengDaengScript : MonoBehaviour
                     if (MapDataManager.instance.List_CurBlocks.Count == 0)
                     {
                         //보스 체력 받아오기
-                        StartCoroutine("BossMove");
+                        StartCoroutine("Boss_Move");
                         Debug.Log("BossMove");
                     }
                     // 보스 타일 이동 전 까지 다시 이동 체크
@@ -1100,7 +1100,7 @@ public class DaengDaengScript : MonoBehaviour
 
         /// 맨 앞 타일에 마지막 Dog 이동
         // 마지막 멍이 활성화 (보유) 일 때 마지막 순서(포탈 -> 비글 -> 프렌치) 로 생성
-        if (m_Dogs[2].activeInHierarchy)
+        if (m_Dogs[3].activeInHierarchy)
         {
             // 캐릭터 보통 이동 사운드
             MainSoundManager.instance._Effect_Char_Move_Sound();

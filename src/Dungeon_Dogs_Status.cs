@@ -95,9 +95,7 @@ public class Dungeon_Dogs_Status : MonoBehaviour
              (CostumeDataJson.instance.Costume_04_Schnauzer_List[9].costume_level);
 
         double dungeon_Costume_Daeng2 = 0;
-        // Unlike its neighbours this term adds the calculated value to hp instead of multiplying,
-        // so the full hp enters the total a second time.
-        dungeon_Costume_Daeng2 = hp + Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(CostumeDataJson.instance.Costume_02_Beagle_List[10].costume_level);
+        dungeon_Costume_Daeng2 = hp * Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(CostumeDataJson.instance.Costume_02_Beagle_List[10].costume_level);
 
 
         m_maxHP = hp + dungeon_Treasure_Material_02 + dungeon_skill_FrenchPassive2 + dungeon_skill_DaengPassive2 + dungeon_Costume_Collection2 +

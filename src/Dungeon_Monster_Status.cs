@@ -145,7 +145,7 @@ public class Dungeon_Monster_Status : MonoBehaviour
                 treasure_decrease_hp = standard_hp * ValueCalculation.Calculation_Treasure_Material_09_Decrease_Monster_Hp(TreasureDataJson.instance.treasureList[8].treasure_lv);
 
                 //프랜치버전 레인저 의상을 통한 몬스터 체력 감소 스탯
-                costume_french_ranger_decrease_hp = standard_atk * ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(CostumeDataJson.instance.Costume_03_French_List[10].costume_level);
+                costume_french_ranger_decrease_hp = standard_hp * ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(CostumeDataJson.instance.Costume_03_French_List[10].costume_level);
 
                 //몬스터 체력 계산
                 m_maxHP = standard_hp - treasure_decrease_hp - costume_french_ranger_decrease_hp;
@@ -251,7 +251,7 @@ public class Dungeon_Monster_Status : MonoBehaviour
                 treasure_decrease_hp= standard_hp * ValueCalculation.Calculation_Treasure_Material_09_Decrease_Monster_Hp(TreasureDataJson.instance.treasureList[8].treasure_lv);
 
                 //프랜치버전 레인저 의상을 통한 몬스터 체력 감소 스탯
-                costume_french_ranger_decrease_hp = standard_atk * ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(CostumeDataJson.instance.Costume_03_French_List[10].costume_level);
+                costume_french_ranger_decrease_hp = standard_hp * ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(CostumeDataJson.instance.Costume_03_French_List[10].costume_level);
 
                 //몬스터 체력 계산
                 m_maxHP = standard_hp - treasure_decrease_hp - costume_french_ranger_decrease_hp;

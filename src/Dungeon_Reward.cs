@@ -307,6 +307,7 @@ public class Dungeon_Reward : MonoBehaviour
     IEnumerator Go_ReplayBattle()
     {
 
+        Time.timeScale = 1;
         BuffSystem.instance.SaveTime();
         yield return new WaitForSeconds(0.8f);
 

@@ -122,7 +122,7 @@ public class Dungeon_Skill_01_Meteo : MonoBehaviour
         //다음 턴 시 메테오 폭발 피해
         double Atk = Dungeon_Dogs.instance.dogs[0].GetComponent<Dungeon_Dogs_Status>().m_atk;
         double Attack = 0.0;
-        Attack = Atk + (Atk * Value.ValueCalculation.Calculation_Skill_Daeng_Active_Meteo(CharSkillDataJson.instance.m_ActiveList[0].skill_level));
+        Attack = Atk + (Atk * Value.ValueCalculation.Calculation_Dungeon_Skill_Daeng_Active_Meteo(CharSkillDataJson.instance.m_ActiveList[0].skill_level));
 
         switch(DungeonManager.instance.dungeon_Type)
         {

@@ -68,8 +68,8 @@ public class MonsterStatus : MonoBehaviour
         m_down_atk = m_temp_atk * Value.ValueCalculation.Calculation_Treasure_Material_08_Decrease_Monster_Atk(TreasureDataJson.instance.treasureList[7].treasure_lv);
 
         double m_costumeEffect_atk = 0;
-        // The costume level is read from index 12 of the Costume_04_Schnauzer_List.
-        m_costumeEffect_atk = m_temp_atk * Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(CostumeDataJson.instance.Costume_04_Schnauzer_List[12].costume_level);
+        // The French Xmas costume (index 12 of Costume_03_French_List) lowers monster attack.
+        m_costumeEffect_atk = m_temp_atk * Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(CostumeDataJson.instance.Costume_03_French_List[12].costume_level);
 
         m_atk = m_temp_atk - m_down_atk - m_costumeEffect_atk;
 

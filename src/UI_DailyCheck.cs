@@ -112,7 +112,7 @@ public class UI_DailyCheck : MonoBehaviour
 				{
 					// This loop goes over the data list count but indexes List_Daily, so both must
 					// hold twenty items.
-					DailyDataJson.instance.List_DailyItem[j].daily_time = string.Empty;
+					DailyDataJson.instance.List_DailyItem[j].daily_time = "0";
 					DailyDataJson.instance.List_DailyItem[j].daily_get = 0;
 					List_Daily[j].GetComponent<DailyData>().daily = DailyDataJson.instance.List_DailyItem[j];
 					List_Daily[j].GetComponent<DailyData>().DailyCheck_Initialize();

@@ -76,8 +76,8 @@ public class UI_Shop_Premium : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the other rows, the balance is deducted here before Buy_Check is called. Any currency
-    /// type other than 2 or 4 does nothing besides the click sound.
+    /// The balance is checked here and deducted once by the confirm popup, as for the item rows.
+    /// Any currency type other than 2 or 4 does nothing besides the click sound.
     /// </summary>
     public void _Buy_Premium()
     {
@@ -88,8 +88,6 @@ public class UI_Shop_Premium : MonoBehaviour
             case 2:
                 if (UserDataScript.instance.Gem >= Data_Premium.shop_price)
                 {
-                    UserDataScript.instance.Update_Min_Gem(Data_Premium.shop_price);
-
                     UI_ShopList.instance.Buy_Check(Data_Premium.index);
                 }
                 else
@@ -101,7 +99,6 @@ public class UI_Shop_Premium : MonoBehaviour
             case 4:
                 if (UserDataScript.instance.Ticket >= Data_Premium.shop_price)
                 {
-                    UserDataScript.instance.Update_Min_Ticket(Data_Premium.shop_price);
                     UI_ShopList.instance.Buy_Check(Data_Premium.index);
                 }
                 else

@@ -12,7 +12,8 @@ public class UserDataJson : MonoBehaviour
 
     const string FileName = "UserData.json";
 
-    public UserData userData;
+    // 불러오기 전(첫 프레임)에는 새 플레이어의 기본값을 읽습니다. (UI_TopPanel)
+    public UserData userData = new UserData();
 
     private void Awake()
     {

@@ -314,10 +314,10 @@ namespace Value
             return 20 * Math.Max(level, 1);
         }
 
-        /// <summary>던전 메테오: 던전도 일반 메테오 배율로 피해를 주므로 같은 값.</summary>
+        /// <summary>던전 메테오 (공격력 대비 추가 피해): 레벨 1에 1.0, 레벨당 +0.1.</summary>
         public static double Calculation_Dungeon_Skill_Daeng_Active_Meteo(int level)
         {
-            return Calculation_Skill_Daeng_Active_Meteo(level);
+            return Active(level, 1.0, 0.1);
         }
 
         /// <summary>머니 힐링 (최대 체력 대비 회복): 레벨 1에 0.1, 레벨당 +0.01.</summary>

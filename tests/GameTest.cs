@@ -18,6 +18,8 @@ public abstract class GameTest : IDisposable
         Engine.Output = null;
         Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Engine.Version = "1.0.0";
+        UnityEngine.Random.InitState(7);
+        BackEnd.BackendUtils.TestClockOffset = TimeSpan.Zero;
         Scenes.Register();
     }
 
@@ -32,6 +34,44 @@ public abstract class GameTest : IDisposable
         Scenes.Start();
     }
 
+    /// <summary>From the title (agreeing on a first start) through Continue and the loading scene to
+    /// the main scene.</summary>
+    protected void ToMain(bool restart = false)
+    {
+        if (restart)
+        {
+            Restart();
+        }
+        else
+        {
+            Boot();
+        }
+        Run("wait 10");
+        if (TitleSceneScript.instance.m_Popup_Agree != null && TitleSceneScript.instance.m_Popup_Agree.activeSelf)
+        {
+            Run("press Toggle#0 set_isOn True");
+            Run("press Toggle#1 set_isOn True");
+            Run("press Title_Sign Agree_Confirm");
+        }
+        Run("wait 1");
+        Run("press TitleSceneScript _Go_Main");
+        Run("wait 4");
+    }
+
+    /// <summary>Marks every story and tutorial seen and saves them, as for a player past the first
+    /// session (their tables must be loaded).</summary>
+    protected static void StoriesAndTutorialsSeen()
+    {
+        StoryDataJson.instance.List_Storys.ForEach(s => s.story_get_value = 1);
+        StoryDataJson.instance.Save_Json_Story();
+        var t = TutorialDataJson.instance;
+        foreach (var list in new[] { t.Tuto_Data_01, t.Tuto_Data_02, t.Tuto_Data_03, t.Tuto_Data_04, t.Tuto_Data_05, t.Tuto_Data_06, t.Tuto_Data_07 })
+        {
+            list.ForEach(step => step.tutorial_get = 1);
+        }
+        t.SaveJson();
+    }
+
     protected static string Run(string command) => Commands.Run(command);
 
     protected static T Find<T>() => Engine.Live<T>().FirstOrDefault();
@@ -42,6 +82,7 @@ public abstract class GameTest : IDisposable
     {
         var errors = Engine.Exceptions.ToList();
         Engine.Reset();
+        BackEnd.BackendUtils.TestClockOffset = TimeSpan.Zero;
         if (Directory.Exists(data))
         {
             Directory.Delete(data, true);

@@ -14,8 +14,12 @@ namespace BackEnd
         public BackendReturnObject GetLatestVersion()
             => Run(() => Ok("200", Obj("version", Text(Str(Root, "version")))));
 
+        /// <summary>Test hook, set only by tests: added to the server time, to stand for later server
+        /// days (the attendance checks). Zero otherwise.</summary>
+        public static TimeSpan TestClockOffset;
+
         public BackendReturnObject GetServerTime()
-            => Run(() => Ok("200", Obj("utcTime", DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture))));
+            => Run(() => Ok("200", Obj("utcTime", (DateTime.UtcNow + TestClockOffset).ToString("o", CultureInfo.InvariantCulture))));
     }
 
     public class BackendAndroid
@@ -175,7 +179,7 @@ namespace BackEnd
         }
     }
 
-    public class BackendGameInfo
+    public partial class BackendGameInfo
     {
         /// <summary>Appends {inDate, logName, gamerInDate, time, values} to the server's logs.</summary>
         public BackendReturnObject InsertLog(string logName, Param param) => AsUser(account =>
@@ -243,7 +247,7 @@ namespace BackEnd
             => callback?.Invoke(GetPrivateContents(table));
     }
 
-    public class BackendChart
+    public partial class BackendChart
     {
         public BackendReturnObject GetChartList() => Run(() =>
         {

@@ -347,6 +347,12 @@ namespace UnityEngine
                         {
                             Message(b, "OnEnable");
                         }
+                        else if (c is Animator animator)
+                        {
+                            // As in Unity, an Animator whose object becomes active starts again
+                            // from its default state.
+                            animator.Rebind();
+                        }
                     }
                     else if (!now && before.Contains(c))
                     {
@@ -513,14 +519,18 @@ namespace UnityEngine
             Console.WriteLine(line);
         }
 
+        /// <summary>Thread-safe, as Unity's Debug.Log is (callbacks of tasks log from the thread pool).</summary>
         internal static void WriteLog(string line)
         {
-            if (Log.Count > 5000)
+            lock (Log)
             {
-                Log.RemoveRange(0, 1000);
+                if (Log.Count > 5000)
+                {
+                    Log.RemoveRange(0, 1000);
+                }
+                Log.Add(line);
+                Output?.WriteLine(line);
             }
-            Log.Add(line);
-            Output?.WriteLine(line);
         }
 
         // ---- queries ----

@@ -92,7 +92,10 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text { get; set; } = "";
+        string textValue = "";
+
+        /// <summary>As in Unity, null is kept as an empty string.</summary>
+        public string text { get => textValue; set => textValue = value ?? ""; }
         public int fontSize { get; set; } = 14;
         public TextAnchor alignment { get; set; }
     }

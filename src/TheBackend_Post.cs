@@ -286,7 +286,8 @@ public class TheBackend_Post : MonoBehaviour
     {
         Debug.Log("post id : " + index);
 
-        if (index < 1000)
+        // 서버 우편의 index는 목록 안의 위치(0부터, 50개 미만)이고, 이 기기의 우편은 틀 번호(100, 110, 1000~)입니다
+        if (index < receieved_admin_post.Count)
         {
             Debug.Log(receieved_admin_post[index]);
 
@@ -333,7 +334,7 @@ public class TheBackend_Post : MonoBehaviour
 
             Backend.GameInfo.InsertLog("Receive Post - Admin", param);
         }
-        else if (index >= 1000)
+        else
         {
             for (int i = 0; i < UserPostDataJson.instance.List_User_Post.Count; i++)
             {

@@ -80,8 +80,11 @@ public class UI_Popup_Cloud_Load : MonoBehaviour
 
     public void Failed_CloudLoad()
     {
-        // Only isCloud is cleared here; isAble and time scale are left as Cloud_Load set them.
+        // Nothing was loaded, so the game goes on: time, the close button and the back key are
+        // given back (Cloud_Load set all three).
+        Time.timeScale = 1;
         UI_Popup_Config.instance.isCloud = false;
+        ExitManager.instance.isAble = true;
         Cloud_Load_Button[2].SetActive(true);
         Cloud_Load_Text.text = "저장된 데이터가 없습니다";
     }

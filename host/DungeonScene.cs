@@ -19,9 +19,7 @@ public static partial class Scenes
         MainCamera(new Vector3(0, 0, -10)).AddComponent<Dungeon_Camera>();
         var canvas = Make("Canvas", null).transform;
         // The gate comes in closed; DungeonManager opens it.
-        var gate = Gate(canvas);
-        gate.LoadingGate_Top.transform.localPosition = new Vector3(0, 320, 0);
-        gate.LoadingGate_Bottom.transform.localPosition = new Vector3(0, -320, 0);
+        var gate = Gate(canvas, closed: true);
 
         DungeonUserData(canvas);
         DungeonServices(canvas);

@@ -12,7 +12,7 @@ public static partial class Scenes
     static void MainScene()
     {
         var canvas = Make("Canvas", null).transform;
-        Gate(canvas);
+        Gate(canvas, closed: true);
         var gm = MainBattle(canvas);
         MainMenus(canvas, gm);
         MainPopups(canvas, gm);

@@ -33,14 +33,15 @@ public static partial class Scenes
         return t;
     }
 
-    /// <summary>The loading gate every scene has: two doors that close over the screen.</summary>
-    static LoadingSceneAnim Gate(Transform canvas)
+    /// <summary>The loading gate every scene has: two doors that close over the screen; a scene
+    /// entered through the loading scene starts with them closed.</summary>
+    static LoadingSceneAnim Gate(Transform canvas, bool closed = false)
     {
         var gate = Add<LoadingSceneAnim>("LoadingSceneAnim", canvas);
         gate.LoadingGate_Top = Make("LoadingGate_Top", gate.transform, typeof(Image));
-        gate.LoadingGate_Top.transform.localPosition = new Vector3(0, 1300, 0);
+        gate.LoadingGate_Top.transform.localPosition = new Vector3(0, closed ? 320 : 1300, 0);
         gate.LoadingGate_Bottom = Make("LoadingGate_Bottom", gate.transform, typeof(Image));
-        gate.LoadingGate_Bottom.transform.localPosition = new Vector3(0, -1300, 0);
+        gate.LoadingGate_Bottom.transform.localPosition = new Vector3(0, closed ? -320 : -1300, 0);
         gate.Touch_Block = Make("Touch_Block", gate.transform, typeof(Image));
         gate.Touch_Block.SetActive(false);
         return gate;

@@ -80,6 +80,7 @@ public class MainSceneTests : GameTest
         Assert.Equal(4, UI_CharList.instance.m_charList.Count);
         Assert.Equal("STAGE 1", Game.t_StageCount.text);
         Assert.Equal("0 / 10", Game.t_BossCount.text);
+        Assert.Equal(1300, LoadingSceneAnim.instance.LoadingGate_Top.transform.localPosition.y, 1);
         Assert.True(UI_Cutoon.instance.m_Cutoons[0].activeInHierarchy);
         Assert.Equal(0, Time.timeScale);
 

@@ -29,22 +29,18 @@ public class AdsTimeJson : MonoBehaviour
 
     public void Check_Json()
     {
-        List_AdsCooltime = JsonManager.Load(FileName, Create_AdsTime);
+        JsonManager.Load(this, FileName, Create_AdsTime);
     }
 
     public void SaveAdsTimeJson()
     {
-        JsonManager.Save(FileName, List_AdsCooltime);
+        JsonManager.Save(this, FileName);
     }
 
-    List<AdsCooltime> Create_AdsTime()
+    void Create_AdsTime()
     {
-        List<AdsCooltime> list = new List<AdsCooltime>();
-
-        list.Add(new AdsCooltime(130000, string.Empty));    // 무료 루비
-        list.Add(new AdsCooltime(140000, string.Empty));    // 무료 골드
-        list.Add(new AdsCooltime(140001, string.Empty));    // 무료 열쇠
-
-        return list;
+        List_AdsCooltime.Add(new AdsCooltime(130000, string.Empty));    // 무료 루비
+        List_AdsCooltime.Add(new AdsCooltime(140000, string.Empty));    // 무료 골드
+        List_AdsCooltime.Add(new AdsCooltime(140001, string.Empty));    // 무료 열쇠
     }
 }

@@ -21,17 +21,6 @@ public class CostumeDataJson : MonoBehaviour
     public List<Costume> Costume_03_French_List = new List<Costume>();
     public List<Costume> Costume_04_Schnauzer_List = new List<Costume>();
 
-    /// <summary>
-    /// What CostumeData.json holds.
-    /// </summary>
-    class CostumeSave
-    {
-        public List<Costume> Costume_01_Daeng_List = new List<Costume>();
-        public List<Costume> Costume_02_Beagle_List = new List<Costume>();
-        public List<Costume> Costume_03_French_List = new List<Costume>();
-        public List<Costume> Costume_04_Schnauzer_List = new List<Costume>();
-    }
-
     // 일반 코스튬 칸 1 ~ 8의 이름 (강아지 이름 앞에 붙습니다)
     static readonly string[] Normal_Names = { "꼬마 기사", "해적", "닌자", "마법사", "요리사", "경찰관", "우주비행사", "탐험가" };
 
@@ -52,46 +41,31 @@ public class CostumeDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        CostumeSave data = JsonManager.Load(FileName, Create_CostumeData);
-
-        Costume_01_Daeng_List = data.Costume_01_Daeng_List;
-        Costume_02_Beagle_List = data.Costume_02_Beagle_List;
-        Costume_03_French_List = data.Costume_03_French_List;
-        Costume_04_Schnauzer_List = data.Costume_04_Schnauzer_List;
+        JsonManager.Load(this, FileName, Create_CostumeData);
     }
 
     public void SaveJson()
     {
-        CostumeSave data = new CostumeSave();
-        data.Costume_01_Daeng_List = Costume_01_Daeng_List;
-        data.Costume_02_Beagle_List = Costume_02_Beagle_List;
-        data.Costume_03_French_List = Costume_03_French_List;
-        data.Costume_04_Schnauzer_List = Costume_04_Schnauzer_List;
-
-        JsonManager.Save(FileName, data);
+        JsonManager.Save(this, FileName);
     }
 
-    CostumeSave Create_CostumeData()
+    void Create_CostumeData()
     {
-        CostumeSave data = new CostumeSave();
-
-        data.Costume_01_Daeng_List = Create_Dog_Costumes(1, "대댕이",
+        Costume_01_Daeng_List = Create_Dog_Costumes(1, "대댕이",
             new string[] { "다크 엘리멘트", "레인저", "하회탈", "크리스마스" },
             new string[] { "모든 캐릭터 공격력 {0} 증가", "도전 던전 공격력 {0} 증가", "도전 던전 이동 속도 {0} 증가", "미믹 출현 확률 {0} 증가" });
 
-        data.Costume_02_Beagle_List = Create_Dog_Costumes(2, "비글",
+        Costume_02_Beagle_List = Create_Dog_Costumes(2, "비글",
             new string[] { "다크 엘리멘트", "레인저", "인면조", "크리스마스" },
             new string[] { "골드 획득량 {0} 증가", "도전 던전 체력 {0} 증가", "황금뼈 획득량 {0} 증가", "미믹 골드 획득량 {0} 증가" });
 
-        data.Costume_03_French_List = Create_Dog_Costumes(3, "프렌치",
+        Costume_03_French_List = Create_Dog_Costumes(3, "프렌치",
             new string[] { "다크 엘리멘트", "레인저", "호랑이", "크리스마스" },
             new string[] { "모든 캐릭터 치명타 공격력 {0} 증가", "도전 던전 몬스터 체력 {0} 감소", "레벨업 골드 {0} 감소", "몬스터 공격력 {0} 감소" });
 
-        data.Costume_04_Schnauzer_List = Create_Dog_Costumes(4, "슈나우저",
+        Costume_04_Schnauzer_List = Create_Dog_Costumes(4, "슈나우저",
             new string[] { "다크 엘리멘트", "레인저", "저승사자", "크리스마스" },
             new string[] { "모든 캐릭터 체력 {0} 증가", "도전 던전 몬스터 공격력 {0} 감소", "공격 속도 {0} 증가", "몬스터 체력 {0} 감소" });
-
-        return data;
     }
 
     /// <summary>

@@ -36,27 +36,23 @@ public class DailyDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        List_DailyItem = JsonManager.Load(FileName, Create_DailyData);
+        JsonManager.Load(this, FileName, Create_DailyData);
     }
 
     public void Save_Json_Daily()
     {
-        JsonManager.Save(FileName, List_DailyItem);
+        JsonManager.Save(this, FileName);
     }
 
-    List<DailyItem> Create_DailyData()
+    void Create_DailyData()
     {
         // 1 ~ 20일차의 보상 종류와 기준 값
         int[] items = { 1, 3, 2, 4, 1, 3, 2, 4, 1, 1, 3, 2, 4, 1, 3, 2, 4, 1, 2, 1 };
         int[] values = { 50, 100, 30, 1, 100, 200, 50, 2, 150, 300, 300, 80, 2, 200, 500, 100, 3, 250, 150, 500 };
 
-        List<DailyItem> list = new List<DailyItem>();
-
         for (int i = 0; i < Daily_Count; i++)
         {
-            list.Add(new DailyItem(10000 + i, items[i], 0, values[i], "0"));
+            List_DailyItem.Add(new DailyItem(10000 + i, items[i], 0, values[i], "0"));
         }
-
-        return list;
     }
 }

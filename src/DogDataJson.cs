@@ -30,12 +30,12 @@ public class DogDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        dogDataList = JsonManager.Load(FileName, Create_DogData);
+        JsonManager.Load(this, FileName, Create_DogData);
     }
 
     public void SaveDogJson()
     {
-        JsonManager.Save(FileName, dogDataList);
+        JsonManager.Save(this, FileName);
     }
 
     /// <summary>
@@ -43,15 +43,11 @@ public class DogDataJson : MonoBehaviour
     /// only base figures; ch_cri_chance is a fraction (0.05 = 5 %), ch_cri_dmg a bonus fraction and
     /// ch_atk_speed the seconds between two hits.
     /// </summary>
-    List<DogData> Create_DogData()
+    void Create_DogData()
     {
-        List<DogData> list = new List<DogData>();
-
-        list.Add(new DogData("대댕이", "용감한 대장 강아지! 메테오로 적을 한 번에 쓸어버려요.", 1, 0, 10, 100, 0.05, 0.5, 1.5, 1));
-        list.Add(new DogData("비글", "골드를 좋아하는 말썽꾸러기! 골드 폭탄으로 골드를 모아요.", 1, 0, 10, 100, 0.05, 0.5, 1.3, 0));
-        list.Add(new DogData("프렌치", "무서운 표정의 프렌치 불독! 위협으로 적을 약하게 만들어요.", 1, 0, 10, 100, 0.05, 0.5, 1.4, 0));
-        list.Add(new DogData("슈나우저", "수염이 멋진 할아버지 강아지! 강타로 적을 기절시켜요.", 1, 0, 10, 100, 0.05, 0.5, 1.6, 0));
-
-        return list;
+        dogDataList.Add(new DogData("대댕이", "용감한 대장 강아지! 메테오로 적을 한 번에 쓸어버려요.", 1, 0, 10, 100, 0.05, 0.5, 1.5, 1));
+        dogDataList.Add(new DogData("비글", "골드를 좋아하는 말썽꾸러기! 골드 폭탄으로 골드를 모아요.", 1, 0, 10, 100, 0.05, 0.5, 1.3, 0));
+        dogDataList.Add(new DogData("프렌치", "무서운 표정의 프렌치 불독! 위협으로 적을 약하게 만들어요.", 1, 0, 10, 100, 0.05, 0.5, 1.4, 0));
+        dogDataList.Add(new DogData("슈나우저", "수염이 멋진 할아버지 강아지! 강타로 적을 기절시켜요.", 1, 0, 10, 100, 0.05, 0.5, 1.6, 0));
     }
 }

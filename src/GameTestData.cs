@@ -28,11 +28,11 @@ public class GameTestData : MonoBehaviour
 
     public void CheckJson()
     {
-        testDataList = JsonManager.Load(FileName, () => new List<GameTest>());
+        JsonManager.Load(this, FileName, () => testDataList = new List<GameTest>());
     }
 
     public void SaveJson()
     {
-        JsonManager.Save(FileName, testDataList);
+        JsonManager.Save(this, FileName);
     }
 }

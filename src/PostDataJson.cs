@@ -33,27 +33,23 @@ public class PostDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        List_PostItem = JsonManager.Load(FileName, Create_PostData);
+        JsonManager.Load(this, FileName, Create_PostData);
     }
 
-    List<PostData> Create_PostData()
+    void Create_PostData()
     {
-        List<PostData> list = new List<PostData>();
-
         // 번호, 제목, 내용, 루비, 골드, 소울스톤, 황금뼈, 열쇠, 코스튬, 버프(초)
         // 쿠폰
-        list.Add(new PostData(100, "쿠폰 보상", "쿠폰을 사용해 주셔서 감사합니다!", 300, 0, 0, 0, 0, 0, 0));
-        list.Add(new PostData(110, "쿠폰 보상", "특별 쿠폰 보상입니다!", 500, 0, 0, 0, 5, 0, 0));
+        List_PostItem.Add(new PostData(100, "쿠폰 보상", "쿠폰을 사용해 주셔서 감사합니다!", 300, 0, 0, 0, 0, 0, 0));
+        List_PostItem.Add(new PostData(110, "쿠폰 보상", "특별 쿠폰 보상입니다!", 500, 0, 0, 0, 5, 0, 0));
 
         // 스페셜 출석
-        list.Add(new PostData(1010, "스페셜 출석 1일차", "3배 버프 3종 3시간", 0, 0, 0, 0, 0, 0, 10800));
-        list.Add(new PostData(1011, "스페셜 출석 2일차", "루비 100개", 100, 0, 0, 0, 0, 0, 0));
-        list.Add(new PostData(1012, "스페셜 출석 3일차", "황금뼈 50개", 0, 0, 0, 50, 0, 0, 0));
-        list.Add(new PostData(1013, "스페셜 출석 4일차", "루비 200개", 200, 0, 0, 0, 0, 0, 0));
-        list.Add(new PostData(1014, "스페셜 출석 5일차", "황금뼈 100개", 0, 0, 0, 100, 0, 0, 0));
-        list.Add(new PostData(1015, "스페셜 출석 6일차", "루비 300개", 300, 0, 0, 0, 0, 0, 0));
-        list.Add(new PostData(1016, "스페셜 출석 7일차", "루비 500개", 500, 0, 0, 0, 0, 0, 0));
-
-        return list;
+        List_PostItem.Add(new PostData(1010, "스페셜 출석 1일차", "3배 버프 3종 3시간", 0, 0, 0, 0, 0, 0, 10800));
+        List_PostItem.Add(new PostData(1011, "스페셜 출석 2일차", "루비 100개", 100, 0, 0, 0, 0, 0, 0));
+        List_PostItem.Add(new PostData(1012, "스페셜 출석 3일차", "황금뼈 50개", 0, 0, 0, 50, 0, 0, 0));
+        List_PostItem.Add(new PostData(1013, "스페셜 출석 4일차", "루비 200개", 200, 0, 0, 0, 0, 0, 0));
+        List_PostItem.Add(new PostData(1014, "스페셜 출석 5일차", "황금뼈 100개", 0, 0, 0, 100, 0, 0, 0));
+        List_PostItem.Add(new PostData(1015, "스페셜 출석 6일차", "루비 300개", 300, 0, 0, 0, 0, 0, 0));
+        List_PostItem.Add(new PostData(1016, "스페셜 출석 7일차", "루비 500개", 500, 0, 0, 0, 0, 0, 0));
     }
 }

@@ -34,28 +34,24 @@ public class RepeatQuestDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        List_Repeat_Quests = JsonManager.Load(FileName, Create_RepeatQuestData);
+        JsonManager.Load(this, FileName, Create_RepeatQuestData);
     }
 
     public void Save_Json_Repeat_Quest()
     {
-        JsonManager.Save(FileName, List_Repeat_Quests);
+        JsonManager.Save(this, FileName);
     }
 
-    List<RepaetQuestData> Create_RepeatQuestData()
+    void Create_RepeatQuestData()
     {
-        List<RepaetQuestData> list = new List<RepaetQuestData>();
-
         // 번호, 이름, 목표, 진행, 보상 루비, 진행 중(1)
-        list.Add(new RepaetQuestData(0, "몬스터 처치", 30, 0, 10, 1));
-        list.Add(new RepaetQuestData(1, "몬스터 연속 처치", 50, 0, 15, 0));
-        list.Add(new RepaetQuestData(2, "스테이지 클리어", 3, 0, 10, 0));
-        list.Add(new RepaetQuestData(3, "스테이지 연속 클리어", 5, 0, 15, 0));
-        list.Add(new RepaetQuestData(4, "대댕이 레벨업", 10, 0, 10, 0));
-        list.Add(new RepaetQuestData(5, "동료 레벨업", 30, 0, 15, 0));
-        list.Add(new RepaetQuestData(6, "탭 공격", 100, 0, 10, 0));
-        list.Add(new RepaetQuestData(7, "탭 연타", 300, 0, 20, 0));
-
-        return list;
+        List_Repeat_Quests.Add(new RepaetQuestData(0, "몬스터 처치", 30, 0, 10, 1));
+        List_Repeat_Quests.Add(new RepaetQuestData(1, "몬스터 연속 처치", 50, 0, 15, 0));
+        List_Repeat_Quests.Add(new RepaetQuestData(2, "스테이지 클리어", 3, 0, 10, 0));
+        List_Repeat_Quests.Add(new RepaetQuestData(3, "스테이지 연속 클리어", 5, 0, 15, 0));
+        List_Repeat_Quests.Add(new RepaetQuestData(4, "대댕이 레벨업", 10, 0, 10, 0));
+        List_Repeat_Quests.Add(new RepaetQuestData(5, "동료 레벨업", 30, 0, 15, 0));
+        List_Repeat_Quests.Add(new RepaetQuestData(6, "탭 공격", 100, 0, 10, 0));
+        List_Repeat_Quests.Add(new RepaetQuestData(7, "탭 연타", 300, 0, 20, 0));
     }
 }

@@ -33,27 +33,23 @@ public class SpecialDailyDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        List_Special_DailyItem = JsonManager.Load(FileName, Create_SpecialDailyData);
+        JsonManager.Load(this, FileName, Create_SpecialDailyData);
     }
 
     public void Save_Json_Special_Daily()
     {
-        JsonManager.Save(FileName, List_Special_DailyItem);
+        JsonManager.Save(this, FileName);
     }
 
-    List<SpecialDailyItem> Create_SpecialDailyData()
+    void Create_SpecialDailyData()
     {
-        List<SpecialDailyItem> list = new List<SpecialDailyItem>();
-
         // 번호, 종류, 받음, 양, 받은 시간 (우편 틀 1010 ~ 1016과 같은 보상)
-        list.Add(new SpecialDailyItem(1010, 5, 0, 10800, "0"));    // 3배 버프 3종 3시간
-        list.Add(new SpecialDailyItem(1011, 1, 0, 100, "0"));      // 루비 100
-        list.Add(new SpecialDailyItem(1012, 2, 0, 50, "0"));       // 황금뼈 50
-        list.Add(new SpecialDailyItem(1013, 1, 0, 200, "0"));      // 루비 200
-        list.Add(new SpecialDailyItem(1014, 2, 0, 100, "0"));      // 황금뼈 100
-        list.Add(new SpecialDailyItem(1015, 1, 0, 300, "0"));      // 루비 300
-        list.Add(new SpecialDailyItem(1016, 1, 0, 500, "0"));      // 루비 500
-
-        return list;
+        List_Special_DailyItem.Add(new SpecialDailyItem(1010, 5, 0, 10800, "0"));    // 3배 버프 3종 3시간
+        List_Special_DailyItem.Add(new SpecialDailyItem(1011, 1, 0, 100, "0"));      // 루비 100
+        List_Special_DailyItem.Add(new SpecialDailyItem(1012, 2, 0, 50, "0"));       // 황금뼈 50
+        List_Special_DailyItem.Add(new SpecialDailyItem(1013, 1, 0, 200, "0"));      // 루비 200
+        List_Special_DailyItem.Add(new SpecialDailyItem(1014, 2, 0, 100, "0"));      // 황금뼈 100
+        List_Special_DailyItem.Add(new SpecialDailyItem(1015, 1, 0, 300, "0"));      // 루비 300
+        List_Special_DailyItem.Add(new SpecialDailyItem(1016, 1, 0, 500, "0"));      // 루비 500
     }
 }

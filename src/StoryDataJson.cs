@@ -33,31 +33,27 @@ public class StoryDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        List_Storys = JsonManager.Load(FileName, Create_StoryData);
+        JsonManager.Load(this, FileName, Create_StoryData);
     }
 
     public void Save_Json_Story()
     {
-        JsonManager.Save(FileName, List_Storys);
+        JsonManager.Save(this, FileName);
     }
 
-    List<StoryData> Create_StoryData()
+    void Create_StoryData()
     {
-        List<StoryData> list = new List<StoryData>();
-
         // 번호, 제목, 종류, 잠겨 있을 때 보이는 안내, 봤는지
-        list.Add(new StoryData(0, "프롤로그 - 대댕이의 모험", 0, "게임을 처음 시작하면 열립니다", 0));
-        list.Add(new StoryData(1, "새 친구 비글", 1, "3 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(2, "새 친구 프렌치", 1, "6 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(3, "새 친구 슈나우저", 1, "9 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(4, "첫 번째 여정", 2, "5 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(5, "두 번째 여정", 2, "20 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(6, "세 번째 여정", 2, "50 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(7, "네 번째 여정", 2, "100 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(8, "다섯 번째 여정", 2, "250 스테이지에 도달하면 열립니다", 0));
-        list.Add(new StoryData(9, "도전의 탑", 3, "도전의 탑에 처음 입장하면 열립니다", 0));
-        list.Add(new StoryData(10, "도둑 고양이", 3, "도둑 고양이 던전에 처음 입장하면 열립니다", 0));
-
-        return list;
+        List_Storys.Add(new StoryData(0, "프롤로그 - 대댕이의 모험", 0, "게임을 처음 시작하면 열립니다", 0));
+        List_Storys.Add(new StoryData(1, "새 친구 비글", 1, "3 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(2, "새 친구 프렌치", 1, "6 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(3, "새 친구 슈나우저", 1, "9 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(4, "첫 번째 여정", 2, "5 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(5, "두 번째 여정", 2, "20 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(6, "세 번째 여정", 2, "50 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(7, "네 번째 여정", 2, "100 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(8, "다섯 번째 여정", 2, "250 스테이지에 도달하면 열립니다", 0));
+        List_Storys.Add(new StoryData(9, "도전의 탑", 3, "도전의 탑에 처음 입장하면 열립니다", 0));
+        List_Storys.Add(new StoryData(10, "도둑 고양이", 3, "도둑 고양이 던전에 처음 입장하면 열립니다", 0));
     }
 }

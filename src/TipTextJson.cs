@@ -1,6 +1,4 @@
-using LitJson;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /*  Tip Text
@@ -13,22 +11,10 @@ public class TipTextJson : MonoBehaviour
 {
     public static TipTextJson instance;
 
+    const string FileName = "TipText.json";
+
     public List<string> List_Tips = new List<string>();
     public List<string> List_Messages = new List<string>();
-
-    /// <summary>
-    /// What TipText.json holds.
-    /// </summary>
-    public class TipTextData
-    {
-        public List<string> tips = new List<string>();
-        public List<string> messages = new List<string>();
-    }
-
-    string FilePath
-    {
-        get { return Path.Combine(Application.persistentDataPath, "TipText.json"); }
-    }
 
     private void Awake()
     {
@@ -52,39 +38,29 @@ public class TipTextJson : MonoBehaviour
 
     void Load_TipText()
     {
-        TipTextData data = null;
-
-        if (File.Exists(FilePath))
+        try
         {
-            try
-            {
-                data = JsonMapper.ToObject<TipTextData>(File.ReadAllText(FilePath));
-            }
-            catch (System.Exception e)
-            {
-                Debug.Log("TipText Load Failed : " + e.Message);
-                data = null;
-            }
+            JsonManager.Load(this, FileName, Default_TipText);
+        }
+        catch (System.Exception e)
+        {
+            Debug.Log("TipText Load Failed : " + e.Message);
         }
 
-        // 파일이 없거나 깨졌으면(또는 비어 있으면) 기본 문구로 다시 만듭니다.
+        // 파일이 깨졌거나 비어 있으면 기본 문구로 다시 만듭니다.
         // 로딩 팁은 리스트가 비면 고를 수 없으므로 반드시 채워 둡니다.
-        if (data == null || data.tips == null || data.tips.Count == 0 || data.messages == null)
+        if (List_Tips == null || List_Tips.Count == 0 || List_Messages == null)
         {
-            data = Default_TipText();
-            Save_TipText(data);
+            Default_TipText();
+            Save_TipText();
         }
-
-        List_Tips = data.tips;
-        List_Messages = data.messages;
     }
 
-    void Save_TipText(TipTextData data)
+    void Save_TipText()
     {
         try
         {
-            Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, JsonMapper.ToJson(data));
+            JsonManager.Save(this, FileName);
         }
         catch (System.Exception e)
         {
@@ -93,27 +69,27 @@ public class TipTextJson : MonoBehaviour
         }
     }
 
-    TipTextData Default_TipText()
+    void Default_TipText()
     {
-        TipTextData data = new TipTextData();
+        // 깨진 파일에서 일부만 읽혔을 수 있으므로 새 리스트에 채웁니다.
+        List_Tips = new List<string>();
+        List_Messages = new List<string>();
 
         // Tip (로딩 화면)
-        data.tips.Add("화면을 터치하면 강아지들과 함께 몬스터를 공격할 수 있어요!");
-        data.tips.Add("탭 스킬로 강력한 공격을 하거나 강아지들의 체력을 회복할 수 있어요!");
-        data.tips.Add("골드로 캐릭터 레벨을 올려 강아지들을 더 강하게 만들어 보세요!");
-        data.tips.Add("보물을 모으면 수집 효과로 능력치가 올라가요!");
-        data.tips.Add("코스튬을 입히면 강아지들의 공격력과 체력이 올라가요!");
-        data.tips.Add("31 스테이지부터 환생할 수 있어요! 환생하면 더 강해져서 다시 시작해요.");
-        data.tips.Add("열쇠를 사용해 도전의 탑과 도둑 고양이 던전에 도전해 보세요!");
-        data.tips.Add("매일 접속하면 출석 체크 보상을 받을 수 있어요!");
+        List_Tips.Add("화면을 터치하면 강아지들과 함께 몬스터를 공격할 수 있어요!");
+        List_Tips.Add("탭 스킬로 강력한 공격을 하거나 강아지들의 체력을 회복할 수 있어요!");
+        List_Tips.Add("골드로 캐릭터 레벨을 올려 강아지들을 더 강하게 만들어 보세요!");
+        List_Tips.Add("보물을 모으면 수집 효과로 능력치가 올라가요!");
+        List_Tips.Add("코스튬을 입히면 강아지들의 공격력과 체력이 올라가요!");
+        List_Tips.Add("31 스테이지부터 환생할 수 있어요! 환생하면 더 강해져서 다시 시작해요.");
+        List_Tips.Add("열쇠를 사용해 도전의 탑과 도둑 고양이 던전에 도전해 보세요!");
+        List_Tips.Add("매일 접속하면 출석 체크 보상을 받을 수 있어요!");
 
         // Whisper (전광판 속삭임)
-        data.messages.Add("멍멍! 오늘도 힘내자멍!");
-        data.messages.Add("간식 먹고 싶다멍...");
-        data.messages.Add("산책 가고 싶어요~ 주인님!");
-        data.messages.Add("도둑 고양이가 또 나타났다는 소문이 있어...");
-        data.messages.Add("꼬리를 흔들면 힘이 나요!");
-
-        return data;
+        List_Messages.Add("멍멍! 오늘도 힘내자멍!");
+        List_Messages.Add("간식 먹고 싶다멍...");
+        List_Messages.Add("산책 가고 싶어요~ 주인님!");
+        List_Messages.Add("도둑 고양이가 또 나타났다는 소문이 있어...");
+        List_Messages.Add("꼬리를 흔들면 힘이 나요!");
     }
 }

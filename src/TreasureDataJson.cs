@@ -17,15 +17,6 @@ public class TreasureDataJson : MonoBehaviour
     public List<TreasureData> gTreasureList = new List<TreasureData>();
     public List<TreasureData> treasureList = new List<TreasureData>();
 
-    /// <summary>
-    /// What TreasureData.json holds.
-    /// </summary>
-    class TreasureSave
-    {
-        public List<TreasureData> gTreasureList = new List<TreasureData>();
-        public List<TreasureData> treasureList = new List<TreasureData>();
-    }
-
     // treasure_money : UI_TreasureList.m_Icon_Images의 칸 (0 황금뼈, 1 루비)
     const int Money_Goldbone = 0;
     const int Money_Ruby = 1;
@@ -44,19 +35,12 @@ public class TreasureDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        TreasureSave data = JsonManager.Load(FileName, Create_TreasureData);
-
-        gTreasureList = data.gTreasureList;
-        treasureList = data.treasureList;
+        JsonManager.Load(this, FileName, Create_TreasureData);
     }
 
     public void SaveJson()
     {
-        TreasureSave data = new TreasureSave();
-        data.gTreasureList = gTreasureList;
-        data.treasureList = treasureList;
-
-        JsonManager.Save(FileName, data);
+        JsonManager.Save(this, FileName);
     }
 
     /// <summary>
@@ -64,31 +48,27 @@ public class TreasureDataJson : MonoBehaviour
     /// Value.ValueCalculation formulas by slot; treasure_price is only the first price shown in
     /// the table.
     /// </summary>
-    TreasureSave Create_TreasureData()
+    void Create_TreasureData()
     {
-        TreasureSave data = new TreasureSave();
-
         // Gem (루비)
-        data.gTreasureList.Add(new TreasureData(1001, "영혼 수정", "환생할 때 얻는 영혼석이 증가합니다.", 0, 100, 0, Money_Ruby, 100));
-        data.gTreasureList.Add(new TreasureData(1002, "시간의 모래시계", "환생한 뒤 더 높은 스테이지에서 시작합니다.", 0, 50, 0, Money_Ruby, 100));
-        data.gTreasureList.Add(new TreasureData(1003, "사냥꾼의 나침반", "스테이지를 넘기는 데 필요한 몬스터 수가 줄어듭니다.", 0, 5, 0, Money_Ruby, 300));
-        data.gTreasureList.Add(new TreasureData(1004, "열쇠 주머니", "황금 열쇠를 더 많이 보관할 수 있습니다.", 0, 10, 0, Money_Ruby, 300));
+        gTreasureList.Add(new TreasureData(1001, "영혼 수정", "환생할 때 얻는 영혼석이 증가합니다.", 0, 100, 0, Money_Ruby, 100));
+        gTreasureList.Add(new TreasureData(1002, "시간의 모래시계", "환생한 뒤 더 높은 스테이지에서 시작합니다.", 0, 50, 0, Money_Ruby, 100));
+        gTreasureList.Add(new TreasureData(1003, "사냥꾼의 나침반", "스테이지를 넘기는 데 필요한 몬스터 수가 줄어듭니다.", 0, 5, 0, Money_Ruby, 300));
+        gTreasureList.Add(new TreasureData(1004, "열쇠 주머니", "황금 열쇠를 더 많이 보관할 수 있습니다.", 0, 10, 0, Money_Ruby, 300));
 
         // Material (황금뼈)
-        data.treasureList.Add(new TreasureData(2001, "강철 발톱", "모든 캐릭터의 공격력이 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
-        data.treasureList.Add(new TreasureData(2002, "황금 목걸이", "모든 캐릭터의 체력이 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
-        data.treasureList.Add(new TreasureData(2003, "날카로운 송곳니", "모든 캐릭터의 치명타 공격력이 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
-        data.treasureList.Add(new TreasureData(2004, "복주머니", "몬스터를 처치할 때 얻는 골드가 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
-        data.treasureList.Add(new TreasureData(2005, "번개 깃털", "모든 캐릭터의 공격 속도가 증가합니다.", 0, 100, 0, Money_Goldbone, 20));
-        data.treasureList.Add(new TreasureData(2006, "매의 눈 안경", "모든 캐릭터의 치명타 확률이 증가합니다.", 0, 100, 0, Money_Goldbone, 20));
-        data.treasureList.Add(new TreasureData(2007, "바람 신발", "강아지들의 이동 속도가 증가합니다.", 0, 100, 0, Money_Goldbone, 20));
-        data.treasureList.Add(new TreasureData(2008, "튼튼한 방패", "몬스터의 공격력이 감소합니다.", 0, 100, 0, Money_Goldbone, 20));
-        data.treasureList.Add(new TreasureData(2009, "저주 인형", "몬스터의 체력이 감소합니다.", 0, 100, 0, Money_Goldbone, 20));
-        data.treasureList.Add(new TreasureData(2010, "할인 쿠폰", "캐릭터 레벨업에 드는 골드가 감소합니다.", 0, 100, 0, Money_Goldbone, 30));
-        data.treasureList.Add(new TreasureData(2011, "보물 지도", "상자 미믹이 나타날 확률이 증가합니다.", 0, 100, 0, Money_Goldbone, 30));
-        data.treasureList.Add(new TreasureData(2012, "황금 열쇠고리", "상자 미믹을 처치할 때 얻는 골드가 증가합니다.", 0, 999, 0, Money_Goldbone, 30));
-        data.treasureList.Add(new TreasureData(2013, "황금 뼈다귀", "황금 몬스터가 나타날 확률이 증가합니다.", 0, 100, 0, Money_Goldbone, 30));
-
-        return data;
+        treasureList.Add(new TreasureData(2001, "강철 발톱", "모든 캐릭터의 공격력이 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
+        treasureList.Add(new TreasureData(2002, "황금 목걸이", "모든 캐릭터의 체력이 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
+        treasureList.Add(new TreasureData(2003, "날카로운 송곳니", "모든 캐릭터의 치명타 공격력이 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
+        treasureList.Add(new TreasureData(2004, "복주머니", "몬스터를 처치할 때 얻는 골드가 증가합니다.", 0, 999, 0, Money_Goldbone, 10));
+        treasureList.Add(new TreasureData(2005, "번개 깃털", "모든 캐릭터의 공격 속도가 증가합니다.", 0, 100, 0, Money_Goldbone, 20));
+        treasureList.Add(new TreasureData(2006, "매의 눈 안경", "모든 캐릭터의 치명타 확률이 증가합니다.", 0, 100, 0, Money_Goldbone, 20));
+        treasureList.Add(new TreasureData(2007, "바람 신발", "강아지들의 이동 속도가 증가합니다.", 0, 100, 0, Money_Goldbone, 20));
+        treasureList.Add(new TreasureData(2008, "튼튼한 방패", "몬스터의 공격력이 감소합니다.", 0, 100, 0, Money_Goldbone, 20));
+        treasureList.Add(new TreasureData(2009, "저주 인형", "몬스터의 체력이 감소합니다.", 0, 100, 0, Money_Goldbone, 20));
+        treasureList.Add(new TreasureData(2010, "할인 쿠폰", "캐릭터 레벨업에 드는 골드가 감소합니다.", 0, 100, 0, Money_Goldbone, 30));
+        treasureList.Add(new TreasureData(2011, "보물 지도", "상자 미믹이 나타날 확률이 증가합니다.", 0, 100, 0, Money_Goldbone, 30));
+        treasureList.Add(new TreasureData(2012, "황금 열쇠고리", "상자 미믹을 처치할 때 얻는 골드가 증가합니다.", 0, 999, 0, Money_Goldbone, 30));
+        treasureList.Add(new TreasureData(2013, "황금 뼈다귀", "황금 몬스터가 나타날 확률이 증가합니다.", 0, 100, 0, Money_Goldbone, 30));
     }
 }

@@ -32,11 +32,11 @@ public class UserDataJson : MonoBehaviour
     /// </summary>
     public void CheckJson()
     {
-        userData = JsonManager.Load(FileName, () => new UserData());
+        JsonManager.Load(this, FileName, () => userData = new UserData());
     }
 
     public void SaveUserJson()
     {
-        JsonManager.Save(FileName, userData);
+        JsonManager.Save(this, FileName);
     }
 }

@@ -30,16 +30,17 @@ public class UserPostDataJson : MonoBehaviour
 
     public void CheckJson()
     {
-        List_User_Post = JsonManager.Load(FileName, Create_UserPostData);
+        JsonManager.Load(this, FileName, Create_UserPostData);
     }
 
     public void Save_Json_User_Post()
     {
-        JsonManager.Save(FileName, List_User_Post);
+        JsonManager.Save(this, FileName);
     }
 
-    List<PostData> Create_UserPostData()
+    void Create_UserPostData()
     {
-        return new List<PostData>();
+        // 빈 우편함으로 시작합니다.
+        List_User_Post = new List<PostData>();
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using LitJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Value;
@@ -99,7 +101,8 @@ public class MainSceneTests : GameTest
         WaitFor(() => false, 600, readCutoons: true);
 
         Assert.True(Wallet.m_Stage >= 10, "stage " + Wallet.m_Stage);
-        Assert.Equal(Wallet.m_Stage, JsonManager.Load("UserData.json", () => new UserData()).user_now_stage);
+        var file = JsonMapper.ToObject(File.ReadAllText(JsonManager.FilePath("UserData.json")));
+        Assert.Equal(Wallet.m_Stage, (int)file["userData"]["user_now_stage"]);
         Assert.All(DogDataJson.instance.dogDataList, dog => Assert.Equal(1, dog.ch_get));
         Assert.All(Party.m_Dogs, dog => Assert.True(dog.activeSelf));
         Assert.True(Saved.user_gold > 0);

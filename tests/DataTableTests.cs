@@ -5,27 +5,6 @@ using Xunit;
 
 public class DataTableTests : GameTest
 {
-    static void LoadAll()
-    {
-        UserDataJson.instance.CheckJson();
-        DogDataJson.instance.CheckJson();
-        TreasureDataJson.instance.CheckJson();
-        CharSkillDataJson.instance.CheckJson();
-        CostumeDataJson.instance.CheckJson();
-        QuestDataJson.instance.CheckJson();
-        RepeatQuestDataJson.instance.CheckJson();
-        ShopDataJson.instance.CheckJson();
-        StoryDataJson.instance.CheckJson();
-        PostDataJson.instance.CheckJson();
-        UserPostDataJson.instance.CheckJson();
-        DailyDataJson.instance.CheckJson();
-        SpecialDailyDataJson.instance.CheckJson();
-        GuideTextJson.instance.CheckJson();
-        TutorialDataJson.instance.CheckJson();
-        AdsTimeJson.instance.Check_Json();
-        GameTestData.instance.CheckJson();
-    }
-
     /// <summary>Every table's content, as the JSON it would save.</summary>
     static string Snapshot() => string.Join("\n", new object[]
     {
@@ -40,8 +19,7 @@ public class DataTableTests : GameTest
     [Fact]
     public void AFreshStartSavesTheTablesAndTheNextStartLoadsThem()
     {
-        Boot();
-        LoadAll();
+        ToMain();
         Assert.Equal(1, DogDataJson.instance.dogDataList[0].ch_get);
         Assert.Equal(0, DogDataJson.instance.dogDataList[1].ch_get);
         Assert.Equal(1, QuestDataJson.instance.List_Quest_01_Char_Get[0].quest_check);
@@ -52,8 +30,7 @@ public class DataTableTests : GameTest
         DogDataJson.instance.SaveDogJson();
         var saved = Snapshot();
 
-        Restart();
-        LoadAll();
+        ToMain(restart: true);
         Assert.Equal(1.5e150, UserDataJson.instance.userData.user_gold);
         Assert.Equal(77, DogDataJson.instance.dogDataList[2].ch_level);
         Assert.Equal(saved, Snapshot());

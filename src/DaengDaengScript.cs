@@ -1324,7 +1324,7 @@ public class DaengDaengScript : MonoBehaviour
             double costume_beagle_box_increase_gold = standard_gold * Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(CostumeDataJson.instance.Costume_02_Beagle_List[9].costume_level);
 
             // 몬스터가 일반 몬스터일 때 획득 골드 (계산된 골드 psum)
-            double m_Gold = standard_gold + treasure_gold + skill_gold + costume_beagle_box_increase_gold;
+            double m_Gold = (standard_gold + treasure_gold + skill_gold + costume_beagle_box_increase_gold) * BuffSystem.instance.m_buffGold;
 
 
             // The mimic flag is passed to GoldDrop; any value other than 0 or 1 pays no gold.
@@ -1498,7 +1498,7 @@ public class DaengDaengScript : MonoBehaviour
             double costume_beagle_box_increase_gold = standard_gold * Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(CostumeDataJson.instance.Costume_02_Beagle_List[9].costume_level);
 
             // 몬스터가 일반 몬스터일 때 획득 골드 (계산된 골드 psum)
-            double m_Gold = standard_gold + treasure_gold + skill_gold + costume_beagle_box_increase_gold;
+            double m_Gold = (standard_gold + treasure_gold + skill_gold + costume_beagle_box_increase_gold) * BuffSystem.instance.m_buffGold;
 
             // 폰트 초기위치 설정
             Vector2 gold_pos = new Vector2(-220, 580);

@@ -249,7 +249,7 @@ public class DailyData : MonoBehaviour
             // Mail id is the slot index minus 10000 plus 1, e.g. index 10000 gives "1".
             TheBackend_Post.instance.SendPost_Item(curreny_refer, (daily.index - 10000 + 1).ToString(), reward, time_text);
 
-            PlayerPrefs.SetInt("GetDay", Day.Day);
+            PlayerPrefs.SetString("GetDay", Day.ToString("yyyy-MM-dd"));
         }
     }
 

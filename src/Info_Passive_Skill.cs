@@ -385,17 +385,6 @@ public class Info_Passive_Skill : MonoBehaviour
                 // Rewritten in every case, so the shown level matches the stored level whether or
                 // not an upgrade happened.
                 m_Name_Field.text = CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_name + " Lv " + CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level;
-
-                // Same max-level test as in Init_Data, now using the level after the increment.
-                if (CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level == CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_max_level)
-                {
-                    m_NextLv_Field.text = "Max Lv";
-                }
-                else
-                {
-                    // result holds the requirement computed before the increment in this call.
-                    m_NextLv_Field.text = "Next Lv\n" + result.ToString("F0");
-                }
                 break;
             case 1:
                 switch (m_Passive_Index)
@@ -644,6 +633,8 @@ public class Info_Passive_Skill : MonoBehaviour
             default: break;
         }
 
+        // The labels are redrawn from the level after any increment, as on opening.
+        Init_Data(m_Dog_Index, m_Passive_Index);
         // The save always runs, after any increment, including when nothing changed or the dog
         // index matched no case. The skill data are therefore written out on every call.
         CharSkillDataJson.instance.Json_Save_CharSkill();

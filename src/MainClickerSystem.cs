@@ -372,7 +372,7 @@ public class MainClickerSystem : MonoBehaviour
         // Uses the mouse or touch position as the drop point, through the main camera.
         Vector2 input = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-        double m_tap_Gold = Value.ValueCalculation.Calculation_Tap_Skill_Gold() * BuffSystem.instance.m_buffAtk;
+        double m_tap_Gold = Value.ValueCalculation.Calculation_Tap_Skill_Gold() * BuffSystem.instance.m_buffGold;
 
         if(!Tap_Max)
         {

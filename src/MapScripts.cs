@@ -441,13 +441,15 @@ public class MapMonsterManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Recomputes the stats from the current stage, which replaces the values loaded from saved
-    /// user data.
+    /// Recomputes the stats from the current stage and puts them into the user data, so the next
+    /// save keeps them.
     /// </summary>
     public void Update_Monster_Status()
     {
         stage_atk = Value.ValueCalculation.Calculation_MonsterStat_Atk(UserDataScript.instance.m_Stage);
         stage_hp = Value.ValueCalculation.Calculation_MonsterStat_Hp(UserDataScript.instance.m_Stage);
+        UserDataJson.instance.userData.user_monster_status_atk = stage_atk;
+        UserDataJson.instance.userData.user_monster_status_hp = stage_hp;
     }
 
     /// <summary>

@@ -239,7 +239,7 @@ public class SpecialDailyData : MonoBehaviour
 			// claimable again.
 			SpecialDailyDataJson.instance.Save_Json_Special_Daily();
 			TheBackend_Post.instance.SendPost(sdaily.index);
-			PlayerPrefs.SetInt("GetSpecialDay", dateTime.Day);
+			PlayerPrefs.SetString("GetSpecialDay", dateTime.ToString("yyyy-MM-dd"));
 		}
 	}
 

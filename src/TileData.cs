@@ -221,7 +221,7 @@ public class TileData : MonoBehaviour
         {
             case 0:
                 double gold = 0;
-                gold = Value.ValueCalculation.CalculationStageGold(UserDataScript.instance.m_Stage);
+                gold = Value.ValueCalculation.CalculationStageGold(UserDataScript.instance.m_Stage) * BuffSystem.instance.m_buffGold;
 
                 UserDataScript.instance.Update_Add_Gold(gold);
 

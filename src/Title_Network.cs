@@ -13,14 +13,12 @@ public class Title_Network : MonoBehaviour
     }
 
     /// <summary>
-    /// Retry button on the offline popup: reruns the network check, then hides this popup.
+    /// Retry button on the offline popup: hides this popup, then reruns the network check.
     /// </summary>
     public void Check_Network()
     {
         MainSoundManager.instance._UI_Btn_Sound();
-        TitleSceneScript.instance.Check_Network();
-        // Hidden after the check, so if still offline the check's own SetActive(true) is undone by
-        // this line.
         m_Popup_Network.SetActive(false);
+        TitleSceneScript.instance.Check_Network();
     }
 }

@@ -112,8 +112,8 @@ public class UI_ChallengeList : MonoBehaviour
 			// becomes 700.
 			int num = (int)timeSpan.TotalSeconds;
 			int num2 = 0;
-			// Each pass resets the stored time to the current server time, so the leftover seconds
-			// are not counted again on the next open.
+			// Each pass stores the current server time less the seconds still left over, so the
+			// remainder counts toward the next key on the next open.
 			while (num >= 900)
 			{
 				num -= 900;
@@ -121,7 +121,7 @@ public class UI_ChallengeList : MonoBehaviour
 				BackendReturnObject serverTime2 = Backend.Utils.GetServerTime();
 				string value2 = serverTime2.GetReturnValuetoJSON()["utcTime"].ToString();
 				DateTime dateTime3 = DateTime.Parse(value2);
-				UserDataJson.instance.userData.user_goldkey_time = dateTime3.ToString();
+				UserDataJson.instance.userData.user_goldkey_time = dateTime3.AddSeconds(-num).ToString();
 				UserDataJson.instance.SaveUserJson();
 			}
 			UserDataScript.instance.Update_Add_GoldKey(num2);

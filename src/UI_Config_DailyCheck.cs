@@ -54,10 +54,9 @@ public class UI_Config_DailyCheck : MonoBehaviour
 			BackendReturnObject serverTime = Backend.Utils.GetServerTime();
 			string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
 			DateTime dateTime = DateTime.Parse(value);
-			// It compares only the day of the month, so a claim on the same date of an earlier
-			// month also suppresses the popup. -1 means nothing has been recorded yet.
-			int @int = PlayerPrefs.GetInt("GetDay", -1);
-			if (dateTime.Day == @int)
+			// The date of the last claim; empty means nothing has been recorded yet.
+			string @string = PlayerPrefs.GetString("GetDay", "");
+			if (dateTime.ToString("yyyy-MM-dd") == @string)
 			{
 				m_UI_DailyCheck.SetActive(false);
 				return;
@@ -74,8 +73,7 @@ public class UI_Config_DailyCheck : MonoBehaviour
 
 	private void Daily_CheckAble()
 	{
-		// Only the first seven of the twenty cells are checked.
-		for (int i = 0; i < 7; i++)
+		for (int i = 0; i < m_UI_DailyCheck.GetComponent<UI_DailyCheck>().List_Daily.Count; i++)
 		{
 			m_UI_DailyCheck.GetComponent<UI_DailyCheck>().List_Daily[i].GetComponent<DailyData>().Daily_CheckAble();
 		}

@@ -69,10 +69,10 @@ public class UI_Event_Special_DailyCheck : MonoBehaviour
             BackendReturnObject serverTime = Backend.Utils.GetServerTime();
             string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
             DateTime dateTime = DateTime.Parse(value);
-            // Like "GetDay", "GetSpecialDay" holds only the day of the month of the last claim
-            // (SpecialDailyData.SpecialDaily_Confirm). -1 means nothing has been claimed yet.
-            int day = PlayerPrefs.GetInt("GetSpecialDay", -1);
-            if (dateTime.Day == day)
+            // Like "GetDay", "GetSpecialDay" holds the date of the last claim
+            // (SpecialDailyData.SpecialDaily_Confirm); empty means nothing has been claimed yet.
+            string day = PlayerPrefs.GetString("GetSpecialDay", "");
+            if (dateTime.ToString("yyyy-MM-dd") == day)
             {
                 m_UI_Special_DailyCheck.SetActive(false);
                 Open_Regular_DailyCheck();

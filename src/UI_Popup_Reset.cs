@@ -39,6 +39,13 @@ public class UI_Popup_Reset : MonoBehaviour
         // right away blocks a second tap while one is already running.
         if (DaengDaengScript.instance.m_Phase == DaengPhase.Move || DaengDaengScript.instance.m_Phase == DaengPhase.Battle)
         {
+            // 500 gems are needed for the ruby type. Without them the notice shows and the walk
+            // and the battle go on as they were.
+            if (type == "Ruby" && UserDataScript.instance.Gem < 500)
+            {
+                UI_Notice.instance.Open_Notice_Popup("루비가 부족합니다");
+                return;
+            }
             resetType = type;
             // StopAllCoroutines cancels any Start_Reset already running on this component before a
             // new reset begins.
@@ -65,17 +72,8 @@ public class UI_Popup_Reset : MonoBehaviour
                     ADX.instance.ShowRewardAds(30);
                     break;
                 case "Ruby":
-                    // 500 gems are needed. If there are not enough, the character and monster stay
-                    // in their reset state anyway.
-                    if (UserDataScript.instance.Gem >= 500)
-                    {
-                        UserDataScript.instance.Update_Min_Gem(500);
-                        StartCoroutine("Start_Reset");
-                    }
-                    else
-                    {
-                        UI_Notice.instance.Open_Notice_Popup("루비가 부족합니다");
-                    }
+                    UserDataScript.instance.Update_Min_Gem(500);
+                    StartCoroutine("Start_Reset");
                     break;
                 default:
                     StartCoroutine("Start_Reset");

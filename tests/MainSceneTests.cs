@@ -103,6 +103,7 @@ public class MainSceneTests : GameTest
         Assert.True(Wallet.m_Stage >= 10, "stage " + Wallet.m_Stage);
         var file = JsonMapper.ToObject(File.ReadAllText(JsonManager.FilePath("UserData.json")));
         Assert.Equal(Wallet.m_Stage, (int)file["userData"]["user_now_stage"]);
+        Assert.Equal(ValueCalculation.Calculation_MonsterStat_Hp(Wallet.m_Stage), Saved.user_monster_status_hp);
         Assert.All(DogDataJson.instance.dogDataList, dog => Assert.Equal(1, dog.ch_get));
         Assert.All(Party.m_Dogs, dog => Assert.True(dog.activeSelf));
         Assert.True(Saved.user_gold > 0);
@@ -180,6 +181,9 @@ public class MainSceneTests : GameTest
         var buffs = BuffSystem.instance;
         Assert.Equal((2, 2, 3), (buffs.m_buffSpeed, buffs.m_buffAtk, buffs.m_buffGold));
         Assert.Equal("x3", buffs.buff_Gold_Rate_Text.text);
+        var gold = Saved.user_gold;
+        Run("press UI_TapSkill SelectSkill 2");
+        Assert.Equal(gold + 3 * ValueCalculation.Calculation_Tap_Skill_Gold(), Saved.user_gold, 3);
         Run("wait 5");
         Assert.InRange(buffs.Buffs_Time[0], 13, 16);
         Assert.Equal(ValueChange.ConvertTimeString((int)buffs.Buffs_Time[1]), buffs.buff_Atk_Time_Text.text);

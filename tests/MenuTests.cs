@@ -108,6 +108,8 @@ public class MenuTests : GameTest
         // Passive n needs rank 5n + 10·level for its next level, one level a rank-up at most.
         Assert.Equal(new[] { 3, 2, 2, 1, 1 }, CharSkillDataJson.instance.m_Passive_Beagle_List.Select(s => s.skill_level));
         Assert.All(CharSkillDataJson.instance.m_Passive_Daeng_List, s => Assert.Equal(0, s.skill_level));
+        Assert.Equal("Next Lv\n" + Value.ValueCalculation.Calculation_Skill_Beagle_Passive_01_TimeCheat_Check(3),
+            info.List_Beagle_Skill_Passive[0].GetComponent<Info_Passive_Skill>().m_NextLv_Field.text);
 
         // The extra buttons hide 3 s after the last rank-up.
         Run("wait 3.5");
@@ -555,6 +557,11 @@ public class MenuTests : GameTest
         Assert.Equal(5, User.Goldkey);
         OpenChallenge();
         Assert.Equal(7, User.Goldkey);
+        Assert.InRange(UI_ChallengeList.instance.keyTime, 690, 700);
+        // Reopened, the 200 s already counted stay counted.
+        Run("press UI_ChallengeList _Open_ChallengeList");
+        Run("wait 0.2");
+        OpenChallenge();
         Assert.InRange(UI_ChallengeList.instance.keyTime, 690, 700);
 
         // Ten hours on, the keys stop at the cap.

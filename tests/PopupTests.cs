@@ -145,7 +145,8 @@ public class PopupTests : GameTest
         Assert.False(Shown<UI_Special_DailyCheck>());
         Assert.False(Shown<UI_DailyCheck>());
 
-        Day(1);
+        // The same day of the month, a month later.
+        BackendUtils.TestClockOffset = DateTime.UtcNow.AddMonths(1) - DateTime.UtcNow;
         ToMain(restart: true);
         Assert.True(Shown<UI_Special_DailyCheck>());
         Press("UI_Special_DailyCheck Close_Daily");
@@ -187,6 +188,7 @@ public class PopupTests : GameTest
         {
             Day(d);
             Press("UI_Config_DailyCheck Initialize_Popup_DailyCheck 1");
+            Assert.Same(Daily.List_Daily[d].transform, Daily.daily_effect.transform.parent);
             Press("DailyData#" + d + " DailyCheck_Confirm");
         }
         Assert.All(DailyDataJson.instance.List_DailyItem, d => Assert.Equal(1, d.daily_get));
@@ -283,6 +285,7 @@ public class PopupTests : GameTest
         Assert.True(tutorial.gameObject.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("멍멍! 대댕이의 모험에 온 걸 환영해요!", tutorial.content[0].text);
+        Assert.StartsWith("몬스터를 10마리", tutorial.content[2].text);
 
         for (int i = 0; i < 3; i++)
         {
@@ -398,5 +401,6 @@ public class PopupTests : GameTest
         Assert.Equal("루비가 부족합니다", UI_Notice.instance.m_UI_Notice.GetComponent<UI_Popup_Notice>().notice.text);
         Assert.Equal(31, UserDataScript.instance.m_Stage);
         Assert.Equal(soul, UserDataScript.instance.Soulstone);
+        Assert.NotEqual(DaengPhase.Reset, DaengDaengScript.instance.m_Phase);
     }
 }

@@ -41,6 +41,8 @@ public class TitleTests : GameTest
         Run("wait 10");
         Assert.True(Title.m_Popup_Network.activeInHierarchy);
         Assert.Null(Title.m_Popup_Agree);
+        Run("press Title_Network Check_Network");
+        Assert.True(Title.m_Popup_Network.activeInHierarchy);
 
         Run("net on");
         Run("press Title_Network Check_Network");

@@ -300,6 +300,8 @@ public class DungeonManager : MonoBehaviour
     public void DungeonFailed(){
         
         BattleStart = false;
+        Dungeon_Dogs.instance.BattleStop();
+        Dungeon_MonsterManager.instance.BattleStop();
 
         Dungeon_Reward.instance.Failed_RewardPopup();
 

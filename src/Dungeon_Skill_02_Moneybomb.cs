@@ -52,15 +52,15 @@ public class Dungeon_Skill_02_Moneybomb : MonoBehaviour
 
     /// <summary>
     /// Each living dog is healed by its own max HP times the skill factor taken from active skill
-    /// level 1. For example, max HP 1000 with a factor of 0.1 heals 100. curHp is not capped at max
-    /// HP here.
+    /// level 1. For example, max HP 1000 with a factor of 0.1 heals 100. curHp stops at max HP.
     /// </summary>
     void Damage_Calculation()
     {
         for(int i=0; i< Dungeon_Dogs.instance.curDogs.Count;i++)
         {
             double MaxHp = Dungeon_Dogs.instance.curDogs[i].GetComponent<Dungeon_Dogs_Status>().m_maxHP * Value.ValueCalculation.Calculation_Dungeon_Skill_Beagle_Active_Goldbomb(CharSkillDataJson.instance.m_ActiveList[1].skill_level);
-            Dungeon_Dogs.instance.curDogs[i].GetComponent<Dungeon_Dogs_Status>().curHp += MaxHp;
+            Dungeon_Dogs_Status dog = Dungeon_Dogs.instance.curDogs[i].GetComponent<Dungeon_Dogs_Status>();
+            dog.curHp = System.Math.Min(dog.curHp + MaxHp, dog.m_maxHP);
             DamageFont(MaxHp, Dungeon_Dogs.instance.curDogs[i].transform.position);
 
             GameObject effect = Pooling_Effect.instance.GetPooled_Effect_Heal();

@@ -157,11 +157,13 @@ public class DungeonTests : GameTest
         double meteor = Dogs[0].m_atk * (1 + ValueCalculation.Calculation_Dungeon_Skill_Daeng_Active_Meteo(Level(0)));
         Assert.Equal(hp - (Dealt() - dealt) - 3 * meteor, monsters.Sum(m => m.m_curHP), 6);
 
-        // Money bomb: a dog no monster is hitting gains its max HP × rate.
+        // Money bomb: each dog gains its max HP × rate and stops at its max HP.
+        var hit = Dogs.First(d => monsters.Any(m => m.targetDog == d.gameObject));
         var spared = Dogs.First(d => monsters.All(m => m.targetDog != d.gameObject));
-        double before = spared.curHp;
+        double before = hit.curHp;
         Run("press Dungeon_Skill_Manager Active_Skill 1");
-        Assert.Equal(before + spared.m_maxHP * ValueCalculation.Calculation_Dungeon_Skill_Beagle_Active_Goldbomb(Level(1)), spared.curHp, 6);
+        Assert.Equal(Math.Min(before + hit.m_maxHP * ValueCalculation.Calculation_Dungeon_Skill_Beagle_Active_Goldbomb(Level(1)), hit.m_maxHP), hit.curHp, 6);
+        Assert.Equal(spared.m_maxHP, spared.curHp);
         Run("wait 1.5");
 
         // Threat: a 10 s curse cuts the monsters' attack by its rate.
@@ -281,6 +283,10 @@ public class DungeonTests : GameTest
         Assert.False(Reward.reward_button_Tower.activeSelf);
         Assert.Equal(1, Time.timeScale);
         Assert.All(Dogs, d => Assert.False(d.isDead));
+        // Both sides stop: the monsters take no more hits.
+        var hp = Monsters.Select(m => m.m_curHP).ToArray();
+        Run("wait 5");
+        Assert.Equal(hp, Monsters.Select(m => m.m_curHP));
     }
 
     [Fact]

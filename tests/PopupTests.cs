@@ -169,12 +169,21 @@ public class PopupTests : GameTest
         Assert.Equal("1일차 출석 보상", post.post_content);
         Assert.Equal(50, post.post_ruby);
 
-        double gem = UserDataScript.instance.Gem;
+        Day(1);
+        Press("UI_Config_DailyCheck Initialize_Popup_DailyCheck 1");
+        Press("DailyData#1 DailyCheck_Confirm");
+
+        // The server's admin posts come first in the list, then this device's posts; the one opened is the one paid.
+        double gem = UserDataScript.instance.Gem, soul = UserDataScript.instance.Soulstone;
         Press("TheBackend_Post Open_Post");
-        // The server's admin posts come first in the list, then this device's posts.
-        int row = Engine.Live<PostListData>().Where(r => r.gameObject.activeInHierarchy).ToList().FindIndex(r => r.index == 1000);
-        Press("PostListData#" + row + " Open_Post_Info");
-        Press("UI_Popup_Post_Info Get_Post_Reward");
+        foreach (var day in new[] { "2일차 출석 보상", "1일차 출석 보상" })
+        {
+            int row = Engine.Live<PostListData>().Where(r => r.gameObject.activeInHierarchy).ToList().FindIndex(r => r.s_content == day);
+            Press("PostListData#" + row + " Open_Post_Info");
+            Press("UI_Popup_Post_Info Get_Post_Reward");
+            Press("UI_Popup_Post_Info Get_Post_Reward_Complete");
+            Assert.Equal(soul + 100, UserDataScript.instance.Soulstone);
+        }
         Assert.Equal(gem + 50, UserDataScript.instance.Gem);
         Assert.Empty(UserPostDataJson.instance.List_User_Post);
     }

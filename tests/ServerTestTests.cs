@@ -101,7 +101,9 @@ public class ServerTestTests : GameTest
     public void SocialTestSyncBefriendsTheOtherAccountAndSendsItAMessage()
     {
         Open();
-        string b = Player("customid2", "YOUR_PASSWORD");
+        // customid2 is a player the server's settings hold, made earlier on another device.
+        Run("press SocialTest_sync customLogin customid2");
+        string b = Field<string>("SocialTest_sync", "myIndate");
         Run("press SocialTest_sync customLogin customid");
         string a = Field<string>("SocialTest_sync", "myIndate");
         Run("press SocialTest_sync GetGamerIndateByNickname");
@@ -158,7 +160,6 @@ public class ServerTestTests : GameTest
     public void SocialPostSyncSendsAPostThatTheOtherAccountReceives()
     {
         Open();
-        Player("customid2", "YOUR_PASSWORD");
         Run("press SocialPost_sync Login1");
         Assert.Contains(Press("SocialPost_sync SendPost"), l => l.StartsWith("sendPost: StatusCode : 204"));
 
@@ -177,7 +178,6 @@ public class ServerTestTests : GameTest
     public void SocialPostAsyncPostsFromTheSessionAnotherPanelOpened()
     {
         Open();
-        Player("customid9", "YOUR_PASSWORD");
         Run("press SocialPost_sync Login1");
         Assert.Contains(Press("SocialPost_async SendPost"), l => l.StartsWith("sendPost: StatusCode : 204"));
 

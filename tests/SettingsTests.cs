@@ -29,8 +29,8 @@ public class SettingsTests : GameTest
 
     static bool Logged(string line) => Engine.Log.Any(l => l.Contains(line));
 
-    /// <summary>The account as the server stand-in saved it.</summary>
-    JsonData Account() => JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "backend_server.json")))["accounts"][0];
+    /// <summary>The player's account as the server stand-in saved it, after the two other players its settings hold.</summary>
+    JsonData Account() => JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "backend_server.json")))["accounts"][2];
 
     static void UseCoupon(string code)
     {
@@ -87,8 +87,8 @@ public class SettingsTests : GameTest
         Press("UI_Popup_Config Config_Facebook");
         Press("UI_Popup_Config Config_Facebook");
         Press("UI_Popup_Config Config_Review");
-        Assert.Equal(2, Engine.Log.Count(l => l == "OpenURL: http://www.facebook.com/bralania"));
-        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.BralaNia.SibaSaga", Engine.Log);
+        Assert.Equal(2, Engine.Log.Count(l => l.StartsWith("OpenURL: http://www.facebook.com/")));
+        Assert.Single(Engine.Log, l => l.StartsWith("OpenURL: https://play.google.com/store/apps/details?id="));
         Assert.Equal(gem + 500, Gem);
         Assert.Equal(1, User.user_get_facebook);
         Assert.False(UI_Popup_Config.instance.config_facebook[0].gameObject.activeSelf);

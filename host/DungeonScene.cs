@@ -75,6 +75,7 @@ public static partial class Scenes
         // A world-space canvas at 1/100: the skills place and size their effects in canvas units.
         var effects = Add<Pooling_Effect>("Pooling_Effect", null);
         effects.transform.localScale = new Vector3(0.01f, 0.01f, 1);
+        effects.m_EffectPanel = effects.m_SkillPanel = effects.transform;
         effects.prefab_Effect_Daeng_Attack = DungeonEffect("Effect_Daeng_Attack");
         effects.prefab_Effect_Daeng_Critical = DungeonEffect("Effect_Daeng_Critical");
         effects.prefab_Effect_Heal = DungeonEffect("Effect_Heal");
@@ -84,6 +85,7 @@ public static partial class Scenes
         effects.prefab_Skill_Bash = DungeonSkillEffect<Dungeon_Skill_04_Bash>("Skill_Bash", (s, root) => s.skill_Bash = root, "AcitveFalse");
 
         var fonts = Add<Pooling_DamageFont>("Pooling_DamageFont", null);
+        fonts.m_DamageFontPanel = fonts.m_GoldFontPanel = fonts.transform;
         fonts.prefab_DamageFont = Prefab("DamageFont", typeof(Text), typeof(MainDamageFont));
         fonts.prefab_DamageFont_Critical = Prefab("DamageFont_Critical", typeof(Text), typeof(MainDamageFont));
         fonts.prefab_Skill_DamageFont = Prefab("Skill_DamageFont", typeof(Text), typeof(MainDamageFont));

@@ -95,10 +95,10 @@ public class ADX : MonoBehaviour
         Debug.Log("ADX: reward ad failed to load: " + args.Message);
     }
 
-    // 광고 보상 지급. Ignored on an ADX that is no longer the live instance, or with no ad shown.
+    // 광고 보상 지급. Ignored with no ad shown.
     private void HandleRewardAdRewarded(object sender, Reward args)
     {
-        if (instance != this || !m_WaitReward)
+        if (!m_WaitReward)
         {
             return;
         }
@@ -110,11 +110,6 @@ public class ADX : MonoBehaviour
     // 광고가 닫히면 다음 광고를 미리 요청
     private void HandleRewardAdClosed(object sender, EventArgs args)
     {
-        if (instance != this)
-        {
-            return;
-        }
-
         m_WaitReward = false;
         RequestRewardAd();
     }

@@ -82,11 +82,6 @@ public class CloudDataJson : MonoBehaviour
         public override void Unpack(SaveCloudData cloud)
         {
             List<T> source = cloudList(cloud);
-            if (source == null)
-            {
-                // 이 목록이 없는 저장: 테이블을 그대로 둡니다
-                return;
-            }
 
             int start = 0;
             for (int i = 0; i < setLists.Count; i++)

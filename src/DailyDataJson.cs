@@ -5,7 +5,7 @@ using UnityEngine;
  *  매일 출석 20칸입니다. 하루에 한 칸씩 차례로 받고, 20칸을 다 받은 다음 날 출석 레벨이 오르며 처음부터 다시 시작합니다.
  *  번호 10000 ~ 10019 (보상 우편에는 번호 - 10000 + 1 일차로 적힙니다)
  *  daily_item  : 1 루비, 2 황금뼈, 3 소울스톤, 4 열쇠
- *  daily_value : 보상 기준 값 (ValueCalculation.Calculation_DailyCheck_Value가 받을 양으로 바꿉니다)
+ *  daily_value : 받을 양 (ValueCalculation.Calculation_DailyCheck_Value를 거쳐 그대로 지급)
  *  daily_get   : 0 안 받음, 1 받음
  *  daily_time  : "0" 한 번도 안 받음, 그 밖에는 받은 서버 시간 (DateTime.ToString)
  *  처음 실행하면 기본 보상으로 만들어 DailyData.json에 저장하고, 다음부터는 파일에서 불러옵니다.

@@ -122,12 +122,8 @@ public class ExitManager : MonoBehaviour
     {
         if (m_Popup_Exit == null)
         {
-            if (prefab_Exit == null)
-            {
-                return;
-            }
             m_Popup_Exit = Instantiate(prefab_Exit);
-            m_Popup_Exit.transform.SetParent(m_Panel_Exit != null ? m_Panel_Exit : this.transform);
+            m_Popup_Exit.transform.SetParent(m_Panel_Exit);
             m_Popup_Exit.transform.localScale = Vector3.one;
             m_Popup_Exit.transform.localPosition = Vector3.zero;
         }

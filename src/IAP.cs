@@ -11,9 +11,8 @@ public class IAP : MonoBehaviour, IStoreListener
     private const string ProductPrefix = "shop_";
 
     // 현금 상품: event packages, packages and rubies (130000 is the ad ruby, not sold here).
-    private static readonly int[] m_Products_Event_Package = { 110000, 110001, 110002, 110003 };
-    private static readonly int[] m_Products_Package = { 120000, 120001, 120002, 120003 };
-    private static readonly int[] m_Products_Ruby = { 130001, 130002, 130003, 130004, 130005 };
+    private static readonly int[] m_Products = { 110000, 110001, 110002, 110003, 120000, 120001, 120002, 120003,
+        130001, 130002, 130003, 130004, 130005 };
 
     private IStoreController m_StoreController;
     private IExtensionProvider m_StoreExtension;
@@ -43,15 +42,7 @@ public class IAP : MonoBehaviour, IStoreListener
 
         ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
 
-        foreach (int index in m_Products_Event_Package)
-        {
-            builder.AddProduct(ProductId(index), ProductType.Consumable);
-        }
-        foreach (int index in m_Products_Package)
-        {
-            builder.AddProduct(ProductId(index), ProductType.Consumable);
-        }
-        foreach (int index in m_Products_Ruby)
+        foreach (int index in m_Products)
         {
             builder.AddProduct(ProductId(index), ProductType.Consumable);
         }
@@ -133,11 +124,11 @@ public class IAP : MonoBehaviour, IStoreListener
         {
             shop.Buy_Complete_01_Event_Package(item_index);
         }
-        else if (item_index >= 120000 && item_index < 130000)
+        else if (item_index < 130000)
         {
             shop.Buy_Complete_02_Package(item_index);
         }
-        else if (item_index >= 130000 && item_index < 140000)
+        else if (item_index < 140000)
         {
             shop.Buy_Complete_03_Ruby(item_index);
         }

@@ -75,23 +75,13 @@ public class MainSoundManager : MonoBehaviour
     {
         bool mute = PlayerPrefs.GetInt("Sound", 0) == 1;
 
-        if (m_BGM != null)
-        {
-            m_BGM.mute = mute;
-        }
-        if (m_Effect != null)
-        {
-            m_Effect.mute = mute;
-        }
+        m_BGM.mute = mute;
+        m_Effect.mute = mute;
     }
 
     // 배경음은 반복 재생합니다.
     void PlayBGM(AudioClip clip)
     {
-        if (m_BGM == null)
-        {
-            return;
-        }
         m_BGM.clip = clip;
         m_BGM.loop = true;
         m_BGM.Play();
@@ -100,10 +90,6 @@ public class MainSoundManager : MonoBehaviour
     // 효과음은 한 번만 재생하며, 재생 중인 다른 효과음과 겹쳐도 됩니다.
     void PlayEffect(AudioClip clip)
     {
-        if (m_Effect == null || clip == null)
-        {
-            return;
-        }
         m_Effect.PlayOneShot(clip);
     }
 

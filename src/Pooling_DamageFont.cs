@@ -61,14 +61,6 @@ public class Pooling_DamageFont : MonoBehaviour
         // The lists are created with the component and only added to here, so an object a caller
         // took (and grew) before Start stays in its list.
         // Four dogs hit about once a second and a number stays up for 1 s.
-        if (m_DamageFontPanel == null)
-        {
-            m_DamageFontPanel = this.transform;
-        }
-        if (m_GoldFontPanel == null)
-        {
-            m_GoldFontPanel = this.transform;
-        }
         Pooling_Effect.Fill_Pool(prefab_DamageFont, m_damagefontList, 20, m_DamageFontPanel);
         Pooling_Effect.Fill_Pool(prefab_DamageFont_Critical, m_criticalfontList, 10, m_DamageFontPanel);
         Pooling_Effect.Fill_Pool(prefab_Skill_DamageFont, m_skillfontList, 10, m_DamageFontPanel);

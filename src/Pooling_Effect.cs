@@ -77,15 +77,7 @@ public class Pooling_Effect : MonoBehaviour
     void Start()
     {
         // The lists are created with the component and only added to here, so an object a caller
-        // took (and grew) before Start stays in its list. Without a panel the objects go under the pool.
-        if (m_EffectPanel == null)
-        {
-            m_EffectPanel = this.transform;
-        }
-        if (m_SkillPanel == null)
-        {
-            m_SkillPanel = this.transform;
-        }
+        // took (and grew) before Start stays in its list.
         Fill_Pool(prefab_Effect_Touch, m_Effect_Touch_List, 10, m_EffectPanel);
         Fill_Pool(prefab_Effect_Lighting, m_Effect_Lighting_List, 10, m_EffectPanel);
         Fill_Pool(prefab_Effect_Daeng_Attack, m_Effect_Daeng_Attack_List, 10, m_EffectPanel);

@@ -6,7 +6,7 @@ using UnityEngine;
  *  서버 시간을 붙여 내 우편함(UserPostDataJson)에 넣습니다.
  *  100, 110  : 쿠폰 보상 (UI_Config_Coupon)
  *  1010 ~ 1016 : 스페셜 출석 1 ~ 7일차 (SpecialDailyDataJson과 같은 보상)
- *  (매일 출석 보상 1000은 TheBackend_Post.SendPost_Item이 직접 만듭니다)
+ *  (매일 출석 보상은 TheBackend_Post.SendPost_Item이 1000부터 비어 있는 번호로 직접 만듭니다)
  *  post_buff 는 초 (세 가지 3배 버프를 함께 줍니다)
  *  처음 실행하면 기본 틀로 만들어 PostData.json에 저장하고, 다음부터는 파일에서 불러옵니다.
  */

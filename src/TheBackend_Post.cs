@@ -645,9 +645,10 @@ public class TheBackend_Post : MonoBehaviour
                 break;
         }
 
-        // Each attendance post takes the first free index from 1000, so the post that is opened is the one claimed.
+        // Each attendance post takes the first index from 1000 that no waiting post or post template uses,
+        // so the post that is opened is the one claimed.
         int index = 1000;
-        while (UserPostDataJson.instance.List_User_Post.Exists(p => p.index == index)) index++;
+        while (UserPostDataJson.instance.List_User_Post.Exists(p => p.index == index) || PostDataJson.instance.List_PostItem.Exists(p => p.index == index)) index++;
         UserPostDataJson.instance.List_User_Post.Add(new PostData(index, title, content, ruby, 0, refreshstone, goldbone, goldkey, 0, 0, time));
         UserPostDataJson.instance.Save_Json_User_Post();
 

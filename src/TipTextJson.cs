@@ -32,49 +32,12 @@ public class TipTextJson : MonoBehaviour
         // 남는 복제본은 파괴되므로 불러오지 않습니다.
         if (instance == this)
         {
-            Load_TipText();
-        }
-    }
-
-    void Load_TipText()
-    {
-        try
-        {
             JsonManager.Load(this, FileName, Default_TipText);
-        }
-        catch (System.Exception e)
-        {
-            Debug.Log("TipText Load Failed : " + e.Message);
-        }
-
-        // 파일이 깨졌거나 비어 있으면 기본 문구로 다시 만듭니다.
-        // 로딩 팁은 리스트가 비면 고를 수 없으므로 반드시 채워 둡니다.
-        if (List_Tips == null || List_Tips.Count == 0 || List_Messages == null)
-        {
-            Default_TipText();
-            Save_TipText();
-        }
-    }
-
-    void Save_TipText()
-    {
-        try
-        {
-            JsonManager.Save(this, FileName);
-        }
-        catch (System.Exception e)
-        {
-            // 저장에 실패해도 이번 실행은 기본 문구로 진행합니다.
-            Debug.Log("TipText Save Failed : " + e.Message);
         }
     }
 
     void Default_TipText()
     {
-        // 깨진 파일에서 일부만 읽혔을 수 있으므로 새 리스트에 채웁니다.
-        List_Tips = new List<string>();
-        List_Messages = new List<string>();
-
         // Tip (로딩 화면)
         List_Tips.Add("화면을 터치하면 강아지들과 함께 몬스터를 공격할 수 있어요!");
         List_Tips.Add("탭 스킬로 강력한 공격을 하거나 강아지들의 체력을 회복할 수 있어요!");

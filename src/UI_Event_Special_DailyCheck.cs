@@ -31,11 +31,6 @@ public class UI_Event_Special_DailyCheck : MonoBehaviour
         }
     }
 
-    void Start()
-    {
-
-    }
-
     /// <summary>
     /// type 0 is the automatic open at boot (GameManager, and the end of the first tutorial): it is
     /// skipped once today's cell is claimed, or once all seven are claimed, and then the regular
@@ -57,10 +52,7 @@ public class UI_Event_Special_DailyCheck : MonoBehaviour
             // 7일을 다 받았으면 아이콘도 끈다
             if (Is_AllClaimed())
             {
-                if (m_Icon_Special_DailyCheck != null)
-                {
-                    m_Icon_Special_DailyCheck.SetActive(false);
-                }
+                m_Icon_Special_DailyCheck.SetActive(false);
                 m_UI_Special_DailyCheck.SetActive(false);
                 Open_Regular_DailyCheck();
                 return;

@@ -67,35 +67,19 @@ namespace Value
             return Math.Max(floor, 1);
         }
 
-        static DogData Dog(int index)
-        {
-            if (DogDataJson.instance == null || DogDataJson.instance.dogDataList == null
-                || index < 0 || index >= DogDataJson.instance.dogDataList.Count)
-            {
-                return null;
-            }
-            return DogDataJson.instance.dogDataList[index];
-        }
-
         static double BaseAtk(int index)
         {
-            DogData dog = Dog(index);
-            return dog != null ? dog.ch_atk : 10;
+            return DogDataJson.instance.dogDataList[index].ch_atk;
         }
 
         static double BaseHp(int index)
         {
-            DogData dog = Dog(index);
-            return dog != null ? dog.ch_maxhp : 100;
+            return DogDataJson.instance.dogDataList[index].ch_maxhp;
         }
 
         static int CountOwned(List<Costume> list)
         {
             int count = 0;
-            if (list == null)
-            {
-                return 0;
-            }
             for (int i = 0; i < list.Count; i++)
             {
                 if (list[i].costume_get == 1)
@@ -157,20 +141,12 @@ namespace Value
         /// <summary>광고 보상 골드: 현재 스테이지 골드 × 100.</summary>
         public static double Calculation_Get_Ads_Gold()
         {
-            if (UserDataScript.instance == null)
-            {
-                return 0;
-            }
             return CalculationStageGold(UserDataScript.instance.m_Stage) * 100;
         }
 
         /// <summary>루비로 사는 골드: 현재 스테이지 골드 × 300.</summary>
         public static double Calculation_Get_Ruby_Gold()
         {
-            if (UserDataScript.instance == null)
-            {
-                return 0;
-            }
             return CalculationStageGold(UserDataScript.instance.m_Stage) * 300;
         }
 
@@ -235,30 +211,18 @@ namespace Value
         /// <summary>탭 공격: 파티 공격력 합의 10%.</summary>
         public static double Calculation_Tap_Skill_Atk()
         {
-            if (DaengDaengScript.instance == null)
-            {
-                return 0;
-            }
             return DaengDaengScript.instance.m_dogsAtk * 0.1;
         }
 
         /// <summary>탭 회복: 파티 최대 체력의 5%.</summary>
         public static double Calculation_Tap_Skill_Heal()
         {
-            if (DaengDaengScript.instance == null)
-            {
-                return 0;
-            }
             return DaengDaengScript.instance.m_dogsMaxHp * 0.05;
         }
 
         /// <summary>탭 골드: 현재 스테이지 골드의 10%.</summary>
         public static double Calculation_Tap_Skill_Gold()
         {
-            if (UserDataScript.instance == null)
-            {
-                return 0;
-            }
             return CalculationStageGold(UserDataScript.instance.m_Stage) * 0.1;
         }
 
@@ -775,10 +739,6 @@ namespace Value
         public static double Calculation_Costume_Collection_Status()
         {
             CostumeDataJson data = CostumeDataJson.instance;
-            if (data == null)
-            {
-                return 0;
-            }
             int owned = CountOwned(data.Costume_01_Daeng_List) + CountOwned(data.Costume_02_Beagle_List)
                 + CountOwned(data.Costume_03_French_List) + CountOwned(data.Costume_04_Schnauzer_List);
             return owned * 0.01;

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Text;
 
 namespace Value
@@ -18,11 +17,6 @@ namespace Value
         /// </summary>
         public static string ConvertValue(string value)
         {
-            if (string.IsNullOrEmpty(value))
-            {
-                return "0";
-            }
-
             string digits = value.Trim();
             bool negative = digits.StartsWith("-");
             if (negative)
@@ -30,21 +24,10 @@ namespace Value
                 digits = digits.Substring(1);
             }
 
-            // "F0" 이외의 형식 (소수점, 지수)은 정수로 다시 씀
+            // 숫자가 아닌 값 (NaN, ∞)은 그대로 보여 줌
             if (!IsDigits(digits))
             {
-                double parsed;
-                if (!double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed)
-                    && !double.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out parsed))
-                {
-                    return value;
-                }
-                if (double.IsNaN(parsed) || double.IsInfinity(parsed))
-                {
-                    return value;
-                }
-                negative = parsed < 0;
-                digits = System.Math.Truncate(System.Math.Abs(parsed)).ToString("F0", CultureInfo.InvariantCulture);
+                return value;
             }
 
             digits = digits.TrimStart('0');

@@ -45,15 +45,6 @@ public class DungeonTests : GameTest
     /// <summary>A party that wins low floors in a few hits: transcendence 20 adds 1000 attack and HP.</summary>
     static void Strong() => DogDataJson.instance.dogDataList.ForEach(d => d.ch_transcendence_level = 20);
 
-    static void Until(Func<bool> done, float seconds = 120)
-    {
-        for (float t = 0; t < seconds && !done(); t += 0.1f)
-        {
-            Run("wait 0.1");
-        }
-        Assert.True(done());
-    }
-
     static float Fill(GameObject bar) => bar.GetComponentInChildren<Image>().fillAmount;
 
     static int Level(int skill) => CharSkillDataJson.instance.m_ActiveList[skill].skill_level;

@@ -49,13 +49,19 @@ public abstract class GameTest : IDisposable
         Run("wait 10");
         if (TitleSceneScript.instance.m_Popup_Agree != null && TitleSceneScript.instance.m_Popup_Agree.activeSelf)
         {
-            Run("press Toggle#0 set_isOn True");
-            Run("press Toggle#1 set_isOn True");
-            Run("press Title_Sign Agree_Confirm");
+            Agree();
         }
         Run("wait 1");
         Run("press TitleSceneScript _Go_Main");
         Run("wait 4");
+    }
+
+    /// <summary>Ticks both terms on the title's agreement popup and confirms.</summary>
+    protected static void Agree()
+    {
+        Run("press Toggle#0 set_isOn True");
+        Run("press Toggle#1 set_isOn True");
+        Run("press Title_Sign Agree_Confirm");
     }
 
     /// <summary>Marks every story and tutorial seen and saves them, as for a player past the first
@@ -64,6 +70,12 @@ public abstract class GameTest : IDisposable
     {
         StoryDataJson.instance.List_Storys.ForEach(s => s.story_get_value = 1);
         StoryDataJson.instance.Save_Json_Story();
+        TutorialsSeen();
+    }
+
+    /// <summary>Marks every tutorial seen and saves them.</summary>
+    protected static void TutorialsSeen()
+    {
         var t = TutorialDataJson.instance;
         foreach (var list in new[] { t.Tuto_Data_01, t.Tuto_Data_02, t.Tuto_Data_03, t.Tuto_Data_04, t.Tuto_Data_05, t.Tuto_Data_06, t.Tuto_Data_07 })
         {
@@ -72,7 +84,25 @@ public abstract class GameTest : IDisposable
         t.SaveJson();
     }
 
-    protected static string Run(string command) => Commands.Run(command);
+    /// <summary>Runs a host command; a press that finds no active target or no such method fails the test.</summary>
+    protected static void Run(string command) => Assert.Equal("", Commands.Run(command));
+
+    /// <summary>Runs the game in 0.1 s steps until the condition holds, failing after the limit.</summary>
+    protected static void Until(Func<bool> done, float seconds = 120)
+    {
+        for (float t = 0; t < seconds && !done(); t += 0.1f)
+        {
+            Run("wait 0.1");
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>The text of the notice popup while it shows, else null.</summary>
+    protected static string Notice()
+    {
+        var popup = UI_Notice.instance.m_UI_Notice;
+        return popup != null && popup.activeSelf ? popup.GetComponent<UI_Popup_Notice>().notice.text : null;
+    }
 
     protected static T Find<T>() => Engine.Live<T>().FirstOrDefault();
 
@@ -82,7 +112,6 @@ public abstract class GameTest : IDisposable
     {
         var errors = Engine.Exceptions.ToList();
         Engine.Reset();
-        BackEnd.BackendUtils.TestClockOffset = TimeSpan.Zero;
         if (Directory.Exists(data))
         {
             Directory.Delete(data, true);

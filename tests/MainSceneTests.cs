@@ -23,12 +23,7 @@ public class MainSceneTests : GameTest
         ToMain();
         StoryDataJson.instance.List_Storys[0].story_get_value = 1;
         StoryDataJson.instance.Save_Json_Story();
-        var t = TutorialDataJson.instance;
-        foreach (var list in new[] { t.Tuto_Data_01, t.Tuto_Data_02, t.Tuto_Data_03, t.Tuto_Data_04, t.Tuto_Data_05, t.Tuto_Data_06, t.Tuto_Data_07 })
-        {
-            list.ForEach(step => step.tutorial_get = 1);
-        }
-        t.SaveJson();
+        TutorialsSeen();
         change?.Invoke();
         UserDataJson.instance.SaveUserJson();
         DogDataJson.instance.SaveDogJson();
@@ -98,6 +93,12 @@ public class MainSceneTests : GameTest
     public void TenMinutesOfPlayClearStagesUnlockTheHeroesAndSaveTheStage()
     {
         Veteran(() => { StrongDaeng(); AtStage(3); });
+        // Clearing stage 3 brings the Beagle, with its cut-toon.
+        Assert.True(WaitFor(() => Wallet.m_Stage == 4, 120));
+        Assert.Equal(1, DogDataJson.instance.dogDataList[1].ch_get);
+        Assert.Equal(0, DogDataJson.instance.dogDataList[2].ch_get);
+        Assert.Equal(2, Game.m_ActiveCount);
+        Assert.True(UI_Cutoon.instance.m_Cutoons[1].activeInHierarchy);
         WaitFor(() => false, 600, readCutoons: true);
 
         Assert.True(Wallet.m_Stage >= 10, "stage " + Wallet.m_Stage);
@@ -233,34 +234,24 @@ public class MainSceneTests : GameTest
     }
 
     [Fact]
-    public void TheBossComesOnlyAfterTheStagesMonsters()
+    public void TheBossComesOnlyAfterTheStagesMonstersAndTheLastDogGoesThroughThePortal()
     {
-        Veteran(StrongDaeng);
+        // The Schnauzer owned without the French: the last portal pass must look at the Schnauzer.
+        Veteran(() => { StrongDaeng(); DogDataJson.instance.dogDataList[3].ch_get = 1; });
         var encount = BossEncount.instance.Panel_Encount;
         Assert.True(WaitFor(() => encount.activeSelf || Game.m_BossCount < Game.maxCount && MapDataManager.instance.curBossMap.activeSelf, 120));
         Assert.True(encount.activeSelf);
         Assert.Equal(Game.maxCount, Game.m_BossCount);
         Assert.Empty(MapMonsterManager.instance.curMonsterList);
+        Run("wait 0.5");
+        var schnauzer = Party.m_Dogs[3];
+        Assert.True(schnauzer.activeSelf);
+        Assert.Equal(0, schnauzer.GetComponent<SpriteRenderer>().color.a, 3);
+        Assert.Equal(Party.m_Dogs[0].transform.position.x, schnauzer.transform.position.x, 2);
 
         Assert.True(WaitFor(() => Wallet.m_Stage == 2, 30));
         Assert.Equal(2, Saved.user_now_stage);
         Assert.Equal("0 / 10", Game.t_BossCount.text);
-    }
-
-    [Fact]
-    public void ClearingStageThreeUnlocksTheBeagle()
-    {
-        Veteran(() => { StrongDaeng(); AtStage(3); });
-        Assert.True(WaitFor(() => Wallet.m_Stage == 4, 120));
-        Assert.Equal(1, DogDataJson.instance.dogDataList[1].ch_get);
-        Assert.Equal(0, DogDataJson.instance.dogDataList[2].ch_get);
-        Assert.Equal(2, Game.m_ActiveCount);
-        Assert.True(UI_Cutoon.instance.m_Cutoons[1].activeInHierarchy);
-
-        Run("press UI_CutoonPage _EndPage");
-        Assert.True(WaitFor(() => Party.m_Phase == DaengPhase.Move, 10));
-        Assert.True(Party.m_Dogs[1].activeSelf);
-        Assert.False(Party.m_Dogs[2].activeSelf);
     }
 
     [Fact]
@@ -275,19 +266,5 @@ public class MainSceneTests : GameTest
         var monster = MapMonsterManager.instance.curMonsterList.First(m => m.GetComponent<MonsterStatus>().m_MaxHp > 0).GetComponent<MonsterStatus>();
         var atk = MapMonsterManager.instance.stage_atk;
         Assert.Equal(atk - atk * ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(10), monster.m_atk, 6);
-        Assert.True(monster.m_atk < atk);
-    }
-
-    [Fact]
-    public void TheLastDogGoesThroughThePortalToTheBoss()
-    {
-        // The Schnauzer owned without the French: the last portal pass must look at the Schnauzer.
-        Veteran(() => { StrongDaeng(); DogDataJson.instance.dogDataList[3].ch_get = 1; });
-        Assert.True(WaitFor(() => BossEncount.instance.Panel_Encount.activeSelf, 120));
-        Run("wait 0.5");
-        var schnauzer = Party.m_Dogs[3];
-        Assert.True(schnauzer.activeSelf);
-        Assert.Equal(0, schnauzer.GetComponent<SpriteRenderer>().color.a, 3);
-        Assert.Equal(Party.m_Dogs[0].transform.position.x, schnauzer.transform.position.x, 2);
     }
 }

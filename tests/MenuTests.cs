@@ -18,7 +18,10 @@ public class MenuTests : GameTest
     void BootToMain(bool restart = false)
     {
         ToMain(restart);
-        Run("press UI_CutoonPage _EndPage");
+        if (!restart)
+        {
+            Run("press UI_CutoonPage _EndPage");
+        }
         StoriesAndTutorialsSeen();
     }
 
@@ -27,12 +30,6 @@ public class MenuTests : GameTest
     {
         UserDataJson.instance.userData.user_refresh_num = 1;
         UserDataJson.instance.SaveUserJson();
-    }
-
-    static string Notice()
-    {
-        var popup = UI_Notice.instance.m_UI_Notice;
-        return popup != null && popup.activeSelf ? popup.GetComponent<UI_Popup_Notice>().notice.text : null;
     }
 
     static void CloseNotice() => Run("press UI_Popup_Notice Close_Notice");
@@ -590,8 +587,7 @@ public class MenuTests : GameTest
         Assert.Equal("Scene_99_Loading", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal(1, LoadingManager.instance.NextScene);
         Run("wait 3");
-        Assert.True(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Scene_02_Dungeon"
-            || Engine.Log.Contains("Scene 'Scene_02_Dungeon' is not there: it has not been added to the build."));
+        Assert.Equal("Scene_02_Dungeon", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     [Fact]

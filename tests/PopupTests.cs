@@ -8,17 +8,7 @@ using Xunit;
 /// <summary>The main scene's popups: quests, attendance, story and cut-toons, tutorials, rebirth.</summary>
 public class PopupTests : GameTest
 {
-    static void Press(string command) => Assert.Equal("", Run("press " + command));
-
-    /// <summary>Runs the game until the condition holds (at most 20 s).</summary>
-    static void WaitUntil(Func<bool> condition)
-    {
-        for (int i = 0; i < 200 && !condition(); i++)
-        {
-            Run("wait 0.1");
-        }
-        Assert.True(condition());
-    }
+    static void Press(string command) => Run("press " + command);
 
     static bool Shown<T>() where T : Component => Engine.Live<T>().Any(c => c.gameObject.activeInHierarchy);
 
@@ -48,7 +38,7 @@ public class PopupTests : GameTest
     {
         ToMain();
         EndCutoon();
-        WaitUntil(Shown<UI_Popup_Tutorial>);
+        Until(Shown<UI_Popup_Tutorial>);
         EndTutorials();
     }
 
@@ -133,6 +123,9 @@ public class PopupTests : GameTest
     [Fact]
     public void TheAttendancePopupsOpenOnceAServerDay()
     {
+        // Played on the 28th at the latest, so that a month on is the same day of the month.
+        var start = TimeSpan.FromDays(-Math.Max(0, DateTime.UtcNow.Day - 28));
+        BackendUtils.TestClockOffset = start;
         FirstStart();
         Assert.True(Shown<UI_Special_DailyCheck>());
         Press("SpecialDailyData#0 SpecialDaily_Confirm");
@@ -146,7 +139,7 @@ public class PopupTests : GameTest
         Assert.False(Shown<UI_DailyCheck>());
 
         // The same day of the month, a month later.
-        BackendUtils.TestClockOffset = DateTime.UtcNow.AddMonths(1) - DateTime.UtcNow;
+        BackendUtils.TestClockOffset = (DateTime.UtcNow + start).AddMonths(1) - DateTime.UtcNow;
         ToMain(restart: true);
         Assert.True(Shown<UI_Special_DailyCheck>());
         Press("UI_Special_DailyCheck Close_Daily");
@@ -289,7 +282,7 @@ public class PopupTests : GameTest
     {
         ToMain();
         EndCutoon();
-        WaitUntil(Shown<UI_Popup_Tutorial>);
+        Until(Shown<UI_Popup_Tutorial>);
         var tutorial = UI_Tutorial.instance.m_tutorial[0].GetComponent<UI_Popup_Tutorial>();
         Assert.True(tutorial.gameObject.activeSelf);
         Assert.Equal(0f, Time.timeScale);
@@ -327,7 +320,7 @@ public class PopupTests : GameTest
     {
         for (int i = 0; i < 5 && DaengDaengScript.instance.m_Phase != DaengPhase.Battle; i++)
         {
-            WaitUntil(() => DaengDaengScript.instance.m_Phase == DaengPhase.Battle || Shown<UI_Popup_Tutorial>());
+            Until(() => DaengDaengScript.instance.m_Phase == DaengPhase.Battle || Shown<UI_Popup_Tutorial>());
             EndTutorials();
         }
         Assert.Equal(DaengPhase.Battle, DaengDaengScript.instance.m_Phase);

@@ -9,10 +9,10 @@ using Xunit;
 /// save and load, and the back key.</summary>
 public class SettingsTests : GameTest
 {
-    static void Press(string command) => Assert.Equal("", Run("press " + command));
+    static void Press(string command) => Run("press " + command);
 
     /// <summary>A player past the first session: the main scene with the attendance popups closed.</summary>
-    void Boot()
+    void BootPastFirstSession()
     {
         ToMain();
         StoriesAndTutorialsSeen();
@@ -25,7 +25,6 @@ public class SettingsTests : GameTest
 
     static double Gem => UserDataScript.instance.Gem;
 
-    static string Notice() => UI_Notice.instance.m_UI_Notice.GetComponent<UI_Popup_Notice>().notice.text;
 
     static bool Logged(string line) => Engine.Log.Any(l => l.Contains(line));
 
@@ -55,7 +54,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void TheSoundAndPushTogglesAreSavedAndApplied()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         var config = UI_Popup_Config.instance;
         Assert.Equal("사운드 ON", config.Sound_Text.text);
@@ -81,7 +80,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void TheLinksOpenTheirPagesAndTheFacebookLikePaysOnce()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         double gem = Gem;
         Press("UI_Popup_Config Config_Facebook");
@@ -97,7 +96,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void RankingReportsTheThreeRecordsAndAchievementsNeedTheSignIn()
     {
-        Boot();
+        BootPastFirstSession();
         User.user_best_stage = 12;
         User.user_lv_challenge_tower = 3;
         User.user_max_cat_dungeon = 5;
@@ -118,7 +117,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void MyInfoShowsTheLifetimeCountersAndThePlayTime()
     {
-        Boot();
+        BootPastFirstSession();
         User.user_refresh_num = 2;
         User.user_best_stage = 35;
         User.user_count_stage = 120;
@@ -148,7 +147,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void TheCreditsCloseBackToTheSettings()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_Credit");
         var credit = UI_Popup_Config.instance.m_config_credit;
@@ -163,7 +162,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void TheGuideListOpensEachPageWithItsTexts()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config _Open_Guide");
         var rows = Engine.Live<Config_GuideData>().Where(r => r.gameObject.activeInHierarchy).ToList();
@@ -192,7 +191,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void TheMailboxListsTheServerPostsThenThisDevicesPosts()
     {
-        Boot();
+        BootPastFirstSession();
         Assert.True(TheBackend_Post.instance.new_icon.activeSelf);
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_Coupon");
@@ -210,7 +209,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void ClaimingOnePostPaysItAndTakesItOffTheList()
     {
-        Boot();
+        BootPastFirstSession();
         Press("TheBackend_Post Open_Post");
         double gem = Gem, gold = UserDataScript.instance.Gold, soul = UserDataScript.instance.Soulstone;
         Claim(r => r.index == 0);
@@ -235,7 +234,7 @@ public class SettingsTests : GameTest
     public void ACouponPostIsClaimedAloneFromThisDevicesList()
     {
         // Its row keeps the template index 100, below the 1000 of the other device posts.
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_Coupon");
         UseCoupon("a54c30665b9c91a3");
@@ -252,7 +251,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void ClaimAllTakesEveryPostButCostumesAndBuffsAndTheBadgeFollows()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_Coupon");
         UseCoupon("a68557fe519db790");
@@ -284,7 +283,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void AServerCouponSendsItsPostOnce()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_Coupon");
         UseCoupon("a54c30665b9c91a3");
@@ -302,7 +301,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void ACodeTheServerDoesNotKnowGoesOnToYtop()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_Coupon");
         UseCoupon("YTOP10WELCOME");
@@ -323,7 +322,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void ACloudLoadBringsBackTheSavedProgressAfterTheRestart()
     {
-        Boot();
+        BootPastFirstSession();
         double gem = Gem;
         UserDataScript.instance.Update_Add_Gem(777);
         DogDataJson.instance.dogDataList[1].ch_level = 7;
@@ -360,7 +359,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void LoadingWithNoCloudSaveSaysSoAndTheGameGoesOn()
     {
-        Boot();
+        BootPastFirstSession();
         double gem = Gem;
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_Load");
@@ -379,7 +378,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void TheBackKeyClosesTheNewestPopupThenAsksToExit()
     {
-        Boot();
+        BootPastFirstSession();
         Press("UI_Popup_Config Open_Main_Config");
         Press("UI_Popup_Config Config_MyInfo");
         var config = UI_Popup_Config.instance;

@@ -7,13 +7,6 @@ public class TitleTests : GameTest
 {
     static TitleSceneScript Title => TitleSceneScript.instance;
 
-    void Agree()
-    {
-        Run("press Toggle#0 set_isOn True");
-        Run("press Toggle#1 set_isOn True");
-        Run("press Title_Sign Agree_Confirm");
-    }
-
     [Fact]
     public void IntroPlaysThenSkipSnapsToTheEnd()
     {

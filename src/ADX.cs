@@ -11,8 +11,8 @@ public class ADX : MonoBehaviour
     public static ADX instance = null;
 
     // 광고 앱 ID, 보상형 광고 단위 ID
-    private const string m_AppId = "ca-app-pub-daengdaeng~app";
-    private const string m_RewardAdUnitId = "ca-app-pub-daengdaeng/reward";
+    private const string m_AppId = "ca-app-pub-0000000000000000~0000000000";
+    private const string m_RewardAdUnitId = "ca-app-pub-0000000000000000/0000000000";
 
     private RewardBasedVideoAd m_RewardAd;
 

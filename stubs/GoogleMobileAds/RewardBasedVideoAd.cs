@@ -22,7 +22,9 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        static readonly RewardBasedVideoAd instance = new RewardBasedVideoAd();
+        static RewardBasedVideoAd instance = new RewardBasedVideoAd();
+
+        internal static void Reset() => instance = new RewardBasedVideoAd();
 
         bool loaded;
 

@@ -47,7 +47,7 @@ namespace Google
 
     public class GoogleSignIn
     {
-        private static readonly GoogleSignIn defaultInstance = new GoogleSignIn();
+        private static GoogleSignIn defaultInstance = new GoogleSignIn();
 
         private readonly object gate = new object();
         private bool signedIn;
@@ -72,6 +72,8 @@ namespace Google
         }
 
         public static GoogleSignInConfiguration Configuration { get; set; }
+
+        internal static void Reset() => defaultInstance = new GoogleSignIn();
 
         public static GoogleSignIn DefaultInstance
         {

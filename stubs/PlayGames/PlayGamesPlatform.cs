@@ -63,6 +63,15 @@ namespace GooglePlayGames
 
         public static bool DebugLogEnabled { get; set; }
 
+        /// <summary>A fresh process: signed out, nothing loaded yet.</summary>
+        internal static void Reset()
+        {
+            lock (gate)
+            {
+                instance = null;
+            }
+        }
+
         public static PlayGamesPlatform Instance
         {
             get

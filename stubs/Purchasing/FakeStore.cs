@@ -13,6 +13,8 @@ namespace UnityEngine.Purchasing
     {
         static bool approveNext;
 
+        internal static void Reset() => approveNext = false;
+
         /// <summary>Test hook: the next purchase pays (ProcessPurchase), once.</summary>
         public static void ApproveNextPurchase()
         {

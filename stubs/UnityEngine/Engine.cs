@@ -81,6 +81,12 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Collider2D.overlaps.Clear();
             DG.Tweening.DOTween.KillAll();
+            // The libraries' process-wide state starts afresh too, as in a new process.
+            Social.Active = null;
+            GooglePlayGames.PlayGamesPlatform.Reset();
+            Google.GoogleSignIn.Reset();
+            GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
+            Purchasing.FakeStore.Reset();
         }
 
         /// <summary>Runs an action at the start of the next frame: how a stand-in answers later.</summary>

@@ -9,11 +9,11 @@ using LitJson;
 
 public static class YtopApi
 {
-    // Code -> whether it is still within its period.
-    static readonly Dictionary<string, bool> codes = new Dictionary<string, bool>
+    // Code -> the last day of its period (UTC).
+    static readonly Dictionary<string, DateTime> codes = new Dictionary<string, DateTime>
     {
-        { "YTOP10WELCOME", true },
-        { "YTOP10SPRING", false },
+        { "YTOP10WELCOME", DateTime.MaxValue },
+        { "YTOP10SPRING", new DateTime(2024, 5, 31) },
     };
 
     static string UsedFile => Path.Combine(UnityEngine.Application.persistentDataPath, "ytop_used.txt");
@@ -21,7 +21,7 @@ public static class YtopApi
     public static string getBonus(string couponCode)
     {
         var used = File.Exists(UsedFile) ? File.ReadAllLines(UsedFile).ToList() : new List<string>();
-        if (!codes.TryGetValue(couponCode ?? "", out bool valid))
+        if (!codes.TryGetValue(couponCode ?? "", out DateTime lastDay))
         {
             return Answer("failed", "U1", "존재하지 않는 쿠폰 번호입니다");
         }
@@ -29,7 +29,7 @@ public static class YtopApi
         {
             return Answer("failed", "U6", "이미 사용한 쿠폰입니다");
         }
-        if (!valid)
+        if (DateTime.UtcNow.Date > lastDay)
         {
             return Answer("failed", "U7", "사용 기간이 만료된 쿠폰입니다");
         }

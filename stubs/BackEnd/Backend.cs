@@ -60,7 +60,6 @@ namespace BackEnd
         public string GetReturnValue() => returnValue;
         public string GetInDate() => inDate;
         public string GetStatusCode() => statusCode;
-        public string GetMessage() => message;
 
         public void Clear()
         {
@@ -86,7 +85,6 @@ namespace BackEnd
         public void Add(string key, int value) => Set(key, N(value));
         public void Add(string key, long value) => Set(key, N(value.ToString(CultureInfo.InvariantCulture)));
         public void Add(string key, double value) => Set(key, N(value.ToString("R", CultureInfo.InvariantCulture)));
-        public void Add(string key, bool value) => Set(key, BackendServer.Obj("BOOL", value));
         public void Add(string key, Param value) => Set(key, BackendServer.Obj("M", BackendServer.Copy((value ?? new Param()).Values)));
         public void Add(string key, Dictionary<string, int> value) => Set(key, BackendServer.Obj("M", Map(value, N)));
         public void Add(string key, Dictionary<string, string> value) => Set(key, BackendServer.Obj("M", Map(value, S)));

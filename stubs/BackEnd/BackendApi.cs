@@ -226,22 +226,8 @@ namespace BackEnd
             => callback?.Invoke(Insert(table, param));
 
         /// <summary>{"rows":[the logged-in account's rows of the table, newest first]}; empty rows if none.</summary>
-        public BackendReturnObject GetPrivateContents(string table) => AsUser(account =>
-        {
-            JsonData rows = NewArray();
-            if (!string.IsNullOrEmpty(table) && Root["tables"].ContainsKey(table))
-            {
-                JsonData all = Root["tables"][table];
-                for (int i = all.Count - 1; i >= 0; i--)
-                {
-                    if (Str(all[i]["owner_inDate"], "S") == Str(account, "inDate"))
-                    {
-                        rows.Add(Copy(all[i]));
-                    }
-                }
-            }
-            return Ok("200", Obj("rows", rows));
-        });
+        public BackendReturnObject GetPrivateContents(string table)
+            => AsUser(account => Ok("200", Obj("rows", Newest(table, int.MaxValue, Str(account, "inDate")))));
 
         public void GetPrivateContents(string table, Action<BackendReturnObject> callback)
             => callback?.Invoke(GetPrivateContents(table));

@@ -65,19 +65,9 @@ namespace BackEnd
             current = Str(root, "session");
         }
 
+        /// <summary>The settings server.json, which Stubs.csproj copies beside the binaries.</summary>
         private static JsonData ReadSettings()
-        {
-            string first = Path.Combine(AppContext.BaseDirectory, "server.json");
-            string second = Path.Combine(Path.GetDirectoryName(typeof(Backend).Assembly.Location) ?? "", "server.json");
-            foreach (string path in new[] { first, second })
-            {
-                if (File.Exists(path))
-                {
-                    return JsonMapper.ToObject(File.ReadAllText(path));
-                }
-            }
-            throw new FileNotFoundException("BackEnd stand-in: server settings not found at " + first + " or " + second);
-        }
+            => JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server.json")));
 
         internal static void Save()
         {
@@ -97,17 +87,29 @@ namespace BackEnd
             Save();
         }
 
+        /// <summary>The account whose field holds value (and field2 value2, if given), or null.</summary>
         internal static JsonData Find(string field, string value, string field2 = null, string value2 = null)
         {
-            foreach (JsonData account in root["accounts"])
+            int at = Where(root["accounts"], field, value, field2, value2);
+            return at < 0 ? null : root["accounts"][at];
+        }
+
+        /// <summary>The index of the item of list whose field k1 holds v1 (and k2 v2, if given); -1 if none.</summary>
+        internal static int Where(JsonData list, string k1, string v1, string k2 = null, string v2 = null)
+        {
+            for (int i = 0; i < list.Count; i++)
             {
-                if (Str(account, field) == value && (field2 == null || Str(account, field2) == value2))
+                if (Str(list[i], k1) == v1 && (k2 == null || Str(list[i], k2) == v2))
                 {
-                    return account;
+                    return i;
                 }
             }
-            return null;
+            return -1;
         }
+
+        /// <summary>The rows of this game table, or an empty array.</summary>
+        internal static JsonData TableRows(string name)
+            => !string.IsNullOrEmpty(name) && root["tables"].ContainsKey(name) ? root["tables"][name] : NewArray();
 
         internal static JsonData NewAccount()
         {

@@ -130,7 +130,7 @@ namespace BackEnd
             {
                 return Fail("404", "NotFoundException: no gamer with this inDate");
             }
-            JsonData rows = Root["tables"].ContainsKey(postItem.TableName) ? Root["tables"][postItem.TableName] : NewArray();
+            JsonData rows = TableRows(postItem.TableName);
             int at = IndexOf(rows, postItem.RowInDate, "inDate");
             JsonData row = at < 0 ? null : rows[at];
             if (row == null || Str(row["owner_inDate"], "S") != Str(account, "inDate") || !row.ContainsKey(postItem.Column))
@@ -142,7 +142,7 @@ namespace BackEnd
             post["title"] = Obj("S", postItem.Title);
             post["content"] = Obj("S", postItem.Content ?? "");
             post["sender"] = Obj("S", Str(account, "inDate"));
-            post["senderNickname"] = Str(account, "nickname") == null ? Obj("NULL", true) : Obj("S", Str(account, "nickname"));
+            post["senderNickname"] = BackendSocial.Gamer(Str(account, "inDate"))["nickname"];
             post["tableName"] = Obj("S", postItem.TableName);
             post["rowInDate"] = Obj("S", postItem.RowInDate);
             post["column"] = Obj("S", postItem.Column);
@@ -222,7 +222,5 @@ namespace BackEnd
             Save();
             return Ok("200", Copy(Root["coupons"][at]));
         });
-
-        public void UseCoupon(string code, Action<BackendReturnObject> callback) => callback?.Invoke(UseCoupon(code));
     }
 }

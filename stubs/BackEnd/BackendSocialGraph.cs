@@ -25,19 +25,6 @@ namespace BackEnd
             return row;
         }
 
-        /// <summary>The index of the item of list whose fields k1 and k2 hold v1 and v2; -1 if none.</summary>
-        internal static int Where(JsonData list, string k1, string v1, string k2, string v2)
-        {
-            for (int i = 0; i < list.Count; i++)
-            {
-                if (Str(list[i], k1) == v1 && Str(list[i], k2) == v2)
-                {
-                    return i;
-                }
-            }
-            return -1;
-        }
-
         internal static BackendReturnObject NoGamer() => Fail("404", "NotFoundException: no gamer with this inDate");
     }
 
@@ -59,8 +46,8 @@ namespace BackEnd
             {
                 return Fail("400", "BadParameterException: a gamer cannot befriend themselves");
             }
-            if (FriendAt(self, gamerIndate) >= 0 || BackendSocial.Where(Requests, "from", self, "to", gamerIndate) >= 0
-                || BackendSocial.Where(Requests, "from", gamerIndate, "to", self) >= 0)
+            if (FriendAt(self, gamerIndate) >= 0 || Where(Requests, "from", self, "to", gamerIndate) >= 0
+                || Where(Requests, "from", gamerIndate, "to", self) >= 0)
             {
                 return Fail("409", "DuplicatedParameterException: already friends or a request is pending");
             }
@@ -144,7 +131,7 @@ namespace BackEnd
         public void BreakFriend(string gamerIndate, Action<BackendReturnObject> callback) => callback?.Invoke(BreakFriend(gamerIndate));
 
         private static int FriendAt(string one, string other)
-            => Math.Max(BackendSocial.Where(Friends, "a", one, "b", other), BackendSocial.Where(Friends, "a", other, "b", one));
+            => Math.Max(Where(Friends, "a", one, "b", other), Where(Friends, "a", other, "b", one));
 
         private static BackendReturnObject RequestList(string mine, string theirs) => AsUser(me =>
         {
@@ -165,8 +152,8 @@ namespace BackEnd
         private static BackendReturnObject TakeRequest(string gamerIndate, bool sent, Action<string> then) => AsUser(me =>
         {
             string self = Str(me, "inDate");
-            int at = sent ? BackendSocial.Where(Requests, "from", self, "to", gamerIndate)
-                : BackendSocial.Where(Requests, "from", gamerIndate, "to", self);
+            int at = sent ? Where(Requests, "from", self, "to", gamerIndate)
+                : Where(Requests, "from", gamerIndate, "to", self);
             if (at < 0)
             {
                 return Fail("404", "NotFoundException: no friend request with this gamer");

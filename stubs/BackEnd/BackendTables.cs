@@ -31,15 +31,13 @@ namespace BackEnd
         public void GetTableList(Action<BackendReturnObject> callback) => callback?.Invoke(GetTableList());
 
         /// <summary>{"rows":[every account's rows of the table, newest first, at most limit]}; 400 unless 1 ≤ limit ≤ 100.</summary>
-        public BackendReturnObject GetPublicContents(string table, int limit) => Rows(table, limit, null);
-
-        public BackendReturnObject GetPublicContents(string table) => GetPublicContents(table, DefaultLimit);
+        public BackendReturnObject GetPublicContents(string table) => Rows(table, DefaultLimit, null);
 
         public void GetPublicContents(string table, Action<BackendReturnObject> callback)
             => callback?.Invoke(GetPublicContents(table));
 
         public void GetPublicContents(string table, int limit, Action<BackendReturnObject> callback)
-            => callback?.Invoke(GetPublicContents(table, limit));
+            => callback?.Invoke(Rows(table, limit, null));
 
         /// <summary>{"rows":[the rows of the table owned by that gamer, newest first]}; 404 if no such gamer.</summary>
         public BackendReturnObject GetPublicContentsByGamerIndate(string table, string gamerIndate)
@@ -85,7 +83,7 @@ namespace BackEnd
         public void Delete(string table, string inDate, Action<BackendReturnObject> callback)
             => callback?.Invoke(Delete(table, inDate));
 
-        /// <summary>The rows of the table (of one owner if given), newest first.</summary>
+        /// <summary>{"rows": Newest(table, limit, owner)}; 400 unless 1 ≤ limit ≤ 100, 404 for an unknown owner.</summary>
         private static BackendReturnObject Rows(string table, int limit, string owner) => AsUser(account =>
         {
             if (limit < 1 || limit > 100)
@@ -96,8 +94,14 @@ namespace BackEnd
             {
                 return Fail("404", "NotFoundException: no gamer with this inDate");
             }
+            return Ok("200", Obj("rows", Newest(table, limit, owner)));
+        });
+
+        /// <summary>Copies of the rows of the table (of one owner if given), newest first, at most limit.</summary>
+        private static JsonData Newest(string table, int limit, string owner)
+        {
             JsonData rows = NewArray();
-            JsonData all = !string.IsNullOrEmpty(table) && Root["tables"].ContainsKey(table) ? Root["tables"][table] : NewArray();
+            JsonData all = TableRows(table);
             for (int i = all.Count - 1; i >= 0 && rows.Count < limit; i--)
             {
                 if (owner == null || Str(all[i]["owner_inDate"], "S") == owner)
@@ -105,13 +109,13 @@ namespace BackEnd
                     rows.Add(Copy(all[i]));
                 }
             }
-            return Ok("200", Obj("rows", rows));
-        });
+            return rows;
+        }
 
         private static BackendReturnObject WithRow(string table, string inDate, bool own, Func<JsonData, int, BackendReturnObject> call)
             => AsUser(account =>
             {
-                JsonData rows = !string.IsNullOrEmpty(table) && Root["tables"].ContainsKey(table) ? Root["tables"][table] : NewArray();
+                JsonData rows = TableRows(table);
                 int at = string.IsNullOrEmpty(inDate) ? -1 : IndexOf(rows, inDate, "inDate");
                 if (at < 0)
                 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using static SceneKit;
 
@@ -19,7 +18,7 @@ public static partial class Scenes
         MainCamera(new Vector3(0, 0, -10)).AddComponent<Dungeon_Camera>();
         var canvas = Make("Canvas", null).transform;
         // The gate comes in closed; DungeonManager opens it.
-        var gate = Gate(canvas, closed: true);
+        Gate(canvas, closed: true);
 
         DungeonUserData(canvas);
         DungeonServices(canvas);
@@ -76,34 +75,16 @@ public static partial class Scenes
         var effects = Add<Pooling_Effect>("Pooling_Effect", null);
         effects.transform.localScale = new Vector3(0.01f, 0.01f, 1);
         effects.m_EffectPanel = effects.m_SkillPanel = effects.transform;
-        effects.prefab_Effect_Daeng_Attack = DungeonEffect("Effect_Daeng_Attack");
-        effects.prefab_Effect_Daeng_Critical = DungeonEffect("Effect_Daeng_Critical");
-        effects.prefab_Effect_Heal = DungeonEffect("Effect_Heal");
+        effects.prefab_Effect_Daeng_Attack = Effect("Effect_Daeng_Attack", 0.4f);
+        effects.prefab_Effect_Daeng_Critical = Effect("Effect_Daeng_Critical", 0.4f);
+        effects.prefab_Effect_Heal = Effect("Effect_Heal", 0.4f);
         effects.prefab_Skill_Meteo = DungeonMeteo();
         effects.prefab_Skill_Money = DungeonSkillEffect<Dungeon_Skill_02_Moneybomb>("Skill_Money", (s, root) => s.skill_Moneybomb = root, null);
         effects.prefab_Skill_Threat = DungeonSkillEffect<Dungeon_Skill_03_Threat>("Skill_Threat", (s, root) => s.skill_Threat = root, "AcitveFalse");
         effects.prefab_Skill_Bash = DungeonSkillEffect<Dungeon_Skill_04_Bash>("Skill_Bash", (s, root) => s.skill_Bash = root, "AcitveFalse");
-
-        var fonts = Add<Pooling_DamageFont>("Pooling_DamageFont", null);
-        fonts.m_DamageFontPanel = fonts.m_GoldFontPanel = fonts.transform;
-        fonts.prefab_DamageFont = Prefab("DamageFont", typeof(Text), typeof(MainDamageFont));
-        fonts.prefab_DamageFont_Critical = Prefab("DamageFont_Critical", typeof(Text), typeof(MainDamageFont));
-        fonts.prefab_Skill_DamageFont = Prefab("Skill_DamageFont", typeof(Text), typeof(MainDamageFont));
-        fonts.prefab_HealFont = Prefab("HealFont", typeof(Text), typeof(MainDamageFont));
-
-        var exit = Add<ExitManager>("ExitManager", canvas);
-        exit.prefab_Exit = Prefab("Popup_Exit", typeof(Image), typeof(UI_Popup_Exit));
-        Label("ExitText", exit.prefab_Exit.transform, "게임을 종료하시겠습니까?");
-        exit.m_Panel_Exit = exit.transform;
+        DamageFonts();
+        ExitPopup(canvas);
         Add<Dungeon_Target_Raycast>("Dungeon_Target_Raycast", null);
-    }
-
-    /// <summary>A pooled hit or heal effect that hides itself when its animation ends.</summary>
-    static GameObject DungeonEffect(string name)
-    {
-        var effect = Prefab(name, typeof(SpriteRenderer), typeof(EffectFalse));
-        Animate(effect, ClipThen("Play", 0.4f, "ActiveFalse"));
-        return effect;
     }
 
     /// <summary>A pooled skill effect on its own root; end names the animation event that hides it
@@ -112,7 +93,7 @@ public static partial class Scenes
     {
         var root = Prefab(name, typeof(SpriteRenderer), typeof(T));
         setRoot(root.GetComponent<T>(), root);
-        Animate(root, end == null ? new AnimationClip("Play", 1f, false) : ClipThen("Play", 1f, end));
+        Animate(root, end == null ? Clip("Play", 1f) : ClipThen("Play", 1f, end));
         return root;
     }
 
@@ -124,7 +105,7 @@ public static partial class Scenes
         meteo.m_Meteo = Many("m_Meteo", 3, root.transform, typeof(SpriteRenderer), typeof(Animator));
         foreach (var stone in meteo.m_Meteo)
         {
-            Animate(stone, new AnimationClip("Explosion", 0.5f, false));
+            Animate(stone, Clip("Explosion", 0.5f));
         }
         meteo.m_Meteo_Stone = new Sprite("m_Meteo_Stone");
         return root;
@@ -154,7 +135,7 @@ public static partial class Scenes
             status.m_Hpbar = hp.gameObject;
             status.m_Rip = Make("m_Rip", dog.transform, typeof(SpriteRenderer));
             status.m_Rip_Smog = Make("m_Rip_Smog", dog.transform, typeof(Animator));
-            Animate(status.m_Rip_Smog, new AnimationClip("Smog", 0.6f, false));
+            Animate(status.m_Rip_Smog, Clip("Smog", 0.6f));
             foreach (var hidden in new[] { status.m_Hpbar, status.m_Rip, status.m_Rip_Smog })
             {
                 hidden.SetActive(false);
@@ -170,8 +151,7 @@ public static partial class Scenes
 
             var costume = dog.GetComponent<Dungeon_Dogs_Costume>();
             costume.Costume_Sprites = Assets<Sprite>("Costume_Sprites_" + i, DungeonCostumeSlots);
-            costume.Costume_Anim = Enumerable.Range(0, DungeonCostumeSlots).Select(c => new RuntimeAnimatorController("Costume_Anim_" + i + "_" + c,
-                new AnimationClip("Idle", 1f, true), new AnimationClip("Attack", 0.3f, false), new AnimationClip("Critical", 0.3f, false))).ToArray();
+            costume.Costume_Anim = Enumerable.Range(0, DungeonCostumeSlots).Select(c => CostumeLook("Costume_Anim_" + i + "_" + c, 0.3f)).ToArray();
             dog.GetComponent<Animator>().runtimeAnimatorController = costume.Costume_Anim[0];
         }
     }
@@ -181,13 +161,12 @@ public static partial class Scenes
     {
         var monsters = Add<Dungeon_MonsterManager>("Dungeon_MonsterManager", null);
         monsters.m_curMonsters = new List<GameObject>();
-        monsters.monster_Anims = Enumerable.Range(0, 3).Select(i => new RuntimeAnimatorController("monster_Anims_" + i,
-            new AnimationClip("Idle", 1f, true))).ToArray();
+        monsters.monster_Anims = Controllers("monster_Anims", 3);
         monsters.m_Monsters = Enumerable.Range(0, 5)
             .Select(i => DungeonMonster("m_Monsters_" + i, i, monsters.transform, new Vector2(7, 0.5f + 0.45f * i), new Vector2(0.8f, 0.8f)))
             .ToList();
         monsters.m_Boss = DungeonMonster("m_Boss", 0, monsters.transform, new Vector2(2.3f, 6.5f), new Vector2(2, 2));
-        Animate(monsters.m_Boss, new AnimationClip("Idle", 1f, true));
+        Animate(monsters.m_Boss, Loop("Idle"));
         var bar = Add<Dungeon_Monster_Public_HpBar>("m_HpBar", canvas);
         monsters.m_HpBar = Fill(bar).gameObject;
         bar.enabled = false;
@@ -211,7 +190,7 @@ public static partial class Scenes
         Fill(hp).enabled = false;
         status.Hp_bar = hp.gameObject;
         status.Effect_Dead = Make("Effect_Dead", go.transform, typeof(Animator));
-        Animate(status.Effect_Dead, new AnimationClip("Dead", 0.8f, false));
+        Animate(status.Effect_Dead, Clip("Dead", 0.8f));
         status.Encount_Effect = Make("Encount_Effect", go.transform, typeof(EffectFalse));
         Animate(status.Encount_Effect, ClipThen("Encount", 1f, "ActiveFalse"));
         Fill(status, "targetDog");
@@ -263,13 +242,13 @@ public static partial class Scenes
         reward.DPS_Dogs_Sprites = Assets<Sprite>("DPS_Dogs_Sprites", 4);
         reward.reward_Text_Failed = Label("reward_Text_Failed", panel.transform, "도전에 실패했습니다.", false).gameObject;
         reward.reward_button_Tower = Make("reward_button_Tower", panel.transform);
-        DungeonButton("Get", reward.reward_button_Tower.transform, "보상 받기", reward._Reward_Get);
+        CaptionButton("Get", reward.reward_button_Tower.transform, "보상 받기", reward._Reward_Get);
         reward.reward_button_ThiefCat = Make("reward_button_ThiefCat", panel.transform);
-        DungeonButton("Get", reward.reward_button_ThiefCat.transform, "보상 받기", reward._Reward_Get);
-        DungeonButton("Ads", reward.reward_button_ThiefCat.transform, "광고 보고 1.2배 받기", reward._Ads_Reward);
+        CaptionButton("Get", reward.reward_button_ThiefCat.transform, "보상 받기", reward._Reward_Get);
+        CaptionButton("Ads", reward.reward_button_ThiefCat.transform, "광고 보고 1.2배 받기", reward._Ads_Reward);
         reward.reward_button_Failed = Make("reward_button_Failed", panel.transform);
-        DungeonButton("Escape", reward.reward_button_Failed.transform, "나가기", reward._Escape_Dungeon);
-        DungeonButton("Replay", panel.transform, "다시 도전", reward._Replay_Dungeon);
+        CaptionButton("Escape", reward.reward_button_Failed.transform, "나가기", reward._Escape_Dungeon);
+        CaptionButton("Replay", panel.transform, "다시 도전", reward._Replay_Dungeon);
         foreach (var hidden in new[] { reward.reward_button_Tower, reward.reward_button_ThiefCat, reward.reward_button_Failed, reward.m_UI_reward })
         {
             hidden.SetActive(false);
@@ -281,23 +260,14 @@ public static partial class Scenes
         Label("AdsRewardText", popup.transform, "광고 보너스! 보상이 1.2배가 되었습니다.");
         popup.reward_value = Label("reward_value", popup.transform, "");
         popup.reward_icon = Add<Image>("reward_icon", popup.transform);
-        DungeonButton("Confirm", popup.transform, "확인", popup.AdsReward_Confirm);
+        CaptionButton("Confirm", popup.transform, "확인", popup.AdsReward_Confirm);
 
         var escape = Add<Dungeon_Escape>("Dungeon_Escape", canvas);
         escape.prefab_Escape = Prefab("Popup_Escape", typeof(Image), typeof(Dungeon_Popup_Escape));
         var pause = escape.prefab_Escape.GetComponent<Dungeon_Popup_Escape>();
         Label("EscapeText", pause.transform, "던전에서 나가시겠습니까?");
-        DungeonButton("Escape", pause.transform, "나가기", pause._Dungeon_Escape);
-        DungeonButton("Close", pause.transform, "계속하기", pause._Close_Escape);
-        DungeonButton("Pause", canvas, "일시정지", manager._Escape_Dungeon);
-    }
-
-    /// <summary>A button with its label, calling a handler as the scene's art would wire it.</summary>
-    static GameObject DungeonButton(string name, Transform parent, string text, UnityAction onClick)
-    {
-        var button = Add<Button>(name, parent);
-        button.onClick.AddListener(onClick);
-        Label("Text", button.transform, text);
-        return button.gameObject;
+        CaptionButton("Escape", pause.transform, "나가기", pause._Dungeon_Escape);
+        CaptionButton("Close", pause.transform, "계속하기", pause._Close_Escape);
+        CaptionButton("Pause", canvas, "일시정지", manager._Escape_Dungeon);
     }
 }

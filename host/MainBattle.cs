@@ -7,6 +7,7 @@ using static SceneKit;
 
 public static partial class Scenes
 {
+    // The dog order of the party and every menu: 0 Daeng, 1 Beagle, 2 French, 3 Schnauzer.
     static readonly string[] DogNames = { "Daeng", "Beagle", "French", "Schnauzer" };
     static readonly Type[] DogBattles = { typeof(Daeng_Battle), typeof(Beagle_Battle), typeof(French_Battle), typeof(Schnauzer_Battle) };
 
@@ -35,7 +36,6 @@ public static partial class Scenes
         var hpBar = Fill(Add<DaengHpBar>("DaengHpBar", canvas));
         var warning = Add<Daeng_Warning>("Daeng_Warning", canvas);
         warning.m_waring = Many("m_waring", 2, warning.transform, typeof(Image));
-        warning.m_Fade_Speed = 0.4f;
         var bossBar = Fill(Add<MonsterHpBar_Boss>("MonsterHpBar_Boss", canvas));
         bossBar.gameObject.SetActive(false);
 
@@ -61,9 +61,6 @@ public static partial class Scenes
         party.m_DaengDaeng = dogs[0];
         party.m_Dogs = dogs;
         party.m_Dogs_Shadow = shadows;
-        party.Daeng_Shadow = shadows[0];
-        party.APC_Shadows = shadows.Skip(1).ToList();
-        party.m_Hp_Warning = warning.gameObject;
         party.m_ShadowAlpha = 0.5f;
         party.dogsHpBar = hpBar.gameObject;
         party.monsterHpBar_Boss = bossBar.gameObject;
@@ -81,10 +78,6 @@ public static partial class Scenes
         gm.m_reset_fade.color = new Color(0, 0, 0, 0);
         gm.t_StageCount = Label("t_StageCount", top, "STAGE 1");
         gm.t_BossCount = Label("t_BossCount", top, "0 / 10");
-        gm.m_User_Text_UI = new List<Text> { user.t_Gold, user.t_Gem, user.t_ResetPoint, user.t_Goldbone, user.t_Goldkey, user.t_Ticket };
-        gm.MoneyEffects = Many("MoneyEffects", 3, top, typeof(Image));
-        gm.m_cur_ActiveDogs = dogs.ToArray();
-        gm.getRuby = user.t_Gem.transform;
         gm.m_UI_DeadPopup = Make("m_UI_DeadPopup", canvas, typeof(Image));
         Label("DeadText", gm.m_UI_DeadPopup.transform, "멍멍이들이 쓰러졌어요…");
         gm.m_Dead_Daeng = Make("m_Dead_Daeng", gm.m_UI_DeadPopup.transform, typeof(Image), typeof(Animator));
@@ -102,13 +95,10 @@ public static partial class Scenes
         var clicker = Add<MainClickerSystem>("MainClickerSystem", canvas);
         clicker.Tap_Panel = clicker.transform;
         clicker.Tap_Skill_Icon = Many("Tap_Skill_Icon", 3, clicker.transform, typeof(Image));
-        clicker.Tap_Effect = Make("Tap_Effect", clicker.transform, typeof(Image), typeof(EffectFalse));
-        Animate(clicker.Tap_Effect, ClipThen("Play", 0.3f, "ActiveFalse"));
-        clicker.Tap_Effect.SetActive(false);
+        clicker.Tap_Effect = Effect("Tap_Effect", 0.3f, clicker.transform, typeof(Image));
         clicker.dogsPos = dogs.Select(d => d.transform).ToArray();
         clicker.Tap_Bar = Add<Image>("Tap_Bar", clicker.transform);
         clicker.Tap_Bar.fillAmount = 0;
-        clicker.Tap_Icon_Sprite = Assets<Sprite>("Tap_Icon_Sprite", 2);
         Fill(clicker);
         var tapSkill = Add<UI_TapSkill>("UI_TapSkill", canvas);
         tapSkill.m_curIcon_sprite = Assets<Sprite>("m_curIcon_sprite", 3);
@@ -134,10 +124,7 @@ public static partial class Scenes
         cutScene.m_CutScene.SetActive(false);
         cutScene.m_CutSceneImg = Assets<Sprite>("m_CutSceneImg", 4);
         Add<TipManager>("TipManager", canvas).tipline = Label("tipline", canvas, "");
-        var exit = Add<ExitManager>("ExitManager", canvas);
-        exit.prefab_Exit = Prefab("Popup_Exit", typeof(Image), typeof(UI_Popup_Exit));
-        Label("ExitText", exit.prefab_Exit.transform, "게임을 종료하시겠습니까?");
-        exit.m_Panel_Exit = exit.transform;
+        ExitPopup(canvas);
 
         Add<GameTestScript>("GameTestScript", null);
         Add<AcheivementManager>("AcheivementManager", null);
@@ -151,7 +138,6 @@ public static partial class Scenes
         arena = Add<MapList_Boss>("MapPattern_Boss", null);
         var t = arena.transform;
         arena.maps = new List<GameObject>();
-        arena.endBlock = new List<GameObject>();
         arena.m_normalBlock = new List<GameObject>();
         arena.m_posBlock = new List<GameObject>();
         arena.moveBlock = new List<GameObject>();
@@ -190,7 +176,6 @@ public static partial class Scenes
     static void Map(GameObject cam, MapList_Boss arena)
     {
         var map = Add<MapDataManager>("MapDataManager", null);
-        map.curMaps = new List<GameObject>();
         map.Stage_Blocks_Grass = Assets<Sprite>("Stage_Blocks_Grass", 3);
         map.Stage_Blocks_Ice = Assets<Sprite>("Stage_Blocks_Ice", 3);
         map.Stage_Blocks_lava = Assets<Sprite>("Stage_Blocks_lava", 3);
@@ -203,10 +188,9 @@ public static partial class Scenes
         map.curBossMap = arena.gameObject;
         foreach (var world in new[] { "Grass", "Ice", "Lava", "Jungle", "Sky", "Xmas" })
         {
-            typeof(MapDataManager).GetField("m_Boss_Blocks_" + world).SetValue(map, Assets<Sprite>("m_Boss_Blocks_" + world, 3));
-            typeof(MapDataManager).GetField("m_Boss_Backs_" + world).SetValue(map, Assets<Sprite>("m_Boss_Backs_" + world, 2));
+            SetField(map, "m_Boss_Blocks_" + world, Assets<Sprite>("m_Boss_Blocks_" + world, 3));
+            SetField(map, "m_Boss_Backs_" + world, Assets<Sprite>("m_Boss_Backs_" + world, 2));
         }
-        map.m_BlockPanel = Make("m_BlockPanel", map.transform).transform;
 
         var monsters = Add<MapMonsterManager>("MapMonsterManager", null);
         monsters.m_Mimic = Assets<Sprite>("m_Mimic", 1);
@@ -214,8 +198,8 @@ public static partial class Scenes
         for (int w = 1; w <= 6; w++)
         {
             // Six monsters a world: indices 3 to 5 are the tacos.
-            typeof(MapMonsterManager).GetField("Stage_" + w + "_Monsters").SetValue(monsters, Assets<Sprite>("Stage_" + w + "_Monsters", 6));
-            typeof(MapMonsterManager).GetField("Stage_" + w + "_Monsters_Anim").SetValue(monsters, Controllers("Stage_" + w + "_Monsters_Anim", 6));
+            SetField(monsters, "Stage_" + w + "_Monsters", Assets<Sprite>("Stage_" + w + "_Monsters", 6));
+            SetField(monsters, "Stage_" + w + "_Monsters_Anim", Controllers("Stage_" + w + "_Monsters_Anim", 6));
         }
         monsters.m_Boss = arena.m_Boss;
         monsters.boss_Monsters = Assets<Sprite>("boss_Monsters", 6);
@@ -281,14 +265,8 @@ public static partial class Scenes
         }
         meteo.m_Meteo_Stone = new Sprite("m_Meteo_Stone");
 
-        var fonts = Add<Pooling_DamageFont>("Pooling_DamageFont", null);
-        fonts.m_DamageFontPanel = fonts.transform;
+        var fonts = DamageFonts("DamageFont_TapAtk");
         fonts.m_GoldFontPanel = Make("m_GoldFontPanel", canvas).transform;
-        fonts.prefab_DamageFont = Prefab("DamageFont", typeof(Text), typeof(MainDamageFont));
-        fonts.prefab_DamageFont_Critical = Prefab("DamageFont_Critical", typeof(Text), typeof(MainDamageFont));
-        fonts.prefab_Skill_DamageFont = Prefab("Skill_DamageFont", typeof(Text), typeof(MainDamageFont));
-        fonts.prefab_DamageFont_TapAtk = Prefab("DamageFont_TapAtk", typeof(Text), typeof(MainDamageFont));
-        fonts.prefab_HealFont = Prefab("HealFont", typeof(Text), typeof(MainDamageFont));
         fonts.prefab_GoldFont = Prefab("GoldFont", typeof(Text), typeof(TapGoldFont));
     }
 
@@ -301,11 +279,10 @@ public static partial class Scenes
         for (int i = 0; i < 3; i++)
         {
             var buff = buffs.Buffs[i] = Make("Buff_" + kinds[i], buffs.transform);
-            var f = typeof(BuffSystem);
-            f.GetField("buff_Icon_" + kinds[i]).SetValue(buffs, Add<Image>("buff_Icon_" + kinds[i], buff.transform));
-            f.GetField("buff_Sprite_" + kinds[i]).SetValue(buffs, Assets<Sprite>("buff_Sprite_" + kinds[i], 2));
-            f.GetField("buff_" + kinds[i] + "_Rate_Text").SetValue(buffs, Label("buff_" + kinds[i] + "_Rate_Text", buff.transform, "x2"));
-            f.GetField("buff_" + kinds[i] + "_Time_Text").SetValue(buffs, Label("buff_" + kinds[i] + "_Time_Text", buff.transform, "Off"));
+            SetField(buffs, "buff_Icon_" + kinds[i], Add<Image>("buff_Icon_" + kinds[i], buff.transform));
+            SetField(buffs, "buff_Sprite_" + kinds[i], Assets<Sprite>("buff_Sprite_" + kinds[i], 2));
+            SetField(buffs, "buff_" + kinds[i] + "_Rate_Text", Label("buff_" + kinds[i] + "_Rate_Text", buff.transform, "x2"));
+            SetField(buffs, "buff_" + kinds[i] + "_Time_Text", Label("buff_" + kinds[i] + "_Time_Text", buff.transform, "Off"));
         }
         buffs.popup_panel = Make("popup_panel", canvas).transform;
         buffs.prefab_Popup_Buff = Prefab("Popup_Buff", typeof(Image), typeof(UI_AdsBuff));
@@ -327,21 +304,23 @@ public static partial class Scenes
         }
     }
 
-    /// <summary>A pooled effect that hides itself (EffectFalse.ActiveFalse) at the end of its clip.</summary>
-    static GameObject Effect(string name, float length)
+    /// <summary>The number pool with its damage and heal fonts, and more fonts (prefab_ + name) if named.</summary>
+    static Pooling_DamageFont DamageFonts(params string[] more)
     {
-        var go = Prefab(name, typeof(SpriteRenderer), typeof(Animator), typeof(EffectFalse));
-        Animate(go, ClipThen("Play", length, "ActiveFalse"));
-        return go;
+        var fonts = Add<Pooling_DamageFont>("Pooling_DamageFont", null);
+        fonts.m_DamageFontPanel = fonts.m_GoldFontPanel = fonts.transform;
+        foreach (var name in new[] { "DamageFont", "DamageFont_Critical", "Skill_DamageFont", "HealFont" }.Concat(more))
+        {
+            SetField(fonts, "prefab_" + name, Prefab(name, typeof(Text), typeof(MainDamageFont)));
+        }
+        return fonts;
     }
 
     /// <summary>A path item (gold, soul stone, ruby, gold bone) with its pick-up sparkle.</summary>
     static GameObject BlockItem(string name)
     {
         var go = Prefab(name, typeof(SpriteRenderer), typeof(BlockItemData));
-        var sparkle = go.GetComponent<BlockItemData>().GetEffect = Make("GetEffect", go.transform, typeof(SpriteRenderer), typeof(Animator), typeof(EffectFalse));
-        Animate(sparkle, ClipThen("Play", 0.4f, "ActiveFalse"));
-        sparkle.SetActive(false);
+        go.GetComponent<BlockItemData>().GetEffect = Effect("GetEffect", 0.4f, go.transform);
         return go;
     }
 
@@ -356,11 +335,4 @@ public static partial class Scenes
         }
         return coins;
     }
-
-    static RuntimeAnimatorController[] Controllers(string name, int n) =>
-        Enumerable.Range(0, n).Select(i => new RuntimeAnimatorController(name + "_" + i, Loop("Idle"))).ToArray();
-
-    static AnimationClip Loop(string name) => new AnimationClip(name, 1f, true);
-
-    static AnimationClip Clip(string name, float length) => new AnimationClip(name, length, false);
 }

@@ -7,17 +7,12 @@ using static SceneKit;
 
 public static partial class Scenes
 {
-    // The dog order of every menu: 0 Daeng, 1 Beagle, 2 French, 3 Schnauzer.
-    static readonly string[] MenuDogs = { "Daeng", "Beagle", "French", "Schnauzer" };
-
     /// <summary>The menus GameManager builds: heroes, hero info, costumes, treasures, shop, challenge.</summary>
     static void MainMenus(Transform canvas, GameManager gm)
     {
         // Each menu's Initialize adds its panel here, in GameInitialize's order: heroes, costumes,
-        // challenge, treasures, shop (the tab sprites follow the same order; the code reads neither).
+        // challenge, treasures, shop (the code never reads the list back).
         gm.m_Menu_UI = new List<GameObject>();
-        gm.m_Sprite_Menu_Off = Assets<Sprite>("m_Sprite_Menu_Off", 5);
-        gm.m_Sprite_Menu_On = Assets<Sprite>("m_Sprite_Menu_On", 5);
 
         var info = CharInfo(canvas);
         CharList(canvas, info);
@@ -43,14 +38,6 @@ public static partial class Scenes
         }
     }
 
-    /// <summary>A button with a caption (Button, Image and a child Text).</summary>
-    static GameObject MenuButton(string name, Transform parent, string caption, params Type[] more)
-    {
-        var go = Make(name, parent, new[] { typeof(Button), typeof(Image) }.Concat(more).ToArray());
-        Label("Text", go.transform, caption);
-        return go;
-    }
-
     /// <summary>A bottom-menu script: its tab (icon and caption) on its own object, its panel closed
     /// below the screen.</summary>
     static T MenuOf<T>(Transform canvas, string panelField, string caption, out Transform panel) where T : Component
@@ -66,19 +53,10 @@ public static partial class Scenes
         return menu;
     }
 
-    /// <summary>A one-shot effect that hides itself at the end of its clip (EffectFalse.ActiveFalse).</summary>
-    static GameObject OneShotEffect(string name, Transform parent)
-    {
-        var go = Make(name, parent, typeof(Animator), typeof(EffectFalse));
-        Animate(go, ClipThen("Play", 0.5f, "ActiveFalse"));
-        go.SetActive(false);
-        return go;
-    }
-
-    /// <summary>A dog's costume look: idle by default, then the Attack and Critical the battle
-    /// triggers and the costume preview's Attack bool play.</summary>
-    static RuntimeAnimatorController CostumeLook(string name) => new RuntimeAnimatorController(name,
-        new AnimationClip("Idle", 1f, true), new AnimationClip("Attack", 0.5f, false), new AnimationClip("Critical", 0.5f, false));
+    /// <summary>A dog's costume look: idle by default, then the Attack and Critical (of the given
+    /// length) the battle triggers and the costume preview's Attack bool play.</summary>
+    static RuntimeAnimatorController CostumeLook(string name, float length) =>
+        new RuntimeAnimatorController(name, Loop("Idle"), Clip("Attack", length), Clip("Critical", length));
 
     // ---- heroes ----
 
@@ -96,7 +74,7 @@ public static partial class Scenes
         info.btn_Transcendence = new List<GameObject>();
         foreach (var n in new[] { 1, 10, 100 })
         {
-            var b = MenuButton("btn_Transcendence_" + n, p, "초월 +" + n, typeof(Info_Transcendence_Data));
+            var b = CaptionButton("btn_Transcendence_" + n, p, "초월 +" + n, null, typeof(Info_Transcendence_Data));
             var d = b.GetComponent<Info_Transcendence_Data>();
             d.m_sLv = n;
             d.btn_Image = b.GetComponent<Image>();
@@ -106,14 +84,14 @@ public static partial class Scenes
         }
 
         // Skill tabs: normal and dungeon texts.
-        info.m_Active_Chagne = new List<GameObject> { MenuButton("m_Active_Chagne_0", p, "일반"), MenuButton("m_Active_Chagne_1", p, "던전") };
+        info.m_Active_Chagne = new List<GameObject> { CaptionButton("m_Active_Chagne_0", p, "일반"), CaptionButton("m_Active_Chagne_1", p, "던전") };
         info.Sprite_Active_Chagne = Assets<Sprite>("Sprite_Active_Chagne", 2);
         info.m_Acitve = ActiveSkillPrefab();
         info.m_Passive = PassiveSkillPrefab();
         info.m_Active_List = new List<GameObject>();
 
         // One skill group per dog (its active view and a panel of five passives).
-        foreach (var dog in MenuDogs)
+        foreach (var dog in DogNames)
         {
             var group = Make("m_" + dog + "_Skill", p);
             SetField(info, "m_" + dog + "_Skill", group);
@@ -127,7 +105,7 @@ public static partial class Scenes
     {
         var root = Prefab("m_Acitve", typeof(Info_Active_Skill));
         var s = root.GetComponent<Info_Active_Skill>();
-        s.Upgrade_Btn = MenuButton("Upgrade_Btn", root.transform, "강화");
+        s.Upgrade_Btn = CaptionButton("Upgrade_Btn", root.transform, "강화");
         s.Max_Btn = Label("Max_Btn", root.transform, "MAX").gameObject;
         s.m_Skill_Icon_sprite = Assets<Sprite>("m_Skill_Icon_sprite", 4);
         s.Upgrade_Btn_Sprites = Assets<Sprite>("Upgrade_Btn_Sprites", 2);
@@ -159,7 +137,7 @@ public static partial class Scenes
         list.m_Sprite_Btn = Assets<Sprite>("m_Sprite_Btn", 2);
         list.m_Sprite_LevelBtn = Assets<Sprite>("m_Sprite_LevelBtn", 2);
         // Level-up steps ×1, ×10, ×100 (buttons 0, 1, 2).
-        list.Btn_SelectLevelUp = new[] { 1, 10, 100 }.Select(n => MenuButton("Btn_SelectLevelUp_" + n, panel, "x" + n)).ToList();
+        list.Btn_SelectLevelUp = new[] { 1, 10, 100 }.Select(n => CaptionButton("Btn_SelectLevelUp_" + n, panel, "x" + n)).ToList();
         Fill(list);
     }
 
@@ -167,13 +145,13 @@ public static partial class Scenes
     {
         var root = Prefab("p_charList", typeof(Image), typeof(Button_CharList));
         var row = root.GetComponent<Button_CharList>();
-        row.m_Btn = MenuButton("m_Btn", root.transform, "레벨업").GetComponent<Image>();
+        row.m_Btn = CaptionButton("m_Btn", root.transform, "레벨업").GetComponent<Image>();
         row.m_GoldIcon = Add<Image>("m_GoldIcon", row.m_Btn.transform);
         PutUnder(row, row.m_Btn.transform, "t_Gold");
         row.char_Lock = Make("char_Lock", root.transform, typeof(Image));
         row.Lock_Text = Add<Text>("Lock_Text", row.char_Lock.transform);
-        row.m_Lv_Effect = OneShotEffect("m_Lv_Effect", root.transform);
-        row.m_Btn_Effects = OneShotEffect("m_Btn_Effects", root.transform);
+        row.m_Lv_Effect = Effect("m_Lv_Effect", 0.5f, root.transform, typeof(Image));
+        row.m_Btn_Effects = Effect("m_Btn_Effects", 0.5f, root.transform, typeof(Image));
         Fill(row);
         return root;
     }
@@ -184,20 +162,19 @@ public static partial class Scenes
     {
         var c = MenuOf<UI_CostumeList>(canvas, "m_UI_Costume", "코스튬", out var panel);
         // The preview dogs and the dog tabs with their selection frames.
-        c.ScreenDogs = MenuDogs.Select(d => Make("ScreenDogs_" + d, panel, typeof(Animator), typeof(SpriteRenderer))).ToList();
+        c.ScreenDogs = DogNames.Select(d => Make("ScreenDogs_" + d, panel, typeof(Animator), typeof(SpriteRenderer))).ToList();
         c.SelectImg = Make("SelectImg", panel, typeof(Image));
         c.Select_Effect = Make("Select_Effect", panel, typeof(Image), typeof(Animator));
-        Animate(c.Select_Effect, new AnimationClip("Play", 0.5f, false));
-        c.CostumePanel = MenuDogs.Select(d => Make("CostumePanel_" + d, panel)).ToList();
-        c.CostumePanel_Select = MenuDogs.Select(d => Make("CostumePanel_Select_" + d, panel, typeof(Image))).ToList();
-        c.m_Sprite_CostumeIcon = new Sprite[0];
+        Animate(c.Select_Effect, Clip("Play", 0.5f));
+        c.CostumePanel = DogNames.Select(d => Make("CostumePanel_" + d, panel)).ToList();
+        c.CostumePanel_Select = DogNames.Select(d => Make("CostumePanel_Select_" + d, panel, typeof(Image))).ToList();
         c.costumeIcon = CostumeIconPrefab();
 
         // Per dog: an icon and a look for each of its 13 costumes (the table's slots 0 to 12).
         foreach (var dog in new[] { "Normal", "Beagle", "French", "Schnauzer" })
         {
             SetField(c, "m_Icon_" + dog, Assets<Sprite>("m_Icon_" + dog, 13));
-            SetField(c, "m_Anim_" + dog, Enumerable.Range(0, 13).Select(i => CostumeLook("m_Anim_" + dog + "_" + i)).ToArray());
+            SetField(c, "m_Anim_" + dog, Enumerable.Range(0, 13).Select(i => CostumeLook("m_Anim_" + dog + "_" + i, 0.5f)).ToArray());
         }
         c.m_List_Daeng_Costume = new List<GameObject>();
         c.m_List_Beagle_Costume = new List<GameObject>();
@@ -213,8 +190,8 @@ public static partial class Scenes
         up.Upgrade_Btn = Make("Upgrade_Btn", up.transform);
         PutUnder(up, up.Upgrade_Btn.transform, "Upgrade_Value", "Upgrade_Price", "Upgrade_Price_Icon");
         c.Buy_Btn_Tap = Make("Buy_Btn_Tap", panel);
-        c.Buy_Btn = new[] { MenuButton("Buy_Btn_0", c.Buy_Btn_Tap.transform, "구매", typeof(UI_Costume_BuyButton)),
-            MenuButton("Buy_Btn_1", c.Buy_Btn_Tap.transform, "패키지", typeof(UI_Costume_BuyButton)) };
+        c.Buy_Btn = new[] { CaptionButton("Buy_Btn_0", c.Buy_Btn_Tap.transform, "구매", null, typeof(UI_Costume_BuyButton)),
+            CaptionButton("Buy_Btn_1", c.Buy_Btn_Tap.transform, "패키지", null, typeof(UI_Costume_BuyButton)) };
         foreach (var b in c.Buy_Btn)
         {
             Fill(b.GetComponent<UI_Costume_BuyButton>());
@@ -262,12 +239,12 @@ public static partial class Scenes
     {
         var root = Prefab("treasureList", typeof(Image), typeof(TreasureScrollData));
         var row = root.GetComponent<TreasureScrollData>();
-        row.button = MenuButton("button", root.transform, "강화").GetComponent<Button>();
+        row.button = CaptionButton("button", root.transform, "강화").GetComponent<Button>();
         PutUnder(row, row.button.transform, "buttonPirce_01_Icon", "buttonPirce_01_Text", "AddValue_Text");
         row.max_button = Label("max_button", root.transform, "MAX").gameObject;
         row.max_button.SetActive(false);
         row.UpgradeImages = Assets<Sprite>("UpgradeImages", 2);
-        row.m_Btn_Effects = OneShotEffect("m_Btn_Effects", root.transform);
+        row.m_Btn_Effects = Effect("m_Btn_Effects", 0.5f, root.transform, typeof(Image));
         Fill(row);
         return root;
     }
@@ -315,12 +292,12 @@ public static partial class Scenes
 
         shop.m_prefab_EventPackage = ShopRow<UI_Shop_EventPackage>("m_prefab_EventPackage", r =>
         {
-            r.BuyButton = new[] { MenuButton("BuyButton_0", r.transform, "구매"), MenuButton("BuyButton_1", r.transform, "구매 완료") };
+            r.BuyButton = new[] { CaptionButton("BuyButton_0", r.transform, "구매"), CaptionButton("BuyButton_1", r.transform, "구매 완료") };
             r.EventLine_Spirtes = Assets<Sprite>("EventLine_Spirtes", 2);
         });
         shop.m_prefab_EventPackage.GetComponent<UI_Shop_EventPackage>().EventPackage_Price.text = "₩ ";
         shop.m_prefab_Package = ShopRow<UI_Shop_Package>("m_prefab_Package", r =>
-            r.BuyButton = new[] { MenuButton("BuyButton_0", r.transform, "구매"), MenuButton("BuyButton_1", r.transform, "구매 완료") });
+            r.BuyButton = new[] { CaptionButton("BuyButton_0", r.transform, "구매"), CaptionButton("BuyButton_1", r.transform, "구매 완료") });
         shop.m_prefab_Package.GetComponent<UI_Shop_Package>().Package_Price.text = "₩ ";
         shop.m_prefab_Ruby = ShopRow<UI_Shop_Ruby>("m_prefab_Ruby", r =>
         {
@@ -329,18 +306,17 @@ public static partial class Scenes
         });
         shop.m_prefab_Ruby.GetComponent<UI_Shop_Ruby>().Ruby_Price.text = "₩ ";
         // One ad row prefab serves the ruby ad and the gold and key ads.
-        shop.m_prefab_Ads_Ruby = ShopRow<UI_Shop_Ads>("m_prefab_Ads_Ruby", r => { });
-        shop.m_prefab_Ads_Item = shop.m_prefab_Ads_Ruby;
-        shop.m_prefab_Item = ShopRow<UI_Shop_Items>("m_prefab_Item", r => { });
-        shop.m_prefab_Premium = ShopRow<UI_Shop_Premium>("m_prefab_Premium", r => { });
+        shop.m_prefab_Ads_Ruby = ShopRow<UI_Shop_Ads>("m_prefab_Ads_Ruby");
+        shop.m_prefab_Item = ShopRow<UI_Shop_Items>("m_prefab_Item");
+        shop.m_prefab_Premium = ShopRow<UI_Shop_Premium>("m_prefab_Premium");
         Fill(shop);
 
         // The confirm popup of ruby and ticket goods, made on first use; the reward popup of ads.
         var buy = Add<UI_Shop_Buy>("UI_Shop_Buy", canvas);
         var popup = Prefab("prefab_Popup_buy", typeof(Image), typeof(UI_Popup_Shop_Buy));
         Label("BuyText", popup.transform, "구매하시겠습니까?");
-        MenuButton("Buy_Item", popup.transform, "구매");
-        MenuButton("Cancle", popup.transform, "취소");
+        CaptionButton("Buy_Item", popup.transform, "구매");
+        CaptionButton("Cancle", popup.transform, "취소");
         buy.prefab_Popup_buy = popup;
 
         var confirm = Add<UI_Popup_Confirm>("UI_Popup_Confirm", canvas);
@@ -352,15 +328,9 @@ public static partial class Scenes
         confirm.reward_Icons = Assets<Sprite>("reward_Icons", 3);
     }
 
-    /// <summary>A shop row prefab (an Image with the row script); set what Fill cannot, then Fill.</summary>
-    static GameObject ShopRow<T>(string name, Action<T> set) where T : Component
-    {
-        var root = Prefab(name, typeof(Image), typeof(Button), typeof(T));
-        var row = root.GetComponent<T>();
-        set(row);
-        Fill(row);
-        return root;
-    }
+    /// <summary>A shop row prefab (PrefabOf with a Button); set what Fill cannot, then Fill.</summary>
+    static GameObject ShopRow<T>(string name, Action<T> set = null) where T : Component =>
+        PrefabOf<T>(name, null, r => { r.gameObject.AddComponent<Button>(); set?.Invoke(r); }).gameObject;
 
     // ---- challenge ----
 

@@ -126,7 +126,6 @@ public static partial class Scenes
         config.prefab_config_guide = PrefabOf<UI_Popup_Guide>("prefab_config_guide", "가이드", guide =>
         {
             guide.m_Popup_Guide = guide.gameObject;
-            guide.List_Guide = new List<GameObject>();
             guide.prefab_guide = PrefabOf<Config_GuideData>("prefab_guide", null, g => g.gameObject.AddComponent<Button>()).gameObject;
         }).gameObject;
         config.prefab_config_cloud_save = PrefabOf<UI_Popup_Cloud_Save>("prefab_config_cloud_save", "클라우드 저장", save =>
@@ -148,12 +147,7 @@ public static partial class Scenes
 
     /// <summary>Buttons of a popup, named after their labels' order (Cloud_*_Button[i]).</summary>
     static GameObject[] Buttons(Transform parent, params string[] labels) =>
-        labels.Select((l, i) =>
-        {
-            var b = Make("Button_" + i, parent, typeof(Button), typeof(Image));
-            Label("Text", b.transform, l);
-            return b;
-        }).ToArray();
+        labels.Select((l, i) => CaptionButton("Button_" + i, parent, l)).ToArray();
 
     // ---- story cut-toons, tutorials, guide pages ----
 

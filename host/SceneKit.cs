@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 /// <summary>Helpers for the scene builders: objects named after the fields that hold them.</summary>
 public static class SceneKit
@@ -75,4 +77,35 @@ public static class SceneKit
     /// <summary>A clip that calls a script method (an animation event) once, at its end.</summary>
     public static AnimationClip ClipThen(string name, float length, string function) =>
         new AnimationClip(name, length, false, (length, function));
+
+    public static AnimationClip Loop(string name) => new AnimationClip(name, 1f, true);
+
+    public static AnimationClip Clip(string name, float length) => new AnimationClip(name, length, false);
+
+    /// <summary>n controllers named name_0 … that loop an Idle clip.</summary>
+    public static RuntimeAnimatorController[] Controllers(string name, int n) =>
+        Enumerable.Range(0, n).Select(i => new RuntimeAnimatorController(name + "_" + i, Loop("Idle"))).ToArray();
+
+    /// <summary>An effect that hides itself (EffectFalse.ActiveFalse) at the end of its Play clip: a
+    /// prefab, or a hidden child when given a parent; look is its renderer.</summary>
+    public static GameObject Effect(string name, float length, Transform parent = null, Type look = null)
+    {
+        var types = new[] { look ?? typeof(SpriteRenderer), typeof(Animator), typeof(EffectFalse) };
+        var go = parent == null ? Prefab(name, types) : Make(name, parent, types);
+        Animate(go, ClipThen("Play", length, "ActiveFalse"));
+        go.SetActive(parent == null);
+        return go;
+    }
+
+    /// <summary>A button (Button, Image and a child Text caption) that calls onClick, if given.</summary>
+    public static GameObject CaptionButton(string name, Transform parent, string caption, UnityAction onClick = null, params Type[] more)
+    {
+        var go = Make(name, parent, new[] { typeof(Button), typeof(Image) }.Concat(more).ToArray());
+        Add<Text>("Text", go.transform).text = caption;
+        if (onClick != null)
+        {
+            go.GetComponent<Button>().onClick.AddListener(onClick);
+        }
+        return go;
+    }
 }

@@ -47,6 +47,15 @@ public static partial class Scenes
         return gate;
     }
 
+    /// <summary>The back key's manager and its exit popup.</summary>
+    static void ExitPopup(Transform canvas)
+    {
+        var exit = Add<ExitManager>("ExitManager", canvas);
+        exit.prefab_Exit = Prefab("Popup_Exit", typeof(Image), typeof(UI_Popup_Exit));
+        Label("ExitText", exit.prefab_Exit.transform, "게임을 종료하시겠습니까?");
+        exit.m_Panel_Exit = exit.transform;
+    }
+
     static GameObject MainCamera(Vector3 position)
     {
         var cam = Make("Main Camera", null, typeof(Camera));

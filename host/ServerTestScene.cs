@@ -39,12 +39,7 @@ public static partial class Scenes
         // Touch effects to preview: each plays once and hides itself (EffectFalse.ActiveFalse).
         var preview = Add<tttt>("tttt", canvas);
         preview.panel = Make("panel", canvas, typeof(Image));
-        preview.effects = Enumerable.Range(0, 3).Select(i =>
-        {
-            var effect = Prefab("TouchEffect_" + i, typeof(SpriteRenderer), typeof(EffectFalse));
-            Animate(effect, ClipThen("Play", 0.5f, "ActiveFalse"));
-            return effect;
-        }).ToList();
+        preview.effects = Enumerable.Range(0, 3).Select(i => Effect("TouchEffect_" + i, 0.5f)).ToList();
     }
 
     /// <summary>
@@ -57,10 +52,6 @@ public static partial class Scenes
         var title = Add<TitleSceneScript>("TitleSceneScript", canvas);
         title.enabled = false;
         title.statusText = Label("statusText", title.transform, "");
-        title.m_Continue = Make("m_Continue", title.transform, typeof(Image), typeof(ImageAlpha));
-        Label("ContinueText", title.m_Continue.transform, "화면을 터치해 주세요");
-        title.m_Continue.SetActive(false);
-        title.m_Continue_Btn = Make("m_Continue_Btn", title.transform, typeof(Button));
-        title.m_Continue_Btn.SetActive(false);
+        Continue(title, title.transform);
     }
 }

@@ -43,11 +43,7 @@ public static partial class Scenes
         title.copyright = Label("copyright", canvas, "Copyright ©", false).gameObject;
         title.version = Label("version", canvas, "", false).gameObject;
         title.statusText = Label("statusText", canvas, "", false);
-        title.m_Continue = Make("m_Continue", canvas, typeof(Image), typeof(ImageAlpha));
-        Label("ContinueText", title.m_Continue.transform, "화면을 터치해 주세요");
-        title.m_Continue.SetActive(false);
-        title.m_Continue_Btn = Make("m_Continue_Btn", canvas, typeof(Button));
-        title.m_Continue_Btn.SetActive(false);
+        Continue(title, canvas);
         title.BackEnd = Make("BackEnd", canvas, typeof(TheBackend_Initialize));
         title.BackEnd.GetComponent<TheBackend_Initialize>().statusText = title.statusText;
         title.m_UI_Popup_VersionCheck = Make("m_UI_Popup_VersionCheck", canvas, typeof(Image));
@@ -57,6 +53,16 @@ public static partial class Scenes
         title.prefab_Agree = AgreePopup();
         title.Panel_Network = Make("Panel_Network", canvas).transform;
         title.prefab_Network = NetworkPopup();
+    }
+
+    /// <summary>The touch prompt and its button, hidden until the login report shows them.</summary>
+    static void Continue(TitleSceneScript title, Transform parent)
+    {
+        title.m_Continue = Make("m_Continue", parent, typeof(Image), typeof(ImageAlpha));
+        Label("ContinueText", title.m_Continue.transform, "화면을 터치해 주세요");
+        title.m_Continue.SetActive(false);
+        title.m_Continue_Btn = Make("m_Continue_Btn", parent, typeof(Button));
+        title.m_Continue_Btn.SetActive(false);
     }
 
     static GameObject AgreePopup()

@@ -3,7 +3,7 @@ using System.Linq;
 using LitJson;
 using Xunit;
 
-public class DataTableTests : GameTest
+public class DataTableTests : HostedGameTest
 {
     /// <summary>Every table's content, as the JSON it would save.</summary>
     static string Snapshot() => string.Join("\n", new object[]

@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>The dungeon scene: the challenge tower, the thief cat, the fight, the skills, pause,
 /// replay, the ad bonus and the way back.</summary>
-public class DungeonTests : GameTest
+public class DungeonTests : HostedGameTest
 {
     static DungeonManager Manager => DungeonManager.instance;
     static Dungeon_Reward Reward => Dungeon_Reward.instance;

@@ -8,7 +8,7 @@ using Value;
 using Xunit;
 
 /// <summary>The main scene's battle half: boot, play, death, taps, buffs and the wallet.</summary>
-public class MainSceneTests : GameTest
+public class MainSceneTests : HostedGameTest
 {
     static GameManager Game => GameManager.instance;
     static DaengDaengScript Party => DaengDaengScript.instance;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The main scene's menus: heroes, hero info, costumes, treasures, shop and challenge.</summary>
-public class MenuTests : GameTest
+public class MenuTests : HostedGameTest
 {
     static UserDataScript User => UserDataScript.instance;
     static UI_ShopList Shop => UI_ShopList.instance;

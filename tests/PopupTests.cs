@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The main scene's popups: quests, attendance, story and cut-toons, tutorials, rebirth.</summary>
-public class PopupTests : GameTest
+public class PopupTests : HostedGameTest
 {
     static void Press(string command) => Run("press " + command);
 

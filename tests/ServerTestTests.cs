@@ -11,7 +11,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The server test panels of the first commit, on their own host scene.</summary>
-public class ServerTestTests : GameTest
+public class ServerTestTests : HostedGameTest
 {
     /// <summary>Opens the scene; at Start the panels log in with the fixed test account "customid".</summary>
     void Open()

@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>The settings popup and its sub-popups, the guide pages, the mailbox, coupons, the cloud
 /// save and load, and the back key.</summary>
-public class SettingsTests : GameTest
+public class SettingsTests : HostedGameTest
 {
     static void Press(string command) => Run("press " + command);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class TitleTests : GameTest
+public class TitleTests : HostedGameTest
 {
     static TitleSceneScript Title => TitleSceneScript.instance;
 

@@ -7,11 +7,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts the engine afresh with an empty data folder of its own.</summary>
-public abstract class GameTest : IDisposable
+public abstract class HostedGameTest : IDisposable
 {
     protected readonly string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 
-    protected GameTest()
+    protected HostedGameTest()
     {
         Engine.Reset();
         Engine.DataFolder = data;

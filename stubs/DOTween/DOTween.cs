@@ -107,7 +107,7 @@ namespace DG.Tweening
         internal bool TargetGone => target is UnityEngine.Object o && o == null;
 
         /// <summary>Puts the tween at time t of its whole run (loops included).</summary>
-        internal void Seek(float t, bool toEnd = false)
+        internal void Seek(float t)
         {
             if (!started)
             {
@@ -121,7 +121,7 @@ namespace DG.Tweening
             }
             int loop;
             float local;
-            if (toEnd || loops >= 0 && t >= Span)
+            if (loops >= 0 && t >= Span)
             {
                 loop = (loops < 1 ? 1 : loops) - 1;
                 local = duration;
@@ -162,17 +162,11 @@ namespace DG.Tweening
             DOTween.Invoke(onComplete);
         }
 
-        /// <summary>Stops the tween; with complete it first jumps to the end and runs OnComplete.</summary>
-        public void Kill(bool complete = false)
+        /// <summary>Stops the tween where it is.</summary>
+        public void Kill()
         {
             if (killed)
             {
-                return;
-            }
-            if (complete && !TargetGone)
-            {
-                Seek(Span, true);
-                Finish();
                 return;
             }
             killed = true;
@@ -417,23 +411,9 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
             To(t, () => t.localScale, v => t.localScale = v, endValue, duration);
 
-        /// <summary>Turns the world rotation to the given euler angles, each axis the short way round.</summary>
-        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        {
-            var from = Vector3.zero;
-            var delta = Vector3.zero;
-            return new Tweener(t, duration, () =>
-            {
-                from = t.eulerAngles;
-                delta = new Vector3(Turn(from.x, endValue.x), Turn(from.y, endValue.y), Turn(from.z, endValue.z));
-            }, k => t.eulerAngles = from + delta * k);
-        }
-
-        static float Turn(float from, float to)
-        {
-            float d = Mathf.Repeat(to - from, 360f);
-            return d > 180f ? d - 360f : d;
-        }
+        /// <summary>Turns the world rotation to the given euler angles (src always turns at once, with duration 0).</summary>
+        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+            To(t, () => t.eulerAngles, v => t.eulerAngles = v, endValue, duration);
 
         /// <summary>Shakes the local position in x and y by up to strength, ending back at the start.</summary>
         public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1f, int vibrato = 10,
@@ -469,13 +449,14 @@ namespace DG.Tweening
             ColorTo(r, () => r.color, c => r.color = c, new Color(0f, 0f, 0f, endValue), duration, true);
 
         /// <summary>Kills the running tweens whose target is this component (a transform's moves, an
-        /// image's fades…), not those inside sequences; complete first jumps them to the end.</summary>
+        /// image's fades…), not those inside sequences; complete is accepted for the callers'
+        /// signatures: src never passes true.</summary>
         public static int DOKill(this Component target, bool complete = false)
         {
             var list = DOTween.active.FindAll(t => ReferenceEquals(t.target, target) && !t.killed);
             foreach (var t in list)
             {
-                t.Kill(complete);
+                t.Kill();
             }
             return list.Count;
         }

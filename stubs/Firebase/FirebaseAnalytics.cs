@@ -1,7 +1,5 @@
 // Stand-in for Firebase Analytics (Firebase.Analytics): a plain stand-in for running the game
-// here. Events are not sent anywhere; each one is kept in FirebaseAnalytics.Events and written
-// to the log.
-using System.Collections.Generic;
+// here. Events are not sent anywhere; each one is written to the log.
 using System.Globalization;
 
 namespace Firebase.Analytics
@@ -38,32 +36,8 @@ namespace Firebase.Analytics
         }
     }
 
-    /// <summary>One logged event: its name and its parameters in the order given.</summary>
-    public class LoggedEvent
-    {
-        public LoggedEvent(string name, Parameter[] parameters)
-        {
-            Name = name;
-            Parameters = parameters;
-        }
-
-        public string Name { get; }
-
-        public Parameter[] Parameters { get; }
-
-        public override string ToString()
-        {
-            return Name + " (" + string.Join(", ", (IEnumerable<Parameter>)Parameters) + ")";
-        }
-    }
-
     public static class FirebaseAnalytics
     {
-        private static readonly object gate = new object();
-
-        /// <summary>Every event logged since start (or since the list was cleared), oldest first.</summary>
-        public static readonly List<LoggedEvent> Events = new List<LoggedEvent>();
-
         public static void LogEvent(string name, string parameterName, string parameterValue)
         {
             LogEvent(name, new Parameter(parameterName, parameterValue));
@@ -81,12 +55,7 @@ namespace Firebase.Analytics
 
         public static void LogEvent(string name, params Parameter[] parameters)
         {
-            LoggedEvent logged = new LoggedEvent(name, (Parameter[])(parameters ?? new Parameter[0]).Clone());
-            lock (gate)
-            {
-                Events.Add(logged);
-            }
-            UnityEngine.Debug.Log("[Firebase] " + logged);
+            UnityEngine.Debug.Log("[Firebase] " + name + " (" + string.Join(", ", (object[])parameters ?? new object[0]) + ")");
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Google Mobile Ads SDK's classic rewarded-video API (RewardBasedVideoAd, Reward,
-// MobileAds), for running the game here: no ad network. LoadAd loads an ad at once (OnAdLoaded);
-// Show plays the loaded ad to the end (OnAdOpening, OnAdStarted, OnAdRewarded, OnAdClosed) and
-// leaves nothing loaded; Show with nothing loaded does nothing.
+// MobileAds), for running the game here: no ad network. LoadAd loads an ad at once; Show plays
+// the loaded ad to the end (OnAdRewarded, OnAdClosed) and leaves nothing loaded; Show with nothing
+// loaded does nothing.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -30,10 +30,7 @@ namespace GoogleMobileAds.Api
 
         public static RewardBasedVideoAd Instance => instance;
 
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
-        public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
 
@@ -44,7 +41,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() => loaded;
@@ -56,8 +52,6 @@ namespace GoogleMobileAds.Api
                 return;
             }
             loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdStarted?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward { Type = "Reward", Amount = 1 });
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }

@@ -21,28 +21,11 @@ namespace Google
     public class GoogleSignInUser
     {
         public string IdToken { get; set; }
-
-        public string Email { get; set; }
-
-        public string DisplayName { get; set; }
-
-        public string UserId { get; set; }
     }
 
-    /// <summary>The state of a sign-in operation that may still be running.</summary>
+    /// <summary>The state of a sign-in operation that may still be running (src only names the type).</summary>
     public class Future<T>
     {
-        public Future(GoogleSignIn.SignInStatus status, T result)
-        {
-            Status = status;
-            Result = result;
-        }
-
-        public bool Pending { get; set; }
-
-        public GoogleSignIn.SignInStatus Status { get; set; }
-
-        public T Result { get; set; }
     }
 
     public class GoogleSignIn
@@ -96,7 +79,7 @@ namespace Google
             return Task.FromResult(CurrentUser(config));
         }
 
-        /// <summary>Succeeds only while an earlier SignIn has not been signed out or disconnected.</summary>
+        /// <summary>Succeeds only while an earlier SignIn has not been signed out.</summary>
         public Task<GoogleSignInUser> SignInSilently()
         {
             lock (gate)
@@ -118,20 +101,11 @@ namespace Google
             }
         }
 
-        public void Disconnect()
-        {
-            SignOut();
-        }
-
         private static GoogleSignInUser CurrentUser(GoogleSignInConfiguration config)
         {
-            PlayGamesPlatform games = PlayGamesPlatform.Instance;
             return new GoogleSignInUser
             {
-                UserId = games.GetUserId(),
-                DisplayName = games.GetUserDisplayName(),
-                Email = config.RequestEmail ? games.GetUserId() + "@localhost" : null,
-                IdToken = config.RequestIdToken ? games.GetIdToken() : null,
+                IdToken = config.RequestIdToken ? PlayGamesPlatform.Instance.GetIdToken() : null,
             };
         }
     }

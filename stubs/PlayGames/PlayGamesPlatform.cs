@@ -61,8 +61,6 @@ namespace GooglePlayGames
             savedGame = new SavedGameClient(this);
         }
 
-        public static bool DebugLogEnabled { get; set; }
-
         /// <summary>A fresh process: signed out, nothing loaded yet.</summary>
         internal static void Reset()
         {
@@ -83,10 +81,9 @@ namespace GooglePlayGames
             }
         }
 
-        /// <summary>Makes this platform the one UnityEngine.Social uses.</summary>
+        /// <summary>UnityEngine.Social always uses this platform, so this only returns it.</summary>
         public static PlayGamesPlatform Activate()
         {
-            Social.Active = Instance;
             return Instance;
         }
 
@@ -108,7 +105,6 @@ namespace GooglePlayGames
             {
                 user.authenticated = true;
             }
-            Trace("Authenticate: " + (ok ? "signed in as " + LocalPlayerId : "unknown user"));
             callback?.Invoke(ok);
         }
 
@@ -120,23 +116,12 @@ namespace GooglePlayGames
         public void SignOut()
         {
             user.authenticated = false;
-            Trace("SignOut");
         }
 
         /// <summary>The id token of the device's account; it is the same on every call.</summary>
         public string GetIdToken()
         {
             return "local-id-token." + LocalPlayerId;
-        }
-
-        public string GetUserId()
-        {
-            return LocalPlayerId;
-        }
-
-        public string GetUserDisplayName()
-        {
-            return LocalPlayerName;
         }
 
         /// <summary>Keeps the best (highest) score of each leaderboard.</summary>
@@ -150,7 +135,6 @@ namespace GooglePlayGames
                     scores[board] = score;
                 }
             });
-            Trace("ReportScore " + board + " " + score + ": " + ok);
             callback?.Invoke(ok);
         }
 
@@ -166,7 +150,6 @@ namespace GooglePlayGames
                     achievements[achievementID] = clamped;
                 }
             });
-            Trace("ReportProgress " + achievementID + " " + progress + ": " + ok);
             callback?.Invoke(ok);
         }
 
@@ -286,14 +269,6 @@ namespace GooglePlayGames
             string path = FilePath();
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllText(path, root.ToJson());
-        }
-
-        private static void Trace(string message)
-        {
-            if (DebugLogEnabled)
-            {
-                Debug.Log("[PlayGames] " + message);
-            }
         }
     }
 }

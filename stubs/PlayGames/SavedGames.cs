@@ -1,6 +1,6 @@
 // Stand-in for the Google Play Games saved-games API (PlayGamesPlatform.Instance.SavedGame): a plain
 // stand-in for running the game here. Each saved game is one file, savedgames/NAME.json under
-// Application.persistentDataPath, holding its description, its last change time and its data.
+// Application.persistentDataPath, holding its data.
 // Every request needs the local player signed in (else AuthenticationError), and its callback
 // runs at once, before the request returns. The device has one copy of each saved game, so there
 // is never a conflict: the data source and the conflict strategy are taken and have no effect.
@@ -41,46 +41,22 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public interface ISavedGameMetadata
     {
-        /// <summary>True from the open until the commit; only an open game can be read or written.</summary>
-        bool IsOpen { get; }
-
         string Filename { get; }
-
-        string Description { get; }
-
-        /// <summary>The time of the last commit; DateTime.MinValue for a game never written.</summary>
-        DateTime LastModifiedTimestamp { get; }
     }
 
-    /// <summary>The metadata changes that go with a commit.</summary>
+    /// <summary>The metadata changes that go with a commit; nothing reads a description, so none is kept.</summary>
     public struct SavedGameMetadataUpdate
     {
-        private readonly string description;
-
-        private SavedGameMetadataUpdate(string description)
-        {
-            this.description = description;
-        }
-
-        /// <summary>The new description, or null to keep the old one.</summary>
-        public string UpdatedDescription
-        {
-            get { return description; }
-        }
-
         public struct Builder
         {
-            private string description;
-
             public Builder WithUpdatedDescription(string description)
             {
-                this.description = description;
                 return this;
             }
 
             public SavedGameMetadataUpdate Build()
             {
-                return new SavedGameMetadataUpdate(description);
+                return new SavedGameMetadataUpdate();
             }
         }
     }
@@ -104,26 +80,19 @@ namespace GooglePlayGames.BasicApi.SavedGame
     {
         private const string FolderName = "savedgames";
 
-        private static readonly object gate = new object();
-
         private readonly PlayGamesPlatform platform;
 
         private class Metadata : ISavedGameMetadata
         {
+            /// <summary>True from the open until the commit; only an open game can be read or written.</summary>
             public bool IsOpen { get; set; }
 
             public string Filename { get; set; }
-
-            public string Description { get; set; }
-
-            public DateTime LastModifiedTimestamp { get; set; }
         }
 
-        /// <summary>What one file holds; the time is in UTC ticks, the data in base64.</summary>
+        /// <summary>What one file holds: the data in base64.</summary>
         private class SavedGameFile
         {
-            public string description = "";
-            public string modified = "0";
             public string data = "";
         }
 
@@ -142,23 +111,14 @@ namespace GooglePlayGames.BasicApi.SavedGame
             SavedGameRequestStatus status = Check(filename);
             if (status != SavedGameRequestStatus.Success)
             {
-                Trace("Open " + filename + ": " + status);
                 UnityEngine.Engine.NextFrame(() => callback(status, null));
                 return;
             }
-            Metadata metadata;
-            lock (gate)
+            Metadata metadata = new Metadata
             {
-                SavedGameFile file = Read(filename);
-                metadata = new Metadata
-                {
-                    IsOpen = true,
-                    Filename = filename,
-                    Description = file.description,
-                    LastModifiedTimestamp = ParseTime(file.modified)
-                };
-            }
-            Trace("Open " + filename + ": " + status);
+                IsOpen = true,
+                Filename = filename
+            };
             UnityEngine.Engine.NextFrame(() => callback(status, metadata));
         }
 
@@ -171,16 +131,10 @@ namespace GooglePlayGames.BasicApi.SavedGame
             SavedGameRequestStatus status = CheckOpen(metadata);
             if (status != SavedGameRequestStatus.Success)
             {
-                Trace("Read: " + status);
                 completedCallback(status, null);
                 return;
             }
-            byte[] data;
-            lock (gate)
-            {
-                data = Convert.FromBase64String(Read(metadata.Filename).data);
-            }
-            Trace("Read " + metadata.Filename + ": " + data.Length + " bytes");
+            byte[] data = Convert.FromBase64String(Read(metadata.Filename).data);
             completedCallback(status, data);
         }
 
@@ -198,36 +152,21 @@ namespace GooglePlayGames.BasicApi.SavedGame
             }
             if (status != SavedGameRequestStatus.Success)
             {
-                Trace("Commit: " + status);
                 UnityEngine.Engine.NextFrame(() => callback(status, null));
                 return;
             }
-            Metadata written;
-            lock (gate)
-            {
-                SavedGameFile file = Read(metadata.Filename);
-                if (updateForMetadata.UpdatedDescription != null)
-                {
-                    file.description = updateForMetadata.UpdatedDescription;
-                }
-                DateTime now = DateTime.UtcNow;
-                file.modified = now.Ticks.ToString();
-                file.data = Convert.ToBase64String(updatedBinaryData);
-                string path = FilePath(metadata.Filename);
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                File.WriteAllText(path, JsonMapper.ToJson(file));
+            SavedGameFile file = new SavedGameFile { data = Convert.ToBase64String(updatedBinaryData) };
+            string path = FilePath(metadata.Filename);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, JsonMapper.ToJson(file));
 
-                // The committed game is closed; a new write needs a new open.
-                ((Metadata)metadata).IsOpen = false;
-                written = new Metadata
-                {
-                    IsOpen = false,
-                    Filename = metadata.Filename,
-                    Description = file.description,
-                    LastModifiedTimestamp = now
-                };
-            }
-            Trace("Commit " + metadata.Filename + ": " + updatedBinaryData.Length + " bytes");
+            // The committed game is closed; a new write needs a new open.
+            ((Metadata)metadata).IsOpen = false;
+            Metadata written = new Metadata
+            {
+                IsOpen = false,
+                Filename = metadata.Filename
+            };
             UnityEngine.Engine.NextFrame(() => callback(status, written));
         }
 
@@ -274,24 +213,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 return new SavedGameFile();
             }
             return JsonMapper.ToObject<SavedGameFile>(File.ReadAllText(path)) ?? new SavedGameFile();
-        }
-
-        private static DateTime ParseTime(string ticks)
-        {
-            long value;
-            if (!long.TryParse(ticks, out value) || value <= 0)
-            {
-                return DateTime.MinValue;
-            }
-            return new DateTime(value, DateTimeKind.Utc);
-        }
-
-        private static void Trace(string message)
-        {
-            if (PlayGamesPlatform.DebugLogEnabled)
-            {
-                Debug.Log("[PlayGames] SavedGame " + message);
-            }
         }
     }
 }

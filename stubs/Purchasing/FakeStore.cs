@@ -39,11 +39,6 @@ namespace UnityEngine.Purchasing
                 approveNext = false;
 
                 var product = products.WithID(productId);
-                if (product == null)
-                {
-                    listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable);
-                    return;
-                }
                 if (approved)
                 {
                     listener.ProcessPurchase(new PurchaseEventArgs(product));

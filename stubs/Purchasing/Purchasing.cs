@@ -3,7 +3,6 @@
 // up the products at once and calls OnInitialized. Every purchase answers unpaid: InitiatePurchase
 // calls OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined). The only way to make a
 // purchase pay is a test's own call to FakeStore.ApproveNextPurchase() (see FakeStore.cs).
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,51 +11,36 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription,
     }
 
+    /// <summary>Never given: the store always initializes.</summary>
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown,
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
         PaymentDeclined,
-        DuplicateTransaction,
-        Unknown,
     }
 
     public enum PurchaseProcessingResult
     {
         Complete,
-        Pending,
     }
 
     public class ProductDefinition
     {
         public string id { get; }
-        public ProductType type { get; }
 
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
     }
 
     public class Product
     {
         public ProductDefinition definition { get; }
-        public bool availableToPurchase => true;
 
         internal Product(ProductDefinition definition)
         {
@@ -72,8 +56,6 @@ namespace UnityEngine.Purchasing
         {
             list = products.ToList();
         }
-
-        public Product[] all => list.ToArray();
 
         /// <summary>The product with that id, or null.</summary>
         public Product WithID(string id) => list.FirstOrDefault(p => p.definition.id == id);
@@ -132,27 +114,18 @@ namespace UnityEngine.Purchasing
 
         public static ConfigurationBuilder Instance(IPurchasingModule module) => new ConfigurationBuilder();
 
-        /// <summary>Adds a product; a second product with the same id is ignored.</summary>
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            if (definitions.All(d => d.id != id))
-            {
-                definitions.Add(new ProductDefinition(id, type));
-            }
+            definitions.Add(new ProductDefinition(id));
             return this;
         }
     }
 
     public static class UnityPurchasing
     {
-        /// <summary>Sets the store up at once: OnInitialized, or OnInitializeFailed when no product was added.</summary>
+        /// <summary>Sets the store up at once and calls OnInitialized.</summary>
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            if (builder.definitions.Count == 0)
-            {
-                listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                return;
-            }
             var controller = new FakeStore.Controller(listener, builder.definitions.Select(d => new Product(d)));
             listener.OnInitialized(controller, controller);
         }

@@ -31,7 +31,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
+        static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int batchDepth;
@@ -44,14 +44,12 @@ namespace UnityEngine
         internal sealed class Invocation
         {
             internal readonly string method;
-            internal float time;
-            internal readonly float rate;
+            internal readonly float time;
 
-            internal Invocation(string method, float time, float rate)
+            internal Invocation(string method, float time)
             {
                 this.method = method;
                 this.time = time;
-                this.rate = rate;
             }
         }
 
@@ -79,10 +77,8 @@ namespace UnityEngine
             Time.Reset();
             Input.EndFrame();
             PlayerPrefs.Reload();
-            Collider2D.overlaps.Clear();
             DG.Tweening.DOTween.KillAll();
             // The libraries' process-wide state starts afresh too, as in a new process.
-            Social.Active = null;
             GooglePlayGames.PlayGamesPlatform.Reset();
             Google.GoogleSignIn.Reset();
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
@@ -93,8 +89,6 @@ namespace UnityEngine
         public static void NextFrame(Action action) => nextFrame.Add(action);
 
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
-
-        public static IReadOnlyList<string> SceneNames => scenes.Select(s => s.name).ToList();
 
         /// <summary>Runs one frame of 1/60 s.</summary>
         public static void Step()
@@ -143,26 +137,15 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (var b in behaviours.ToArray())
-            {
-                if (b.started && b.isActiveAndEnabled)
-                {
-                    Message(b, "LateUpdate");
-                }
-            }
             DG.Tweening.DOTween.ManualUpdate(Time.deltaTime, Time.unscaledDeltaTime);
             foreach (var a in Live<Animator>().ToArray())
             {
                 a.Advance();
             }
-            Collider2D.CheckTriggers();
-            foreach (var d in destroyQueue.ToArray())
+            foreach (var obj in destroyQueue.ToArray())
             {
-                if (d.time <= Time.time + 1e-5f)
-                {
-                    destroyQueue.Remove(d);
-                    DestroyNow(d.obj);
-                }
+                destroyQueue.Remove(obj);
+                DestroyNow(obj);
             }
             Input.EndFrame();
         }
@@ -184,14 +167,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (inv.rate > 0)
-                {
-                    inv.time += inv.rate;
-                }
-                else
-                {
-                    b.invokes.Remove(inv);
-                }
+                b.invokes.Remove(inv);
                 var m = FindMethod(b.GetType(), inv.method);
                 Call(b, m, null);
             }
@@ -247,7 +223,7 @@ namespace UnityEngine
             {
                 DestroyNow(go);
             }
-            destroyQueue.RemoveAll(d => d.obj.destroyed);
+            destroyQueue.RemoveAll(o => o.destroyed);
             activeScene = name;
             BeginBatch();
             try
@@ -274,13 +250,9 @@ namespace UnityEngine
             pending.Clear();
             foreach (var b in list.OfType<MonoBehaviour>())
             {
-                if (!b.destroyed && b.gameObject.activeInHierarchy && !b.awoken)
+                if (!b.destroyed && !b.awoken)
                 {
-                    Awake(b);
-                    if (b.isActiveAndEnabled)
-                    {
-                        Message(b, "OnEnable");
-                    }
+                    Wake(b);
                 }
             }
         }
@@ -298,12 +270,21 @@ namespace UnityEngine
                 pending.Add(c);
                 return;
             }
-            if (c is MonoBehaviour mb && mb.gameObject.activeInHierarchy)
+            if (c is MonoBehaviour mb)
             {
-                Awake(mb);
-                if (mb.isActiveAndEnabled)
+                Wake(mb);
+            }
+        }
+
+        /// <summary>Awake and OnEnable for a new script whose object is active.</summary>
+        static void Wake(MonoBehaviour b)
+        {
+            if (b.gameObject.activeInHierarchy)
+            {
+                Awake(b);
+                if (b.isActiveAndEnabled)
                 {
-                    Message(mb, "OnEnable");
+                    Message(b, "OnEnable");
                 }
             }
         }
@@ -395,11 +376,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void QueueDestroy(Object obj, float t)
+        internal static void QueueDestroy(Object obj)
         {
             if (!(obj is null) && !obj.destroyed)
             {
-                destroyQueue.Add((obj, Time.time + t));
+                destroyQueue.Add(obj);
             }
         }
 
@@ -496,14 +477,14 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendMessage(GameObject go, string name, object value)
+        internal static void SendMessage(GameObject go, string name)
         {
             foreach (var b in go.components.OfType<MonoBehaviour>().ToArray())
             {
                 var m = FindMethod(b.GetType(), name);
                 if (m != null)
                 {
-                    Call(b, m, m.GetParameters().Length == 0 ? null : new[] { value });
+                    Call(b, m, new object[m.GetParameters().Length]);
                 }
             }
         }
@@ -574,24 +555,9 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        internal static Object Clone(Object original, Transform parent)
+        internal static GameObject Clone(GameObject original)
         {
-            if (original is GameObject go)
-            {
-                return CloneHierarchy(go, parent, out _);
-            }
-            if (original is Component c)
-            {
-                CloneHierarchy(c.gameObject, parent, out var map);
-                return (Object)map[c];
-            }
-            var copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-            return copy;
-        }
-
-        static GameObject CloneHierarchy(GameObject original, Transform parent, out Dictionary<object, object> map)
-        {
-            map = new Dictionary<object, object>();
+            var map = new Dictionary<object, object>();
             BeginBatch();
             try
             {
@@ -603,10 +569,6 @@ namespace UnityEngine
                     {
                         CopyFields(oc, (Component)pair.Value, map);
                     }
-                }
-                if (parent != null)
-                {
-                    root.transform.SetParent(parent, false);
                 }
                 return root;
             }
@@ -660,10 +622,6 @@ namespace UnityEngine
                         continue;
                     }
                     if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
-                    {
-                        continue;
-                    }
-                    if (f.IsNotSerialized)
                     {
                         continue;
                     }

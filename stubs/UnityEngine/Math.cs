@@ -12,8 +12,6 @@ namespace UnityEngine
 
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 one => new Vector2(1, 1);
-        public static Vector2 up => new Vector2(0, 1);
-        public static Vector2 right => new Vector2(1, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
@@ -24,8 +22,6 @@ namespace UnityEngine
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01(t);
         public override bool Equals(object o) => o is Vector2 v && v == this;
         public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode();
         public override string ToString() => $"({x:F2}, {y:F2})";
@@ -36,12 +32,9 @@ namespace UnityEngine
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
-        public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 right => new Vector3(1, 0, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -123,13 +116,6 @@ namespace UnityEngine
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
         public static Color red => new Color(1, 0, 0, 1);
         public static Color yellow => new Color(1, 0.92f, 0.016f, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
-
-        public static Color Lerp(Color a, Color b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-        }
 
         public static bool operator ==(Color a, Color b) => Math.Abs(a.r - b.r) < 1e-4f && Math.Abs(a.g - b.g) < 1e-4f && Math.Abs(a.b - b.b) < 1e-4f && Math.Abs(a.a - b.a) < 1e-4f;
         public static bool operator !=(Color a, Color b) => !(a == b);
@@ -160,18 +146,10 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float Abs(float v) => Math.Abs(v);
-        public static int Abs(int v) => Math.Abs(v);
-        public static float Min(float a, float b) => Math.Min(a, b);
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static int Min(int a, int b) => Math.Min(a, b);
-        public static int Max(int a, int b) => Math.Max(a, b);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
         public static float Floor(float f) => (float)Math.Floor(f);
-        public static float Round(float f) => (float)Math.Round(f);
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
     }
 
@@ -186,7 +164,5 @@ namespace UnityEngine
 
         /// <summary>Float range: max included, as in Unity.</summary>
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-
-        public static float value => (float)rng.NextDouble();
     }
 }

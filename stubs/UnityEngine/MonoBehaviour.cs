@@ -21,9 +21,7 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
             var m = Engine.FindMethod(GetType(), methodName);
             if (m == null)
@@ -31,7 +29,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            var routine = (IEnumerator)m.Invoke(this, new object[m.GetParameters().Length]);
             var co = StartCoroutine(routine);
             co.methodName = methodName;
             return co;
@@ -45,16 +43,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in coroutines.FindAll(c => c.root == routine))
-            {
-                co.Stop();
-            }
-        }
-
-        public void StopCoroutine(Coroutine co) => co?.Stop();
-
         public void StopAllCoroutines()
         {
             foreach (var co in coroutines.ToArray())
@@ -63,13 +51,7 @@ namespace UnityEngine
             }
         }
 
-        public void Invoke(string methodName, float time) => invokes.Add(new Engine.Invocation(methodName, Time.time + time, -1));
-        public void InvokeRepeating(string methodName, float time, float rate) => invokes.Add(new Engine.Invocation(methodName, Time.time + time, rate));
-        public void CancelInvoke() => invokes.Clear();
-        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-        public bool IsInvoking(string methodName) => invokes.Exists(i => i.method == methodName);
-
-        public static void print(object message) => Debug.Log(message);
+        public void Invoke(string methodName, float time) => invokes.Add(new Engine.Invocation(methodName, Time.time + time));
     }
 
     public class YieldInstruction
@@ -83,29 +65,10 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-    }
-
-    public class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public class WaitUntil : YieldInstruction
-    {
-        internal readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-    }
-
     /// <summary>A running coroutine: a stack of enumerators and the condition it waits on.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         internal string methodName;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         Func<bool> ready = () => true;
@@ -114,7 +77,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            root = routine;
             stack.Push(routine);
         }
 
@@ -175,15 +137,8 @@ namespace UnityEngine
                 case WaitForSeconds w:
                     float until = Time.time + w.seconds;
                     return () => Time.time >= until - 1e-5f;
-                case WaitForSecondsRealtime r:
-                    float realUntil = Time.realtimeSinceStartup + r.seconds;
-                    return () => Time.realtimeSinceStartup >= realUntil - 1e-5f;
-                case Coroutine c:
-                    return () => c.done;
                 case AsyncOperation op:
                     return () => op.isDone;
-                case WaitUntil u:
-                    return u.predicate;
                 default:
                     return () => Time.frameCount > frame;
             }

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -16,8 +15,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get; set; }
-
-        public int GetInstanceID() => id;
 
         public static bool operator ==(Object a, Object b)
         {
@@ -35,9 +32,7 @@ namespace UnityEngine
         public override int GetHashCode() => id;
         public override string ToString() => name;
 
-        public static void Destroy(Object obj) => Engine.QueueDestroy(obj, 0f);
-        public static void Destroy(Object obj, float t) => Engine.QueueDestroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+        public static void Destroy(Object obj) => Engine.QueueDestroy(obj);
 
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -48,31 +43,7 @@ namespace UnityEngine
             }
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var clone = (T)Engine.Clone(original, null);
-            var t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return clone;
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var clone = Instantiate(original, position, rotation);
-            var t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
-            t?.SetParent(parent, true);
-            return clone;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live<T>().ToArray();
+        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Clone(original as GameObject);
     }
 
     public sealed class GameObject : Object
@@ -181,8 +152,7 @@ namespace UnityEngine
             components.Add(c);
         }
 
-        public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null);
-        public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value);
+        public void SendMessage(string methodName) => Engine.SendMessage(this, methodName);
     }
 
     public class Component : Object
@@ -200,8 +170,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public bool CompareTag(string t) => gameObject.CompareTag(t);
-        public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -226,12 +194,6 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabledValue && gameObject != null && gameObject.activeInHierarchy;
     }
 
-    public enum Space
-    {
-        World,
-        Self
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform parentValue;
@@ -247,7 +209,6 @@ namespace UnityEngine
         }
 
         public Transform root => parentValue == null ? this : parentValue.root;
-        public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
@@ -267,12 +228,6 @@ namespace UnityEngine
             Engine.ActivityChanged(gameObject, before);
         }
 
-        public void SetAsLastSibling()
-        {
-            parentValue?.children.Remove(this);
-            parentValue?.children.Add(this);
-        }
-
         public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
         public Quaternion rotation
         {
@@ -281,7 +236,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -297,9 +251,6 @@ namespace UnityEngine
             var local = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
-
-        public void Translate(Vector3 d) => localPosition += d;
-        public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
 
         internal IEnumerable<Transform> Walk()
         {
@@ -317,6 +268,5 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
     }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup => unscaledTime;
-        public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void Advance()
@@ -40,7 +39,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.WriteLog(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Engine.WriteLog("Warning: " + message);
         public static void LogError(object message) => Engine.WriteLog("Error: " + message);
         public static void ClearDeveloperConsole() { }
     }
@@ -79,20 +77,9 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
 
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            Values.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
-
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, value ?? "");
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
 
         public static void DeleteAll()
         {
@@ -120,12 +107,6 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork
     }
 
-    public enum RuntimePlatform
-    {
-        Android,
-        WindowsEditor
-    }
-
     public static class Application
     {
         public static bool runInBackground;
@@ -133,8 +114,6 @@ namespace UnityEngine
         public static string version => Engine.Version;
         public static string persistentDataPath => Engine.DataFolder;
         public static NetworkReachability internetReachability => Engine.Reachability;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isEditor => false;
 
         public static void OpenURL(string url) => Engine.Notice("OpenURL: " + url);
 
@@ -171,24 +150,8 @@ namespace UnityEngine
         A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
     }
 
-    public enum TouchPhase
-    {
-        Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
-    }
-
-    public struct Touch
-    {
-        public Vector2 position;
-        public TouchPhase phase;
-        public int fingerId;
-    }
-
-    /// <summary>Input as the host sets it for one frame: a tap (mouse button 0 and one touch at a
-    /// screen point) or a key.</summary>
+    /// <summary>Input as the host sets it for one frame: a tap (mouse button 0 at a screen point)
+    /// or a key.</summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
@@ -205,13 +168,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static bool GetKey(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetMouseButtonDown(int button) => tapped && button == 0;
         public static bool GetMouseButton(int button) => tapped && button == 0;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static int touchCount => tapped ? 1 : 0;
-
-        public static Touch GetTouch(int index) => new Touch { position = mousePosition, phase = TouchPhase.Began };
 
         /// <summary>OnMouseDown and OnMouseUp go to the scripts of the collider under a tap.</summary>
         internal static void SendMouseMessages()
@@ -255,11 +212,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class HeaderAttribute : Attribute
     {
@@ -278,19 +230,6 @@ namespace UnityEngine
     {
         public RangeAttribute(float min, float max) { }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TextAreaAttribute : Attribute
-    {
-        public TextAreaAttribute() { }
-        public TextAreaAttribute(int minLines, int maxLines) { }
-    }
 }
 
 namespace UnityEngine.SceneManagement
@@ -298,21 +237,13 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-    }
-
-    public enum LoadSceneMode
-    {
-        Single,
-        Additive
     }
 
     public static class SceneManager
     {
-        public static Scene GetActiveScene() => new Scene { name = Engine.activeScene, buildIndex = Engine.SceneIndex(Engine.activeScene) };
+        public static Scene GetActiveScene() => new Scene { name = Engine.activeScene };
         public static void LoadScene(string sceneName) => Engine.RequestScene(sceneName);
         public static void LoadScene(int sceneBuildIndex) => Engine.RequestScene(Engine.SceneName(sceneBuildIndex));
         public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.RequestSceneAsync(sceneName);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Engine.RequestSceneAsync(Engine.SceneName(sceneBuildIndex));
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Social API (UnityEngine.Social and UnityEngine.SocialPlatforms): a plain
 // stand-in for running the game here. Social forwards every call to Social.Active, which is the
-// Play Games stand-in unless something else is set.
+// Play Games stand-in.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -8,13 +8,10 @@ namespace UnityEngine
 {
     public static class Social
     {
-        private static ISocialPlatform active;
-
-        /// <summary>The platform the calls go to; setting null goes back to the Play Games one.</summary>
+        /// <summary>The platform the calls go to: the Play Games one of this process.</summary>
         public static ISocialPlatform Active
         {
-            get { return active ?? GooglePlayGames.PlayGamesPlatform.Instance; }
-            set { active = value; }
+            get { return GooglePlayGames.PlayGamesPlatform.Instance; }
         }
 
         public static ILocalUser localUser

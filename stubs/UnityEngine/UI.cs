@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI components (UnityEngine.UI) and UnityEvent: they keep their values; a
-// Button's onClick listeners run when the host presses it.
+// Toggle's onValueChanged listeners run when its isOn changes (a Button's onClick only keeps its
+// listeners: the host's press calls the handler by name).
 using System;
 using System.Collections.Generic;
 
@@ -12,8 +13,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> calls = new List<Delegate>();
-
-        public void RemoveAllListeners() => calls.Clear();
 
         /// <summary>A copy for a clone: listeners on objects of the cloned hierarchy point at their
         /// copies, as Unity remaps the listeners set in a prefab.</summary>
@@ -32,15 +31,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-
-        public void Invoke()
-        {
-            foreach (UnityAction l in calls.ToArray())
-            {
-                l();
-            }
-        }
     }
 
     public class UnityEvent<T0> : UnityEventBase
@@ -64,30 +54,13 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color { get; set; } = Color.white;
-        public Material material { get; set; }
-        public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Image : Graphic
     {
-        public enum Type
-        {
-            Simple,
-            Sliced,
-            Tiled,
-            Filled
-        }
-
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
-        public Type type { get; set; }
-    }
-
-    public enum TextAnchor
-    {
-        UpperLeft,
-        MiddleCenter
     }
 
     public class Text : Graphic
@@ -97,7 +70,6 @@ namespace UnityEngine.UI
         /// <summary>As in Unity, null is kept as an empty string.</summary>
         public string text { get => textValue; set => textValue = value ?? ""; }
         public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; }
     }
 
     public class Selectable : Behaviour
@@ -142,13 +114,7 @@ namespace UnityEngine.UI
         public string text { get; set; } = "";
     }
 
-    public class Shadow : Behaviour
-    {
-        public Color effectColor { get; set; } = Color.black;
-        public Vector2 effectDistance { get; set; } = new Vector2(1, -1);
-    }
-
-    public class Outline : Shadow
+    public class Outline : Behaviour
     {
     }
 }

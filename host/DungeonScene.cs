@@ -209,9 +209,7 @@ public static partial class Scenes
         var buttons = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
-            int type = i;
-            var cool = Make("Active_0" + (i + 1), skills.transform, typeof(Image), typeof(Dungeon_Skill_Cooltime)).GetComponent<Dungeon_Skill_Cooltime>();
-            cool.gameObject.AddComponent<Button>().onClick.AddListener(() => skills.Active_Skill(type));
+            var cool = Make("Active_0" + (i + 1), skills.transform, typeof(Image), typeof(Button), typeof(Dungeon_Skill_Cooltime)).GetComponent<Dungeon_Skill_Cooltime>();
             cool.skill_index = i;
             cool.Icon_fill = Add<Image>("Icon_fill", cool.transform);
             cool.icon_frame = Make("icon_frame", cool.transform, typeof(Image));
@@ -242,13 +240,13 @@ public static partial class Scenes
         reward.DPS_Dogs_Sprites = Assets<Sprite>("DPS_Dogs_Sprites", 4);
         reward.reward_Text_Failed = Label("reward_Text_Failed", panel.transform, "도전에 실패했습니다.", false).gameObject;
         reward.reward_button_Tower = Make("reward_button_Tower", panel.transform);
-        CaptionButton("Get", reward.reward_button_Tower.transform, "보상 받기", reward._Reward_Get);
+        CaptionButton("Get", reward.reward_button_Tower.transform, "보상 받기");
         reward.reward_button_ThiefCat = Make("reward_button_ThiefCat", panel.transform);
-        CaptionButton("Get", reward.reward_button_ThiefCat.transform, "보상 받기", reward._Reward_Get);
-        CaptionButton("Ads", reward.reward_button_ThiefCat.transform, "광고 보고 1.2배 받기", reward._Ads_Reward);
+        CaptionButton("Get", reward.reward_button_ThiefCat.transform, "보상 받기");
+        CaptionButton("Ads", reward.reward_button_ThiefCat.transform, "광고 보고 1.2배 받기");
         reward.reward_button_Failed = Make("reward_button_Failed", panel.transform);
-        CaptionButton("Escape", reward.reward_button_Failed.transform, "나가기", reward._Escape_Dungeon);
-        CaptionButton("Replay", panel.transform, "다시 도전", reward._Replay_Dungeon);
+        CaptionButton("Escape", reward.reward_button_Failed.transform, "나가기");
+        CaptionButton("Replay", panel.transform, "다시 도전");
         foreach (var hidden in new[] { reward.reward_button_Tower, reward.reward_button_ThiefCat, reward.reward_button_Failed, reward.m_UI_reward })
         {
             hidden.SetActive(false);
@@ -260,14 +258,14 @@ public static partial class Scenes
         Label("AdsRewardText", popup.transform, "광고 보너스! 보상이 1.2배가 되었습니다.");
         popup.reward_value = Label("reward_value", popup.transform, "");
         popup.reward_icon = Add<Image>("reward_icon", popup.transform);
-        CaptionButton("Confirm", popup.transform, "확인", popup.AdsReward_Confirm);
+        CaptionButton("Confirm", popup.transform, "확인");
 
         var escape = Add<Dungeon_Escape>("Dungeon_Escape", canvas);
         escape.prefab_Escape = Prefab("Popup_Escape", typeof(Image), typeof(Dungeon_Popup_Escape));
         var pause = escape.prefab_Escape.GetComponent<Dungeon_Popup_Escape>();
         Label("EscapeText", pause.transform, "던전에서 나가시겠습니까?");
-        CaptionButton("Escape", pause.transform, "나가기", pause._Dungeon_Escape);
-        CaptionButton("Close", pause.transform, "계속하기", pause._Close_Escape);
-        CaptionButton("Pause", canvas, "일시정지", manager._Escape_Dungeon);
+        CaptionButton("Escape", pause.transform, "나가기");
+        CaptionButton("Close", pause.transform, "계속하기");
+        CaptionButton("Pause", canvas, "일시정지");
     }
 }

@@ -74,7 +74,7 @@ public static partial class Scenes
         info.btn_Transcendence = new List<GameObject>();
         foreach (var n in new[] { 1, 10, 100 })
         {
-            var b = CaptionButton("btn_Transcendence_" + n, p, "초월 +" + n, null, typeof(Info_Transcendence_Data));
+            var b = CaptionButton("btn_Transcendence_" + n, p, "초월 +" + n, typeof(Info_Transcendence_Data));
             var d = b.GetComponent<Info_Transcendence_Data>();
             d.m_sLv = n;
             d.btn_Image = b.GetComponent<Image>();
@@ -190,8 +190,8 @@ public static partial class Scenes
         up.Upgrade_Btn = Make("Upgrade_Btn", up.transform);
         PutUnder(up, up.Upgrade_Btn.transform, "Upgrade_Value", "Upgrade_Price", "Upgrade_Price_Icon");
         c.Buy_Btn_Tap = Make("Buy_Btn_Tap", panel);
-        c.Buy_Btn = new[] { CaptionButton("Buy_Btn_0", c.Buy_Btn_Tap.transform, "구매", null, typeof(UI_Costume_BuyButton)),
-            CaptionButton("Buy_Btn_1", c.Buy_Btn_Tap.transform, "패키지", null, typeof(UI_Costume_BuyButton)) };
+        c.Buy_Btn = new[] { CaptionButton("Buy_Btn_0", c.Buy_Btn_Tap.transform, "구매", typeof(UI_Costume_BuyButton)),
+            CaptionButton("Buy_Btn_1", c.Buy_Btn_Tap.transform, "패키지", typeof(UI_Costume_BuyButton)) };
         foreach (var b in c.Buy_Btn)
         {
             Fill(b.GetComponent<UI_Costume_BuyButton>());

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>Helpers for the scene builders: objects named after the fields that hold them.</summary>
@@ -97,15 +96,11 @@ public static class SceneKit
         return go;
     }
 
-    /// <summary>A button (Button, Image and a child Text caption) that calls onClick, if given.</summary>
-    public static GameObject CaptionButton(string name, Transform parent, string caption, UnityAction onClick = null, params Type[] more)
+    /// <summary>A button (Button, Image and a child Text caption).</summary>
+    public static GameObject CaptionButton(string name, Transform parent, string caption, params Type[] more)
     {
         var go = Make(name, parent, new[] { typeof(Button), typeof(Image) }.Concat(more).ToArray());
         Add<Text>("Text", go.transform).text = caption;
-        if (onClick != null)
-        {
-            go.GetComponent<Button>().onClick.AddListener(onClick);
-        }
         return go;
     }
 }

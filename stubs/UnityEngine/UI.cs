@@ -1,13 +1,11 @@
 // Stand-in for Unity's UI components (UnityEngine.UI) and UnityEvent: they keep their values; a
-// Toggle's onValueChanged listeners run when its isOn changes (a Button's onClick only keeps its
-// listeners: the host's press calls the handler by name).
+// Toggle's onValueChanged listeners run when its isOn changes (the host's press calls a button's
+// handler by name).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase
@@ -26,11 +24,6 @@ namespace UnityEngine.Events
             }
             return copy;
         }
-    }
-
-    public class UnityEvent : UnityEventBase
-    {
-        public void AddListener(UnityAction call) => calls.Add(call);
     }
 
     public class UnityEvent<T0> : UnityEventBase
@@ -79,11 +72,6 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
     public class Toggle : Selectable

@@ -111,9 +111,9 @@ public class Beagle_Battle : MonoBehaviour
                 int isCritical = Random.Range(0, 100);
                 double cri_atk = 0;
 
-                // A roll from 0 to 99 that is at or below m_cri_rate is a critical. For example, a
-                // rate of 10 makes 11 of the 100 rolls critical.
-                if (isCritical > m_cri_rate)
+                // A roll from 0 to 99 that is below m_cri_rate is a critical. For example, a rate
+                // of 10 makes 10 of the 100 rolls critical.
+                if (isCritical >= m_cri_rate)
                 {
                     GetComponent<Animator>().SetTrigger("Attack");
                     m_Critical = 0;
@@ -273,7 +273,7 @@ public class Beagle_Battle : MonoBehaviour
 
         switch (m_index)
         {
-            case 0: // Beagle
+            case 1: // Beagle
                 switch (m_Critical)
                 {
                     case 0: // Normal
@@ -307,7 +307,7 @@ public class Beagle_Battle : MonoBehaviour
 
         switch (m_index)
         {
-            case 0: // Beagle
+            case 1: // Beagle
                 switch (m_Critical)
                 {
                     case 0: // Normal

@@ -216,17 +216,17 @@ public class DaengDaengScript : MonoBehaviour
             }
         }
 
-        // This recomputation leaves out the costume term applied in Initialize_Status, so the two
-        // methods can give different delays.
         float standard_moveSpeed = 0.5f;
 
         // 트레저 속도 증가 영향
         float treasure_increase_move_speed = standard_moveSpeed * Value.ValueCalculation.Calculation_Treasure_Material_07_Increase_MoveSpeed(TreasureDataJson.instance.treasureList[6].treasure_lv);
         // 프렌치 스킬 속도 증가 영향
         float skill_french_increase_move_speed = standard_moveSpeed * Value.ValueCalculation.Calculation_Skill_French_Passive_04_HighSpeed(CharSkillDataJson.instance.m_Passive_French_List[3].skill_level);
+        // 다하회 속도 증가 영향 (확률)
+        double costume_daeng_increase_move_speed_rate = standard_moveSpeed * Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(CostumeDataJson.instance.Costume_01_Daeng_List[11].costume_level);
 
         // Same sign rule as in Initialize_Status: bonuses shorten the wait between steps.
-        m_MoveSpeed = standard_moveSpeed - treasure_increase_move_speed - skill_french_increase_move_speed;
+        m_MoveSpeed = standard_moveSpeed - treasure_increase_move_speed - skill_french_increase_move_speed - (float)costume_daeng_increase_move_speed_rate;
 
         Update_HP();
     }
@@ -1511,13 +1511,13 @@ public class DaengDaengScript : MonoBehaviour
             {
                 //R 100스테이지 넘어갔을 경우.
                 UserDataScript.instance.Update_Add_Gold(m_Gold * 20);
-                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 6, gold_pos);
+                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 20, gold_pos);
                 goldFont.SetActive(true);
             }
             else
             {
                 UserDataScript.instance.Update_Add_Gold(m_Gold * 10);
-                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 3, gold_pos);
+                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 10, gold_pos);
                 goldFont.SetActive(true);
             }
 
@@ -1526,12 +1526,12 @@ public class DaengDaengScript : MonoBehaviour
 
             // 비글 스킬 소울스톤 증가 영향
             double skill_soulstone = standard_soulstone * Value.ValueCalculation.Calculation_Skill_Beagle_Passive_05_ThiefMind(CharSkillDataJson.instance.m_Passive_Beagle_List[4].skill_level);
-            UserDataScript.instance.Update_Add_Soulstone(skill_soulstone);
+            UserDataScript.instance.Update_Add_Soulstone(standard_soulstone + skill_soulstone);
 
             // 폰트 초기위치 설정
             Vector2 pos = new Vector2(225, 580);
             GameObject soulFont = Pooling_DamageFont.instance.GetPooled_GoldFont();
-            soulFont.GetComponent<TapGoldFont>().Init_Font(skill_soulstone, pos);
+            soulFont.GetComponent<TapGoldFont>().Init_Font(standard_soulstone + skill_soulstone, pos);
             soulFont.SetActive(true);
 
 

@@ -69,9 +69,7 @@ public class DaengStatus : MonoBehaviour
         add_Hp_costume_boss_dmg = maxHp * Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(CostumeDataJson.instance.Costume_04_Schnauzer_List[9].costume_level);
 
 
-        // add_maxHP omits the costume collection term that m_maxHP includes, so the two totals
-        // differ by that amount.
-        this.add_maxHP = add_Hp_treasure + add_Hp_skill + add_Hp_costume_boss_dmg;
+        this.add_maxHP = add_Hp_treasure + add_Hp_skill + add_Hp_costume + add_Hp_costume_boss_dmg;
         this.m_maxHP = maxHp + add_Hp_treasure + add_Hp_skill + add_Hp_costume + add_Hp_costume_boss_dmg;
 
 
@@ -94,8 +92,7 @@ public class DaengStatus : MonoBehaviour
         double add_cri_dmg_costume_boss_dmg = 0;
         add_cri_dmg_costume_boss_dmg = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(CostumeDataJson.instance.Costume_03_French_List[9].costume_level);
 
-        // The costume critical damage bonus computed above is not part of this sum.
-        this.m_cri_dmg = cri_dmg_dog + cri_dmg_treasure + cri_dmg_skill + cri_dmg_skill_remix;
+        this.m_cri_dmg = cri_dmg_dog + cri_dmg_treasure + cri_dmg_skill + cri_dmg_skill_remix + add_cri_dmg_costume_boss_dmg;
 
 
         double atkSpeed_dog = DogDataJson.instance.dogDataList[m_index].ch_atk_speed;

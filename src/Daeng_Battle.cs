@@ -136,10 +136,9 @@ public class Daeng_Battle : MonoBehaviour
                 int isCritical = Random.Range(0, 100);
                 double cri_atk = 0;
 
-                // A critical happens when the roll is at most m_cri_rate, so a rate of 10 crits on
-                // rolls 0 to 10, which is 11 chances in 100. A rate of 0 still crits on a roll of
-                // 0.
-                if (isCritical > m_cri_rate)
+                // A critical happens when the roll is below m_cri_rate, so a rate of 10 crits on
+                // rolls 0 to 9, which is 10 chances in 100, and a rate of 0 never crits.
+                if (isCritical >= m_cri_rate)
                 {
                     GetComponent<Animator>().SetTrigger("Attack");
                     m_Critical = 0;

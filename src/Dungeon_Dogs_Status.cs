@@ -118,10 +118,9 @@ public class Dungeon_Dogs_Status : MonoBehaviour
         dungeon_skill_FrenchPassive3 = Value.ValueCalculation.Calculation_Skill_French_Passive_03_Scratch(CharSkillDataJson.instance.m_Passive_French_List[2].skill_level);
 
         double dungeon_Costume_French = 0;
-        // dungeon_Costume_French is computed but left out of m_cri_dmg.
         dungeon_Costume_French = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(CostumeDataJson.instance.Costume_03_French_List[9].costume_level);
 
-        m_cri_dmg = criDmg + dungeon_Treasure_Material_03 + dungeon_skill_DaengPassive3 + dungeon_skill_FrenchPassive3;
+        m_cri_dmg = criDmg + dungeon_Treasure_Material_03 + dungeon_skill_DaengPassive3 + dungeon_skill_FrenchPassive3 + dungeon_Costume_French;
         #endregion
 
         #region AttackSpeed

@@ -568,6 +568,7 @@ public class Dungeon_Monster_Status : MonoBehaviour
         isSturn = false;
         sturn_effect.SetActive(false);
         isBattle = false;
+        isStatusDown = false;
         curse_effect.SetActive(false);
         
         //해당 몬스터 타겟지정 화살표가 있다면 비활성화

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.SceneManagement;
+using DG.Tweening;
 
 /// <summary>
 /// Reward popup: shows the dungeon reward raised by 20 percent and grants it on confirm.
@@ -86,7 +87,9 @@ public class Dungeon_Popup_Ads_Reward : MonoBehaviour
 
     private System.Collections.IEnumerator Go_MainBattle()
     {
-        // WaitForSeconds uses scaled time, so timeScale must be 1 first or the wait never ends.
+        // WaitForSeconds uses scaled time, so timeScale must be 1 first or the wait never ends;
+        // the result's scale-in is stopped first, as its end would pause again.
+        Dungeon_Reward.instance.m_reward_Panel.transform.DOKill();
         Time.timeScale = 1f;
         BuffSystem.instance.SaveTime();
         yield return new WaitForSeconds(0.8f);

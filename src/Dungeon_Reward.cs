@@ -102,7 +102,7 @@ public class Dungeon_Reward : MonoBehaviour
                 m_reward = Value.ValueCalculation.Calculation_Dungeon_Reward_01_Challenge_Tower(stage_num);
 
                 m_reward_Icon.sprite = m_reward_sprites[0];
-                m_reward_Value_Text.text = m_reward.ToString("F0");
+                m_reward_Value_Text.text = Value.ValueChange.ConvertValue(m_reward.ToString("F0"));
                 m_reward_Value_Text.color = new Color32(215, 35, 35, 255);
 
                 reward_button_Tower.SetActive(true);
@@ -204,7 +204,8 @@ public class Dungeon_Reward : MonoBehaviour
     {
 
         // Time scale must be restored before waiting, or WaitForSeconds would never finish while
-        // the game is paused.
+        // the game is paused; the popup's scale-in is stopped first, as its end would pause again.
+        m_reward_Panel.transform.DOKill();
         Time.timeScale = 1;
         BuffSystem.instance.SaveTime();
 
@@ -307,6 +308,7 @@ public class Dungeon_Reward : MonoBehaviour
     IEnumerator Go_ReplayBattle()
     {
 
+        m_reward_Panel.transform.DOKill();
         Time.timeScale = 1;
         BuffSystem.instance.SaveTime();
         yield return new WaitForSeconds(0.8f);

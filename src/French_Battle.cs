@@ -109,9 +109,9 @@ public class French_Battle : MonoBehaviour
                 int isCritical = Random.Range(0, 100);
                 double cri_atk = 0;
 
-                // A critical happens when the roll is at most m_cri_rate, so a rate of 10 gives 11
+                // A critical happens when the roll is below m_cri_rate, so a rate of 10 gives 10
                 // chances in 100.
-                if (isCritical > m_cri_rate)
+                if (isCritical >= m_cri_rate)
                 {
                     GetComponent<Animator>().SetTrigger("Attack");
                     m_Critical = 0;
@@ -275,7 +275,7 @@ public class French_Battle : MonoBehaviour
 
         switch (m_index)
         {
-            case 0: // 대댕이
+            case 2: // 프렌치
 
                 switch (m_Critical)
                 {
@@ -311,7 +311,7 @@ public class French_Battle : MonoBehaviour
 
         switch (m_index)
         {
-            case 0: // 대댕이
+            case 2: // 프렌치
 
                 switch (m_Critical)
                 {

@@ -516,7 +516,7 @@ public class GameManager : MonoBehaviour
         m_BossCount = 0;
 
         // 몬스터 마리 수 제자리
-        maxCount = 10 - Value.ValueCalculation.Calculation_Treasure_Gem_03_Decrease_Stage_Monster(TreasureDataJson.instance.gTreasureList[2].treasure_lv);
+        maxCount = Mathf.Min(10 + UserDataScript.instance.m_Stage / 200, 20) - Value.ValueCalculation.Calculation_Treasure_Gem_03_Decrease_Stage_Monster(TreasureDataJson.instance.gTreasureList[2].treasure_lv);
 
         if (maxCount < 5)
         {
@@ -660,7 +660,7 @@ public class GameManager : MonoBehaviour
         // are.
         m_BossCount = 0;
 
-        maxCount = 10 - Value.ValueCalculation.Calculation_Treasure_Gem_03_Decrease_Stage_Monster(TreasureDataJson.instance.gTreasureList[2].treasure_lv);
+        maxCount = Mathf.Min(10 + UserDataScript.instance.m_Stage / 200, 20) - Value.ValueCalculation.Calculation_Treasure_Gem_03_Decrease_Stage_Monster(TreasureDataJson.instance.gTreasureList[2].treasure_lv);
 
         if (maxCount < 5)
         {

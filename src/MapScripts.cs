@@ -270,9 +270,9 @@ public class MapDataManager : MonoBehaviour
                     if (monRand >= 0 && monRand < 30)
                     {
                         int mmRand = UnityEngine.Random.Range(0, 100);
-                        // The rate is truncated to an int, and the roll must be greater than 0. So
-                        // a rate of 6.5 gives mimics on rolls 1..5, which is 5%.
-                        if (mmRand > 0 && mmRand < (int)totalMimicrate)
+                        // The rate is truncated to an int. So a rate of 6.5 gives mimics on rolls
+                        // 0..5, which is 6%.
+                        if (mmRand >= 0 && mmRand < (int)totalMimicrate)
                         {
                             g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(g.GetComponent<TileData>().Monster_Mimic);
                         }

@@ -126,9 +126,9 @@ public class Schnauzer_Battle : MonoBehaviour
                 int isCritical = Random.Range(0, 100);
                 double cri_atk = 0;
 
-                // A critical happens when the roll is at most m_cri_rate, so a rate of 10 gives 11
+                // A critical happens when the roll is below m_cri_rate, so a rate of 10 gives 10
                 // chances in 100.
-                if (isCritical > m_cri_rate)
+                if (isCritical >= m_cri_rate)
                 {
                     GetComponent<Animator>().SetTrigger("Attack");
                     m_Critical = 0;
@@ -298,7 +298,7 @@ public class Schnauzer_Battle : MonoBehaviour
 
         switch (m_index)
         {
-            case 0: // 대댕이
+            case 3: // 슈나우저
 
                 switch (m_Critical)
                 {
@@ -334,7 +334,7 @@ public class Schnauzer_Battle : MonoBehaviour
 
         switch (m_index)
         {
-            case 0: // 대댕이
+            case 3: // 슈나우저
 
                 switch (m_Critical)
                 {

@@ -213,8 +213,12 @@ public class DungeonTests : HostedGameTest
     public void LeavingTheThiefCatShowsTheResultAndTheAdPaysTheBonesTimesOnePointTwo()
     {
         Enter(1);
+        Run("wait 1");
+        Run("press Dungeon_Skill_Manager Active_Skill 2");
         Until(() => Manager.tower_stage == 3);
         Run("wait 2.5");
+        // The curse on the first floor's cat ended with it: the third floor's cat keeps its attack.
+        Assert.Equal(ValueCalculation.Calculation_Dungeon_ThiefCat_MonsterStat_Atk(3), Monsters.Single().m_atk, 6);
         Run("press DungeonManager _Escape_Dungeon");
         Run("press Dungeon_Popup_Escape _Dungeon_Escape");
         Assert.True(Reward.m_UI_reward.activeSelf);
@@ -252,6 +256,11 @@ public class DungeonTests : HostedGameTest
         Assert.Equal(3, Monsters.Length);
         Assert.False(Reward.m_UI_reward.activeSelf);
         Assert.Equal(0, User.user_ruby);
+
+        // A claim pressed while the result still scales in leads back all the same.
+        Until(() => Reward.m_UI_reward.activeSelf);
+        Run("press Dungeon_Reward _Reward_Get");
+        Until(() => Scene == Scenes.MainSceneName);
     }
 
     [Fact]
@@ -281,16 +290,19 @@ public class DungeonTests : HostedGameTest
     }
 
     [Fact]
-    public void RangerCostumesRaiseTheDogsHpAndCutTheMonstersHpByTheirRates()
+    public void CostumesRaiseTheDogsHpAndCritDamageAndCutTheMonstersHpByTheirRates()
     {
         Enter(0, 3, () =>
         {
             CostumeDataJson.instance.Costume_02_Beagle_List[10].costume_level = 3;
             CostumeDataJson.instance.Costume_03_French_List[10].costume_level = 4;
+            CostumeDataJson.instance.Costume_03_French_List[9].costume_level = 2;
         });
         double rate = 1 + ValueCalculation.Calculation_Costume_Collection_Status()
             + ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(3);
         Assert.All(Dogs, d => Assert.Equal(ValueCalculation.CalculationStat_Hp(1, d.m_index) * rate, d.m_maxHP, 6));
+        Assert.All(Dogs, d => Assert.Equal(DogDataJson.instance.dogDataList[d.m_index].ch_cri_dmg
+            + ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(2), d.m_cri_dmg, 6));
         double monsterHp = ValueCalculation.Calculation_Dungeon_Tower_MonsterStat_Hp(3)
             * (1 - ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(4)) * 0.8;
         Assert.All(Monsters, m => Assert.Equal(monsterHp, m.m_maxHP, 6));

@@ -237,31 +237,38 @@ public class MainSceneTests : HostedGameTest
     public void TheBossComesOnlyAfterTheStagesMonstersAndTheLastDogGoesThroughThePortal()
     {
         // The Schnauzer owned without the French: the last portal pass must look at the Schnauzer.
-        Veteran(() => { StrongDaeng(); DogDataJson.instance.dogDataList[3].ch_get = 1; });
+        Veteran(() => { StrongDaeng(); AtStage(5); DogDataJson.instance.dogDataList[3].ch_get = 1; });
         var encount = BossEncount.instance.Panel_Encount;
         Assert.True(WaitFor(() => encount.activeSelf || Game.m_BossCount < Game.maxCount && MapDataManager.instance.curBossMap.activeSelf, 120));
         Assert.True(encount.activeSelf);
         Assert.Equal(Game.maxCount, Game.m_BossCount);
         Assert.Empty(MapMonsterManager.instance.curMonsterList);
+        var souls = Wallet.Soulstone;
         Run("wait 0.5");
         var schnauzer = Party.m_Dogs[3];
         Assert.True(schnauzer.activeSelf);
         Assert.Equal(0, schnauzer.GetComponent<SpriteRenderer>().color.a, 3);
         Assert.Equal(Party.m_Dogs[0].transform.position.x, schnauzer.transform.position.x, 2);
 
-        Assert.True(WaitFor(() => Wallet.m_Stage == 2, 30));
-        Assert.Equal(2, Saved.user_now_stage);
+        Assert.True(WaitFor(() => Wallet.m_Stage == 6, 30));
+        Assert.Equal(6, Saved.user_now_stage);
         Assert.Equal("0 / 10", Game.t_BossCount.text);
+        // The boss pays the stage's soul stones.
+        Assert.Equal(souls + ValueCalculation.Calculation_SoulStone(5), Wallet.Soulstone);
     }
 
     [Fact]
-    public void TheFrenchXmasCostumeLowersMonsterAttack()
+    public void TheFrenchCostumesLowerMonsterAttackAndRaiseCriticalDamage()
     {
         Veteran(() =>
         {
             CostumeDataJson.instance.Costume_03_French_List[12].costume_level = 10;
+            CostumeDataJson.instance.Costume_03_French_List[9].costume_level = 3;
             CostumeDataJson.instance.SaveJson();
         });
+        var daeng = Party.m_Dogs[0].GetComponent<DaengStatus>();
+        Assert.Equal(DogDataJson.instance.dogDataList[0].ch_cri_dmg
+            + ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(3), daeng.m_cri_dmg, 6);
         Assert.True(WaitFor(() => MapMonsterManager.instance.curMonsterList.Any(m => m.GetComponent<MonsterStatus>().m_MaxHp > 0), 30));
         var monster = MapMonsterManager.instance.curMonsterList.First(m => m.GetComponent<MonsterStatus>().m_MaxHp > 0).GetComponent<MonsterStatus>();
         var atk = MapMonsterManager.instance.stage_atk;

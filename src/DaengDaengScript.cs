@@ -1526,12 +1526,12 @@ public class DaengDaengScript : MonoBehaviour
 
             // 비글 스킬 소울스톤 증가 영향
             double skill_soulstone = standard_soulstone * Value.ValueCalculation.Calculation_Skill_Beagle_Passive_05_ThiefMind(CharSkillDataJson.instance.m_Passive_Beagle_List[4].skill_level);
-            UserDataScript.instance.Update_Add_Soulstone(standard_soulstone + skill_soulstone);
+            UserDataScript.instance.Update_Add_Soulstone(skill_soulstone);
 
             // 폰트 초기위치 설정
             Vector2 pos = new Vector2(225, 580);
             GameObject soulFont = Pooling_DamageFont.instance.GetPooled_GoldFont();
-            soulFont.GetComponent<TapGoldFont>().Init_Font(standard_soulstone + skill_soulstone, pos);
+            soulFont.GetComponent<TapGoldFont>().Init_Font(skill_soulstone, pos);
             soulFont.SetActive(true);
 
 

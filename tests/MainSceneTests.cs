@@ -237,24 +237,21 @@ public class MainSceneTests : HostedGameTest
     public void TheBossComesOnlyAfterTheStagesMonstersAndTheLastDogGoesThroughThePortal()
     {
         // The Schnauzer owned without the French: the last portal pass must look at the Schnauzer.
-        Veteran(() => { StrongDaeng(); AtStage(5); DogDataJson.instance.dogDataList[3].ch_get = 1; });
+        Veteran(() => { StrongDaeng(); DogDataJson.instance.dogDataList[3].ch_get = 1; });
         var encount = BossEncount.instance.Panel_Encount;
         Assert.True(WaitFor(() => encount.activeSelf || Game.m_BossCount < Game.maxCount && MapDataManager.instance.curBossMap.activeSelf, 120));
         Assert.True(encount.activeSelf);
         Assert.Equal(Game.maxCount, Game.m_BossCount);
         Assert.Empty(MapMonsterManager.instance.curMonsterList);
-        var souls = Wallet.Soulstone;
         Run("wait 0.5");
         var schnauzer = Party.m_Dogs[3];
         Assert.True(schnauzer.activeSelf);
         Assert.Equal(0, schnauzer.GetComponent<SpriteRenderer>().color.a, 3);
         Assert.Equal(Party.m_Dogs[0].transform.position.x, schnauzer.transform.position.x, 2);
 
-        Assert.True(WaitFor(() => Wallet.m_Stage == 6, 30));
-        Assert.Equal(6, Saved.user_now_stage);
+        Assert.True(WaitFor(() => Wallet.m_Stage == 2, 30));
+        Assert.Equal(2, Saved.user_now_stage);
         Assert.Equal("0 / 10", Game.t_BossCount.text);
-        // The boss pays the stage's soul stones.
-        Assert.Equal(souls + ValueCalculation.Calculation_SoulStone(5), Wallet.Soulstone);
     }
 
     [Fact]

@@ -216,17 +216,17 @@ public class DaengDaengScript : MonoBehaviour
             }
         }
 
-        // This recomputation leaves out the costume term applied in Initialize_Status, so the two
-        // methods can give different delays.
         float standard_moveSpeed = 0.5f;
 
         // 트레저 속도 증가 영향
         float treasure_increase_move_speed = standard_moveSpeed * Value.ValueCalculation.Calculation_Treasure_Material_07_Increase_MoveSpeed(TreasureDataJson.instance.treasureList[6].treasure_lv);
         // 프렌치 스킬 속도 증가 영향
         float skill_french_increase_move_speed = standard_moveSpeed * Value.ValueCalculation.Calculation_Skill_French_Passive_04_HighSpeed(CharSkillDataJson.instance.m_Passive_French_List[3].skill_level);
+        // 다하회 속도 증가 영향 (확률)
+        double costume_daeng_increase_move_speed_rate = standard_moveSpeed * Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(CostumeDataJson.instance.Costume_01_Daeng_List[11].costume_level);
 
         // Same sign rule as in Initialize_Status: bonuses shorten the wait between steps.
-        m_MoveSpeed = standard_moveSpeed - treasure_increase_move_speed - skill_french_increase_move_speed;
+        m_MoveSpeed = standard_moveSpeed - treasure_increase_move_speed - skill_french_increase_move_speed - (float)costume_daeng_increase_move_speed_rate;
 
         Update_HP();
     }
@@ -1511,13 +1511,13 @@ public class DaengDaengScript : MonoBehaviour
             {
                 //R 100스테이지 넘어갔을 경우.
                 UserDataScript.instance.Update_Add_Gold(m_Gold * 20);
-                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 6, gold_pos);
+                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 20, gold_pos);
                 goldFont.SetActive(true);
             }
             else
             {
                 UserDataScript.instance.Update_Add_Gold(m_Gold * 10);
-                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 3, gold_pos);
+                goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold * 10, gold_pos);
                 goldFont.SetActive(true);
             }
 

@@ -255,13 +255,17 @@ public class MainSceneTests : HostedGameTest
     }
 
     [Fact]
-    public void TheFrenchXmasCostumeLowersMonsterAttack()
+    public void TheFrenchCostumesLowerMonsterAttackAndRaiseCriticalDamage()
     {
         Veteran(() =>
         {
             CostumeDataJson.instance.Costume_03_French_List[12].costume_level = 10;
+            CostumeDataJson.instance.Costume_03_French_List[9].costume_level = 3;
             CostumeDataJson.instance.SaveJson();
         });
+        var daeng = Party.m_Dogs[0].GetComponent<DaengStatus>();
+        Assert.Equal(DogDataJson.instance.dogDataList[0].ch_cri_dmg
+            + ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(3), daeng.m_cri_dmg, 6);
         Assert.True(WaitFor(() => MapMonsterManager.instance.curMonsterList.Any(m => m.GetComponent<MonsterStatus>().m_MaxHp > 0), 30));
         var monster = MapMonsterManager.instance.curMonsterList.First(m => m.GetComponent<MonsterStatus>().m_MaxHp > 0).GetComponent<MonsterStatus>();
         var atk = MapMonsterManager.instance.stage_atk;

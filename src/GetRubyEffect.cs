@@ -54,6 +54,7 @@ public class GetRubyEffect : MonoBehaviour
             Rubys[i].transform.DOLocalMove(pos[i], 0.5f);
         }
         yield return new WaitForSeconds(0.3f);
+        Reward.gameObject.SetActive(true);
         Reward.DOFade(0f, 1.5f);
         for(int i = 0; i < Rubys.Count; i++)
         {

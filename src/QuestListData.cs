@@ -69,6 +69,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_01_Char_Get[QuestDataJson.instance.List_Quest_01_Char_Get.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_01_Char_Get[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_01_Char_Get[i].quest_max_value;
@@ -95,6 +96,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_02_Stage_Clear[QuestDataJson.instance.List_Quest_02_Stage_Clear.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_02_Stage_Clear[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_02_Stage_Clear[i].quest_max_value;
@@ -120,6 +122,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_03_Gold_Get[QuestDataJson.instance.List_Quest_03_Gold_Get.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_03_Gold_Get[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_03_Gold_Get[i].quest_max_value;
@@ -145,6 +148,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_04_Soulstone_Get[QuestDataJson.instance.List_Quest_04_Soulstone_Get.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_04_Soulstone_Get[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_04_Soulstone_Get[i].quest_max_value;
@@ -170,6 +174,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_05_TapSkill_Use[QuestDataJson.instance.List_Quest_05_TapSkill_Use.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_05_TapSkill_Use[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_05_TapSkill_Use[i].quest_max_value;
@@ -195,6 +200,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_06_Kill_Monster[QuestDataJson.instance.List_Quest_06_Kill_Monster.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_06_Kill_Monster[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_06_Kill_Monster[i].quest_max_value;
@@ -220,6 +226,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_07_Reset_Count[QuestDataJson.instance.List_Quest_07_Reset_Count.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_07_Reset_Count[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_07_Reset_Count[i].quest_max_value;
@@ -245,6 +252,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_08_Dungeon_Count[QuestDataJson.instance.List_Quest_08_Dungeon_Count.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_08_Dungeon_Count[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_08_Dungeon_Count[i].quest_max_value;
@@ -270,6 +278,7 @@ public class QuestListData : MonoBehaviour
                     else if (QuestDataJson.instance.List_Quest_09_View_Ads[QuestDataJson.instance.List_Quest_09_View_Ads.Count - 1].quest_check == 2)
                     {
                         isNoHaveQuest = true;
+                        quest_level = i;
 
                         quest_Name_Text.text = QuestDataJson.instance.List_Quest_09_View_Ads[i].quest_name;
                         quest_count_MaxValue = QuestDataJson.instance.List_Quest_09_View_Ads[i].quest_max_value;

@@ -15,8 +15,9 @@ public class TapGoldFont : MonoBehaviour
     {
         double goldFont = m_gold;
 
-        // Stops earlier tweens on this component so a reused label restarts cleanly.
-        this.DOKill();
+        // Stops the earlier move and fade of this label so a reused label restarts cleanly.
+        this.transform.DOKill();
+        this.GetComponent<Text>().DOKill();
         this.transform.localPosition = pos;
         // Alpha is reset to 1 because the previous use faded it to zero.
         this.GetComponent<Text>().color = new Color(1, 1, 1, 1);

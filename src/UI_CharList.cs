@@ -317,12 +317,8 @@ public class UI_CharList : MonoBehaviour
         m_charList[index].GetComponent<Button_CharList>().t_Hp.text =
                                                 Value.ValueChange.ConvertValue(dog_HP.ToString("F0"));
 
-        // This price applies only the treasure discount, while Char_LevelUp_Gold also subtracts
-        // the skill and costume bonuses. While the panel is open, Check_LevelupAble overwrites
-        // n_Gold every frame with the full calculation.
-        m_charList[index].GetComponent<Button_CharList>().n_Gold = Value.ValueCalculation.CalculationGold_LevelUp(DogDataJson.instance.dogDataList[index].ch_level, m_LevelCount)
-                                 - Value.ValueCalculation.CalculationGold_LevelUp(DogDataJson.instance.dogDataList[index].ch_level, m_LevelCount)
-                                 * Value.ValueCalculation.Calculation_Treasure_Material_10_Decrease_Upgrade_Price(TreasureDataJson.instance.treasureList[9].treasure_lv);
+        // The same price as Check_LevelupAble's, with the treasure, skill and costume discounts.
+        m_charList[index].GetComponent<Button_CharList>().n_Gold = Char_LevelUp_Gold(index);
         m_charList[index].GetComponent<Button_CharList>().t_Gold.text = Value.ValueChange.ConvertValue(m_charList[index].GetComponent<Button_CharList>().n_Gold.ToString("F0"));
         m_charList[index].GetComponent<Button_CharList>().TextLengthToIcon();
     }
@@ -331,11 +327,11 @@ public class UI_CharList : MonoBehaviour
     {
         for (int i = 0; i < DaengDaengScript.instance.m_Dogs.Count; i++)
         {
-            // A badge needs an unlocked hero whose cost is strictly below the player's gold, while
-            // the button sprite treats a cost equal to the gold as affordable. The loop runs over
-            // m_Dogs.Count, so m_charList and dogDataList must be at least that long.
+            // A badge needs an unlocked hero whose cost is at most the player's gold, as for the
+            // button sprite. The loop runs over m_Dogs.Count, so m_charList and dogDataList must be
+            // at least that long.
             if (DogDataJson.instance.dogDataList[i].ch_get == 1 &&
-                m_charList[i].GetComponent<Button_CharList>().n_Gold < UserDataScript.instance.Gold)
+                m_charList[i].GetComponent<Button_CharList>().n_Gold <= UserDataScript.instance.Gold)
             {
                 notice_badge.SetActive(true);
                 // The tutorial opens only while the last entry of Tuto_Data_02 is not yet marked

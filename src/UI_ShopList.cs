@@ -666,17 +666,18 @@ public class UI_ShopList : MonoBehaviour
     }
 
     /// <summary>
-    /// Grants rewards after a completed event package store purchase. Get_Ruby is assigned from the
-    /// table here, after Buy_Costume runs.
+    /// Grants rewards after a completed event package store purchase. Get_Ruby starts at 0, holds
+    /// what Buy_Costume adds for costumes already owned, and the table's rubies are added to it.
     /// </summary>
     public void Buy_Complete_01_Event_Package(int item_index)
     {
         string Product_Name = string.Empty;
+        Get_Ruby = 0;
         switch (item_index)
         {
             case 110000:
                 Buy_Costume(10, 800);
-                Get_Ruby = ShopDataJson.instance.List_Shop_01_Event_Package[0].shop_get_ruby
+                Get_Ruby += ShopDataJson.instance.List_Shop_01_Event_Package[0].shop_get_ruby
                     + ShopDataJson.instance.List_Shop_01_Event_Package[0].shop_get_ruby_bonus;
                 UserDataScript.instance.Update_Add_Gem(Get_Ruby);
                 UserDataScript.instance.Update_Add_Goldbone(ShopDataJson.instance.List_Shop_01_Event_Package[0].shop_get_bone);
@@ -689,7 +690,7 @@ public class UI_ShopList : MonoBehaviour
                 break;
             case 110001:
                 Buy_Costume(11, 800);
-                Get_Ruby = ShopDataJson.instance.List_Shop_01_Event_Package[1].shop_get_ruby
+                Get_Ruby += ShopDataJson.instance.List_Shop_01_Event_Package[1].shop_get_ruby
                     + ShopDataJson.instance.List_Shop_01_Event_Package[1].shop_get_ruby_bonus;
                 UserDataScript.instance.Update_Add_Gem(Get_Ruby);
                 UserDataScript.instance.Update_Add_Goldbone(ShopDataJson.instance.List_Shop_01_Event_Package[1].shop_get_bone);
@@ -702,7 +703,7 @@ public class UI_ShopList : MonoBehaviour
                 break;
             case 110002:
                 Buy_Costume(9, 800);
-                Get_Ruby = ShopDataJson.instance.List_Shop_01_Event_Package[2].shop_get_ruby
+                Get_Ruby += ShopDataJson.instance.List_Shop_01_Event_Package[2].shop_get_ruby
                     + ShopDataJson.instance.List_Shop_01_Event_Package[2].shop_get_ruby_bonus;
                 UserDataScript.instance.Update_Add_Gem(Get_Ruby);
                 UserDataScript.instance.Update_Add_Goldbone(ShopDataJson.instance.List_Shop_01_Event_Package[2].shop_get_bone);
@@ -715,7 +716,7 @@ public class UI_ShopList : MonoBehaviour
                 break;
             case 110003:
                 Buy_Costume(12, 800);
-                Get_Ruby = ShopDataJson.instance.List_Shop_01_Event_Package[3].shop_get_ruby
+                Get_Ruby += ShopDataJson.instance.List_Shop_01_Event_Package[3].shop_get_ruby
                     + ShopDataJson.instance.List_Shop_01_Event_Package[3].shop_get_ruby_bonus;
                 UserDataScript.instance.Update_Add_Gem(Get_Ruby);
                 UserDataScript.instance.Update_Add_Goldbone(ShopDataJson.instance.List_Shop_01_Event_Package[3].shop_get_bone);
@@ -784,6 +785,7 @@ public class UI_ShopList : MonoBehaviour
     public void Buy_Complete_02_Package(int item_index)
     {
         string Product_Name = string.Empty;
+        Get_Ruby = 0;
         BackendReturnObject BRO = Backend.Utils.GetServerTime();
         string time = BRO.GetReturnValuetoJSON()["utcTime"].ToString();
         DateTime getTime = DateTime.Parse(time);
@@ -792,7 +794,7 @@ public class UI_ShopList : MonoBehaviour
         {
             case 120000:
                 Buy_Costume(1, 100);
-                Get_Ruby = ShopDataJson.instance.List_Shop_02_Package[0].shop_get_ruby
+                Get_Ruby += ShopDataJson.instance.List_Shop_02_Package[0].shop_get_ruby
                     + ShopDataJson.instance.List_Shop_02_Package[0].shop_get_ruby_bonus;
                 UserDataScript.instance.Update_Add_Gem(Get_Ruby);
                 UserDataScript.instance.Update_Add_Goldbone(ShopDataJson.instance.List_Shop_02_Package[0].shop_get_bone);

@@ -90,8 +90,7 @@ public class UI_Shop_EventPackage : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Refreshes after a purchase. The count label is only rewritten while still purchasable, so at
-    /// the limit it keeps its last text.
+    /// Refreshes after a purchase: the buttons and the count label.
     /// </summary>
     public void Update_Data()
     {
@@ -100,13 +99,13 @@ public class UI_Shop_EventPackage : MonoBehaviour
         {
             BuyButton[0].SetActive(true);
             BuyButton[1].SetActive(false);
-            EventPackage_Buy_Count.text = "구매가능 " + Data_EventPackage.shop_get_value.ToString() + "/" + Data_EventPackage.shop_get_max_value.ToString();
         }
         else
         {
             BuyButton[1].SetActive(true);
             BuyButton[0].SetActive(false);
         }
+        EventPackage_Buy_Count.text = "구매가능 " + Data_EventPackage.shop_get_value.ToString() + "/" + Data_EventPackage.shop_get_max_value.ToString();
     }
 
 }

@@ -69,7 +69,7 @@ public class UI_Shop_Package : MonoBehaviour
     }
 
     /// <summary>
-    /// After the limit is reached the count label is left as it was, not updated.
+    /// Refreshes after a purchase: the buttons and the count label.
     /// </summary>
     public void Update_Data()
     {
@@ -77,13 +77,13 @@ public class UI_Shop_Package : MonoBehaviour
         {
             BuyButton[0].SetActive(true);
             BuyButton[1].SetActive(false);
-            Package_Buy_Count.text = "구매가능 " + Data_Package.shop_get_value.ToString() + "/" + Data_Package.shop_get_max_value.ToString();
         }
         else
         {
             BuyButton[1].SetActive(true);
             BuyButton[0].SetActive(false);
         }
+        Package_Buy_Count.text = "구매가능 " + Data_Package.shop_get_value.ToString() + "/" + Data_Package.shop_get_max_value.ToString();
     }
 
     public void _Buy_Package()

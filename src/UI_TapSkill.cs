@@ -86,7 +86,7 @@ public class UI_TapSkill : MonoBehaviour
         switch (stage)
         {
             case 0:
-                SetColor = new Color32(1, 1, 1, 0);
+                SetColor = new Color32(255, 255, 255, 0);
                 break;
             case 1:
                 SetColor = new Color32(0, 0, 0, 0);

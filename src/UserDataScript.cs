@@ -146,7 +146,7 @@ public class UserDataScript : MonoBehaviour
         Gold -= gold;
         t_Gold.text = ValueChange.ConvertValue(Gold.ToString("F0"));
 
-        GameTestScript.instance.use_gold -= gold;
+        GameTestScript.instance.use_gold += gold;
         
         UserDataJson.instance.userData.user_gold = Gold;
         UserDataJson.instance.SaveUserJson();

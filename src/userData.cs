@@ -112,15 +112,11 @@ public class UserData
 
         user_goldkey_time = keytime;
         user_lv_challenge_tower = lv_tower;
-        // The tower entry count is always reset to 0 here, and the count_tower argument is never
-        // stored.
-        user_dungeon_count_tower = 0;
+        user_dungeon_count_tower = count_tower;
 
         // 도둑고양이 데이터
         user_max_cat_dungeon = max_cat;
-        // The thief cat entry count is always reset to 0 here, and the count_thiefcat argument is
-        // never stored.
-        user_dungeon_count_thiefcat = 0;
+        user_dungeon_count_thiefcat = count_thiefcat;
 
         // 몬스터 스텟증가 수치
         user_monster_status_atk = monster_atk;

@@ -439,6 +439,11 @@ public class MenuTests : HostedGameTest
     public void InAppRowsAnswerUnpaidAndAPaidPurchaseIsGranted()
     {
         BootToMain();
+        // The beagle already owns the ranger costume: the package pays 800 rubies for it instead.
+        User.Update_Add_Soulstone(800);
+        OpenCostumes(1);
+        Run("press CostumeData#10 _Select_Costume");
+        Run("press UI_Costume_BuyButton _Buy_SoulStone");
         OpenShop(2);
         Run("press UI_Shop_Ruby#0 _Buy_Ruby");
         Assert.Equal("구매에 실패했습니다", Notice());
@@ -456,7 +461,7 @@ public class MenuTests : HostedGameTest
         FakeStore.ApproveNextPurchase();
         Run("press UI_Shop_EventPackage#0 _Buy_Event_Package");
         var row = Shop.m_List_EventPacakge.Select(r => r.GetComponent<UI_Shop_EventPackage>()).Single(r => r.Data_EventPackage.index == 110000);
-        Assert.Equal(2200, User.Gem);
+        Assert.Equal(3000, User.Gem);
         Assert.Equal(500, User.GoldBone);
         Assert.Equal(1, CostumeDataJson.instance.Costume_01_Daeng_List[10].costume_get);
         Assert.Equal(1, CostumeDataJson.instance.Costume_04_Schnauzer_List[10].costume_get);
@@ -468,6 +473,11 @@ public class MenuTests : HostedGameTest
     public void DailyPackagesComeBackTheNextDay()
     {
         BootToMain();
+        // The beagle already owns the starter costume: the starter package pays 100 rubies for it.
+        User.Update_Add_Soulstone(100);
+        OpenCostumes(1);
+        Run("press CostumeData#1 _Select_Costume");
+        Run("press UI_Costume_BuyButton _Buy_SoulStone");
         OpenShop(1);
         FakeStore.ApproveNextPurchase();
         Run("press UI_Shop_Package#1 _Buy_Package");
@@ -477,6 +487,7 @@ public class MenuTests : HostedGameTest
         Assert.Equal(1, superman.Data_Package.shop_get_value);
         Assert.True(superman.BuyButton[1].activeSelf);
         Assert.Equal(15, User.Goldkey);
+        Assert.Equal(400 + 500 + 100, User.Gem);
 
         // The same day the tab keeps the count; the next server day resets the daily ones.
         Run("press UI_ShopList _Btn_Change_Category 1");

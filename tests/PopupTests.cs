@@ -70,6 +70,10 @@ public class PopupTests : HostedGameTest
         Assert.Equal("100 / 500", row.quest_count_Text.text);
         Assert.False(row.quest_reward_Button.GetComponent<Button>().enabled);
         Assert.False(UI_Popup_Quest.instance.quest_notice.activeSelf);
+        // The gem effect shows the reward once its gems have spread.
+        var effect = Engine.Live<GetRubyEffect>().Single(e => e.gameObject.activeInHierarchy);
+        Until(() => effect.Reward.gameObject.activeInHierarchy, 2);
+        Assert.Equal("+10", effect.Reward.text);
 
         ToMain(restart: true);
         var tiers = QuestDataJson.instance.List_Quest_05_TapSkill_Use;

@@ -478,11 +478,10 @@ public class GameDataTest : MonoBehaviour
 		Backend.Chart.GetChartAndSave(delegate (BackendReturnObject chartsave)
 		{
 			Debug.Log($"{chartsave}");
-			isChartSuccess = chartsave.IsSuccess();
 			chart = chartsave;
-			// ChartName is set here, but Update prints the cache using whatever value it holds
-			// when the flag is noticed.
 			ChartName = chartsave.GetReturnValuetoJSON()["rows"][0]["chartName"]["S"].ToString();
+			// The flag goes up last, so Update sees this chart and its name.
+			isChartSuccess = chartsave.IsSuccess();
 		});
 	}
 

@@ -97,7 +97,7 @@ public class PostRewardData : MonoBehaviour
                 t_reward_icon.transform.localPosition = new Vector2(-105, 0);
                 break;
             case 8:
-                t_reward_icon.transform.localPosition = new Vector2(-85, 0);
+                t_reward_icon.transform.localPosition = new Vector2(-115, 0);
                 break;
         }
     }

@@ -59,7 +59,7 @@ public class SocialPost_async : MonoBehaviour
 	/// <summary>
 	/// 우편 보내기 전처리를 하는 함수
 	/// </summary>
-	private void Insert()
+	private bool Insert()
 	{
 		string[] lString = { "hi", "hello" };
 
@@ -76,6 +76,7 @@ public class SocialPost_async : MonoBehaviour
 
 		// inDate 저장 -> 테이블에서 데이터 행을 찾을 때 이용
 		indate = bro.GetInDate();
+		return bro.IsSuccess();
 	}
 
 	public void GetPostList()
@@ -83,10 +84,13 @@ public class SocialPost_async : MonoBehaviour
 		Backend.Social.Post.GetPostList(delegate (BackendReturnObject callback)
 		{
 			Debug.Log("GetPostList: " + callback);
+			if (!callback.IsSuccess())
+			{
+				return;
+			}
 
-
-			// Both lists are rebuilt on every fetch and hold post inDates, which the receive and
-			// delete calls use as keys.
+			// Both lists are rebuilt on every successful fetch and hold post inDates, which the
+			// receive and delete calls use as keys.
 			var post_admin = callback.GetReturnValuetoJSON()["fromAdmin"];
 			receieved_admin_post.Clear();
 			if (post_admin.Count > 0)
@@ -129,7 +133,10 @@ public class SocialPost_async : MonoBehaviour
 		if (gamer_indates.Count > 0)
 		{
 			// 데이터를 넣는 전처리 과정
-			this.Insert();
+			if (!this.Insert())
+			{
+				return;
+			}
 
 			// 보낼 우편 만들기
 			var postItem = new PostItem();
@@ -149,10 +156,13 @@ public class SocialPost_async : MonoBehaviour
 	public void ReceiveAdminPost()
 	{
 		// 관리자 우편 획득하기
-		Backend.Social.Post.ReceiveAdminPostItem(receieved_admin_post[0], delegate (BackendReturnObject callback)
+		if (receieved_admin_post.Count > 0)
 		{
-			Debug.Log("ReceiveAdminPost: \n" + callback);
-		});
+			Backend.Social.Post.ReceiveAdminPostItem(receieved_admin_post[0], delegate (BackendReturnObject callback)
+			{
+				Debug.Log("ReceiveAdminPost: \n" + callback);
+			});
+		}
 	}
 
 	public void ReceiveAdminPostAll()
@@ -167,19 +177,35 @@ public class SocialPost_async : MonoBehaviour
 	public void ReceiveUserPost()
 	{
 		// 유저 우편 획득하기
-		Backend.Social.Post.ReceiveUserPostItem(receieved_user_post[0], delegate (BackendReturnObject callback)
+		if (receieved_user_post.Count > 0)
 		{
-			Debug.Log("ReceiveUserPost: \n" + callback);
-		});
+			Backend.Social.Post.ReceiveUserPostItem(receieved_user_post[0], delegate (BackendReturnObject callback)
+			{
+				Debug.Log("ReceiveUserPost: \n" + callback);
+				// Refreshing drops the received post's inDate from the list.
+				if (callback.IsSuccess())
+				{
+					GetPostList();
+				}
+			});
+		}
 	}
 
 	public void DeleteUserPostItem()
 	{
 		// 유저 우편 삭제하기
-		Backend.Social.Post.DeleteUserPostItem(receieved_user_post[0], delegate (BackendReturnObject callback)
+		if (receieved_user_post.Count > 0)
 		{
-			Debug.Log("DeleteUserPostItem: \n" + callback);
-		});
+			Backend.Social.Post.DeleteUserPostItem(receieved_user_post[0], delegate (BackendReturnObject callback)
+			{
+				Debug.Log("DeleteUserPostItem: \n" + callback);
+				// Refreshing drops the deleted post's inDate from the list.
+				if (callback.IsSuccess())
+				{
+					GetPostList();
+				}
+			});
+		}
 	}
 
 

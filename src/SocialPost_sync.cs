@@ -120,7 +120,7 @@ public class SocialPost_sync : MonoBehaviour
 	/// <summary>
 	/// 우편 보내기 전처리를 하는 함수
 	/// </summary>
-	internal void Insert()
+	internal bool Insert()
 	{
 		string[] lString = { "hi", "hello" };
 		Param dicParam = new Param();
@@ -136,6 +136,7 @@ public class SocialPost_sync : MonoBehaviour
 
 		// inDate 저장 -> 테이블에서 데이터 행을 찾을 때 이용
 		indate = bro.GetInDate();
+		return bro.IsSuccess();
 	}
 	/// <summary>
 	/// 데이터를 확인하는 함수
@@ -143,9 +144,8 @@ public class SocialPost_sync : MonoBehaviour
 	void GetPrivateContents()
 	{
 		BackendReturnObject bro = Backend.GameInfo.GetPrivateContents(table_name);
-		if (bro.IsSuccess())
+		if (bro.IsSuccess() && bro.GetReturnValuetoJSON()["rows"].Count > 0)
 		{
-			// An empty rows array makes this index fail even when the call succeeded.
 			JsonData rows = bro.GetReturnValuetoJSON()["rows"][0];
 			JsonData json = rows[column_name];
 			indate = rows["inDate"]["S"].ToString();
@@ -169,6 +169,11 @@ public class SocialPost_sync : MonoBehaviour
 	{
 		BackendReturnObject bro = Backend.Social.Post.GetPostList();
 		Debug.Log(bro);
+		// A failed fetch keeps the lists of the last one.
+		if (!bro.IsSuccess())
+		{
+			return;
+		}
 
 		var post_admin = bro.GetReturnValuetoJSON()["fromAdmin"];
 		receieved_admin_post.Clear();
@@ -209,8 +214,11 @@ public class SocialPost_sync : MonoBehaviour
 
 		if (gamer_indates.Count > 0)
 		{
-			// Sets indate to the new row, which the PostItem then points at.
-			this.Insert();
+			// Sets indate to the new row, which the PostItem then points at; no row, no post.
+			if (!this.Insert())
+			{
+				return;
+			}
 
 			// 보낼 우편 만들기
 			var postItem = new PostItem();
@@ -229,12 +237,15 @@ public class SocialPost_sync : MonoBehaviour
 
 	public void ReceiveAdminPost()
 	{
-		// Throws when GetPostList has not run or found no admin posts.
-		Debug.Log(receieved_admin_post[0]);
-		// 관리자 기준으로 우편 아이템 획득하기
-		BackendReturnObject bro = Backend.Social.Post.ReceiveAdminPostItem(receieved_admin_post[0]);
+		// Does nothing until GetPostList has found an admin post.
+		if (receieved_admin_post.Count > 0)
+		{
+			Debug.Log(receieved_admin_post[0]);
+			// 관리자 기준으로 우편 아이템 획득하기
+			BackendReturnObject bro = Backend.Social.Post.ReceiveAdminPostItem(receieved_admin_post[0]);
 
-		Debug.Log("ReceiveAdminPost: \n" + bro);
+			Debug.Log("ReceiveAdminPost: \n" + bro);
+		}
 	}
 
 	public void ReceiveAdminPostAll()
@@ -248,16 +259,22 @@ public class SocialPost_sync : MonoBehaviour
 	public void ReceiveUserPost()
 	{
 		// 유저 우편 아이템 획득하기
-		BackendReturnObject bro = Backend.Social.Post.ReceiveUserPostItem(receieved_user_post[0]);
-		Debug.Log("ReceiveUserPost: \n" + bro);
+		if (receieved_user_post.Count > 0)
+		{
+			BackendReturnObject bro = Backend.Social.Post.ReceiveUserPostItem(receieved_user_post[0]);
+			Debug.Log("ReceiveUserPost: \n" + bro);
+		}
 	}
 
 	public void DeleteUserPostItem()
 	{
-		// Deleting a post that was already received uses the same first inDate and has no local
-		// check.
-		BackendReturnObject bro = Backend.Social.Post.DeleteUserPostItem(receieved_user_post[0]);
-		Debug.Log("DeleteUserPostItem: \n" + bro);
+		// Deleting a post that was already received uses the same first inDate, as nothing here
+		// refreshes the list.
+		if (receieved_user_post.Count > 0)
+		{
+			BackendReturnObject bro = Backend.Social.Post.DeleteUserPostItem(receieved_user_post[0]);
+			Debug.Log("DeleteUserPostItem: \n" + bro);
+		}
 	}
 
 

@@ -115,6 +115,10 @@ public class SocialTest_async : MonoBehaviour
         Backend.Social.GetGamerIndateByNickname(nickname, (bro) =>
         {
             Debug.Log(bro); 
+            if (!bro.IsSuccess())
+            {
+                return;
+            }
 
             JsonData jsondata = bro.GetReturnValuetoJSON();
             // The list is cleared before parsing, so a repeated lookup replaces earlier results
@@ -145,10 +149,14 @@ public class SocialTest_async : MonoBehaviour
 		Backend.Social.Friend.GetReceivedRequestList((bro) =>
 		{
 			Debug.Log(bro);
+			if (!bro.IsSuccess())
+			{
+				return;
+			}
 
 			JsonData jsondata = bro.GetReturnValuetoJSON();
-			// Clearing happens even without an IsSuccess check. AcceptFriend and RejectFriend
-			// always act on index 0 of whatever this last produced.
+			// A failed fetch keeps the last list. AcceptFriend and RejectFriend always act on
+			// index 0 of whatever this last produced.
 			received_request_list.Clear();
 
 			for (int i = 0; i < jsondata["rows"].Count; i++)
@@ -173,6 +181,10 @@ public class SocialTest_async : MonoBehaviour
 		Backend.Social.Friend.GetSentRequestList((bro) =>
 		{
 			Debug.Log(bro);
+			if (!bro.IsSuccess())
+			{
+				return;
+			}
 
 			JsonData jsondata = bro.GetReturnValuetoJSON();
 			sent_request_list.Clear();
@@ -280,6 +292,10 @@ public class SocialTest_async : MonoBehaviour
         Backend.Social.Friend.GetFriendList((bro) =>
         {
             Debug.Log(bro);
+            if (!bro.IsSuccess())
+            {
+                return;
+            }
 
             JsonData jsondata = bro.GetReturnValuetoJSON();
             friend_list.Clear();

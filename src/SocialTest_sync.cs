@@ -401,7 +401,7 @@ public class SocialTest_sync : MonoBehaviour
         param.Add("thebackend", "hiyo");
 
         Debug.Log(guildName);
-        Debug.Log(Backend.Social.Guild.CreateGuild(guildName));
+        Debug.Log(Backend.Social.Guild.CreateGuild(guildName, param));
     }
 
     public void GetGuildList()

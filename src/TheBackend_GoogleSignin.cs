@@ -12,6 +12,8 @@ public class TheBackend_GoogleSignin : MonoBehaviour
     GoogleSignInConfiguration configuration;
 
     private BackendReturnObject bro = new BackendReturnObject();
+    // The blocking sign-up's task, handled in Update on the main thread once it is done.
+    private Task<GoogleSignInUser> signInTask;
 
     private void Start()
     {
@@ -31,6 +33,13 @@ public class TheBackend_GoogleSignin : MonoBehaviour
 
     private void Update()
     {
+        if (signInTask != null && signInTask.IsCompleted)
+        {
+            Task<GoogleSignInUser> task = signInTask;
+            signInTask = null;
+            OnAuthenticationFinishedSync(task);
+        }
+
         // The async sign-in callback only sets isSuccess and bro. The token is saved here on the
         // main thread, once, and the flag is reset so later frames do not save it again.
         if (isSuccess == true)
@@ -77,7 +86,7 @@ public class TheBackend_GoogleSignin : MonoBehaviour
         GoogleSignIn.Configuration = configuration;
 
         //동기 방식
-        GoogleSignIn.DefaultInstance.SignIn().ContinueWith(OnAuthenticationFinishedSync);
+        signInTask = GoogleSignIn.DefaultInstance.SignIn();
     }
 
     //비동기 방식 
@@ -202,8 +211,8 @@ public class TheBackend_GoogleSignin : MonoBehaviour
                 Debug.Log(callback.ToString());
                 // Only the flag and the result are set here. Update picks them up and calls
                 // SaveToken.
-                isSuccess = callback.IsSuccess();
                 bro = callback;
+                isSuccess = callback.IsSuccess();
 
                 Backend.BMember.UpdateEmail(IdToken, FederationType.Google, updateEmail =>
                 {

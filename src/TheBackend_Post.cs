@@ -94,13 +94,14 @@ public class TheBackend_Post : MonoBehaviour
         BackendReturnObject bro = BackEnd.Backend.Social.Post.GetPostList();
 
         Debug.Log(bro);
-        JsonData json = bro.GetReturnValuetoJSON()["fromAdmin"];
+        // A failed fetch lists no server posts; this device's posts still show.
+        JsonData json = bro.IsSuccess() ? bro.GetReturnValuetoJSON()["fromAdmin"] : null;
 
         //리스트 초기화
         receieved_admin_post.Clear();
         receieved_backend_admin_post.Clear();
 
-        if (json.Count > 0)
+        if (json != null && json.Count > 0)
         {
             for (int i = 0; i < json.Count; i++)
             {
@@ -595,7 +596,8 @@ public class TheBackend_Post : MonoBehaviour
         double post_buff = PostDataJson.instance.List_PostItem[instantIndex].post_buff;
 
         BackendReturnObject bro = Backend.Utils.GetServerTime();
-        string time = bro.GetReturnValuetoJSON()["utcTime"].ToString();
+        // Without the server time the post is dated by the device clock.
+        string time = bro.IsSuccess() ? bro.GetReturnValuetoJSON()["utcTime"].ToString() : DateTime.UtcNow.ToString("o");
         DateTime dateValue = DateTime.Parse(time);
         string shortTime = dateValue.ToString();
 
@@ -680,6 +682,11 @@ public class TheBackend_Post : MonoBehaviour
             }
         }
 
-        return null;
+        // Every row is in use: the pool grows by one.
+        GameObject temp = Instantiate(m_post);
+        temp.transform.SetParent(m_post_panel);
+        temp.transform.localScale = Vector3.one;
+        received_admin_post_object.Add(temp);
+        return temp;
     }
 }

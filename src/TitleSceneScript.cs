@@ -233,6 +233,11 @@ public class TitleSceneScript : MonoBehaviour
         {
             // Synchronous server call; the frame blocks until it returns.
             BackendReturnObject bro = Backend.Utils.GetLatestVersion();
+            if (bro.IsSuccess() == false)
+            {
+                statusText.text = "버전 정보를 불러오지 못했습니다\n잠시 후 다시 시도해 주세요";
+                return;
+            }
 
             LitJson.JsonData json = bro.GetReturnValuetoJSON();
 

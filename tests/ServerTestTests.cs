@@ -160,6 +160,11 @@ public class ServerTestTests : HostedGameTest
     public void SocialPostSyncSendsAPostThatTheOtherAccountReceives()
     {
         Open();
+        // Before a list is fetched there is no post to receive or delete.
+        Run("press SocialPost_sync ReceiveAdminPost");
+        Run("press SocialPost_sync ReceiveUserPost");
+        Run("press SocialPost_sync DeleteUserPostItem");
+        Assert.Empty(Engine.Exceptions);
         Run("press SocialPost_sync Login1");
         Assert.Contains(Press("SocialPost_sync SendPost"), l => l.StartsWith("sendPost: StatusCode : 204"));
 
@@ -167,6 +172,10 @@ public class ServerTestTests : HostedGameTest
         var list = Press("SocialPost_sync GetPostList");
         Assert.Contains("received user post count: 1", list);
         Assert.Contains(list, l => l.StartsWith("received admin post count: "));
+        // A fetch that fails offline keeps the lists.
+        Run("net off");
+        Assert.Contains(Press("SocialPost_sync GetPostList"), l => l.StartsWith("StatusCode : 408"));
+        Run("net on");
         Assert.Contains(Press("SocialPost_sync ReceiveUserPost"),
             l => l.Contains("ReturnValue : {\"item\":{\"M\":{\"month\":{\"N\":\"10\"},\"it\":{\"S\":\"item\"}}}}"));
         Assert.Contains(Press("SocialPost_sync ReceiveAdminPost"), l => l.StartsWith("ReceiveAdminPost: \nStatusCode : 200"));
@@ -178,13 +187,33 @@ public class ServerTestTests : HostedGameTest
     public void SocialPostAsyncPostsFromTheSessionAnotherPanelOpened()
     {
         Open();
+        // Before a list is fetched there is no post to receive or delete.
+        Run("press SocialPost_async ReceiveAdminPost");
+        Run("press SocialPost_async ReceiveUserPost");
+        Run("press SocialPost_async DeleteUserPostItem");
+        Assert.Empty(Engine.Exceptions);
         Run("press SocialPost_sync Login1");
         Assert.Contains(Press("SocialPost_async SendPost"), l => l.StartsWith("sendPost: StatusCode : 204"));
 
         Run("press SocialTest_sync customLogin customid9");
         Assert.Contains("received user post count: 1", Press("SocialPost_async GetPostList"));
-        Assert.Contains(Press("SocialPost_async ReceiveUserPost"), l => l.Contains("{\"item\":{\"M\":{\"month\":{\"N\":\"10\"}"));
+        // A fetch that fails offline keeps the lists.
+        Run("net off");
+        Assert.Contains(Press("SocialPost_async GetPostList"), l => l.StartsWith("GetPostList: StatusCode : 408"));
+        Run("net on");
+        var received = Press("SocialPost_async ReceiveUserPost");
+        Assert.Contains(received, l => l.Contains("{\"item\":{\"M\":{\"month\":{\"N\":\"10\"}"));
+        // Receiving fetches the list again, so the received post's key is not used twice.
+        Assert.Contains("there is no post from user", received);
         Assert.Contains("there is no post from user", Press("SocialPost_async GetPostList"));
+
+        // So does deleting.
+        Run("press SocialPost_sync Login1");
+        Run("press SocialPost_async SendPost");
+        Run("press SocialTest_sync customLogin customid9");
+        Run("press SocialPost_async GetPostList");
+        Assert.Contains("there is no post from user", Press("SocialPost_async DeleteUserPostItem"));
+        Assert.Empty(Press("SocialPost_async DeleteUserPostItem"));
     }
 
     [Fact]
@@ -200,9 +229,10 @@ public class ServerTestTests : HostedGameTest
         var server = JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "backend_server.json")));
         Assert.Equal(user.GetInDate(), server["session"].ToString());
 
-        // The blocking form reports on the status text, then logs in to Play Games (which shows Continue).
+        // The blocking form reports on the status text on the main thread, in the frame after the
+        // press, then logs in to Play Games (which shows Continue).
         Run("press TheBackend_GoogleSignin GoogleSignUp");
-        WaitFor(() => TitleSceneScript.instance.m_Continue_Btn.activeSelf);
+        Assert.True(TitleSceneScript.instance.m_Continue_Btn.activeSelf);
         Assert.Equal("로그인 성공 !", Find<TheBackend_Initialize>().statusText.text);
         Assert.Equal("Player", GPGSManager.instance.gpgs_nickname);
         Assert.Equal(user.GetInDate(), Backend.BMember.GetUserInfo().GetInDate());

@@ -204,6 +204,13 @@ public class SettingsTests : HostedGameTest
         var info = UI_Popup_Post_Info.instance;
         Assert.Equal("게임 오픈을 축하합니다! 작은 선물을 드려요.", info.t_content.text);
         Assert.Equal(5, info.m_rewards.Count(r => r.activeSelf));
+
+        // Offline the server's posts cannot be fetched; this device's post still shows.
+        Press("UI_Popup_Post_Info Close_Popup");
+        Press("TheBackend_Post Close_Post");
+        Run("net off");
+        Press("TheBackend_Post Open_Post");
+        Assert.Equal(new[] { "쿠폰 보상" }, Rows().Select(r => r.title.text));
     }
 
     [Fact]

@@ -13,7 +13,8 @@ namespace BackEnd
     /// Holds what the server knows: the settings (version, adminPosts, coupons, charts), the
     /// accounts (with their received admin posts, user posts and used coupons), the game tables
     /// (table name → rows), the logs, the device id and the saved session. Loaded on first use,
-    /// saved after every change. Calls run one at a time under <see cref="Run"/>.
+    /// saved after every change. Calls run one at a time under <see cref="Run"/>, and fail while the
+    /// device is offline (Engine.Reachability).
     /// </summary>
     internal static class BackendServer
     {
@@ -31,6 +32,10 @@ namespace BackEnd
 
         internal static BackendReturnObject Run(Func<BackendReturnObject> call)
         {
+            if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable)
+            {
+                return Fail("408", "RequestTimeout: the device is offline");
+            }
             lock (gate)
             {
                 Load();

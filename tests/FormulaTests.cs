@@ -18,7 +18,7 @@ public class FormulaTests
         Assert.Equal(1700, soul + soul * ValueCalculation.Calculation_Treasure_Gem_01_Reset_Increase_Soul(10)
             + soul * ValueCalculation.Calculation_Skill_Beagle_Passive_03_SoulHunter(5), P);
 
-        // MapScripts: mimic base 5, a = 0.2, b = 0.1 → 6.5.
+        // MapDataManager: mimic base 5, a = 0.2, b = 0.1 → 6.5.
         double mimic = 5;
         Assert.Equal(6.5, mimic + mimic * ValueCalculation.Calculation_Treasure_Material_11_Increase_Mimic_Rate(20)
             + mimic * ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(5), P);

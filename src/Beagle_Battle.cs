@@ -108,12 +108,12 @@ public class Beagle_Battle : MonoBehaviour
                 GetComponent<Animator>().Rebind();
                 yield return new WaitForSeconds(0.01f);
                 GetComponent<Animator>().speed = BuffSystem.instance.m_buffSpeed;
-                int isCritical = Random.Range(0, 100);
+                int criticalRoll = Random.Range(0, 100);
                 double cri_atk = 0;
 
                 // A roll from 0 to 99 that is below m_cri_rate is a critical. For example, a rate
                 // of 10 makes 10 of the 100 rolls critical.
-                if (isCritical >= m_cri_rate)
+                if (criticalRoll >= m_cri_rate)
                 {
                     GetComponent<Animator>().SetTrigger("Attack");
                     m_Critical = 0;

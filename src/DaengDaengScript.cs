@@ -1356,8 +1356,8 @@ public class DaengDaengScript : MonoBehaviour
 
             // 스나가 주는 회복빵 증가 등
             double healbread_rate = Value.ValueCalculation.Calculation_Skill_Schnauzer_Passive_05_HealBread(CharSkillDataJson.instance.m_Passive_Schnauzer_List[4].skill_level);
-            double isHealbread = Random.Range(0, 100);
-            if (isHealbread < healbread_rate)
+            double healbreadRoll = Random.Range(0, 100);
+            if (healbreadRoll < healbread_rate)
             {
                 //아이템의 위치 몬스터가 죽은 위치로 옮기기
                 GameObject go = Pooling_Item.instance.GetPooled_Skill_Healbread();

@@ -141,10 +141,10 @@ public class Dungeon_Dogs_Battle : MonoBehaviour
 
             // Range(0,100) gives 0 to 99, and only values below 10 crit, which is 10 of 100 rolls,
             // or 10%.
-            int rendCri = UnityEngine.Random.Range(0, 100);
+            int criticalRoll = UnityEngine.Random.Range(0, 100);
             double percent = 10;
             double Crit = 0.0f;
-            if (rendCri >= percent) //노말공격
+            if (criticalRoll >= percent) //노말공격
             {              
                 this.GetComponent<Animator>().SetTrigger("Attack");
                 m_Critical = 0;

@@ -48,9 +48,9 @@ public class French_Battle : MonoBehaviour
     /// </summary>
     public void Active_Skill()
     {
-        int Stun = Random.Range(0, 100);
+        int ThreatRand = Random.Range(0, 100);
 
-        if (Stun < m_skill_rate && !m_isCutScene && !SkillCutScene.instance.isCutScene)
+        if (ThreatRand < m_skill_rate && !m_isCutScene && !SkillCutScene.instance.isCutScene)
         {
             MainSoundManager.instance._Effect_Char_Skill_French_Sound();
 
@@ -106,12 +106,12 @@ public class French_Battle : MonoBehaviour
                 yield return new WaitForSeconds(0.01f);
                 GetComponent<Animator>().speed = (float)BuffSystem.instance.m_buffSpeed;
 
-                int isCritical = Random.Range(0, 100);
+                int criticalRoll = Random.Range(0, 100);
                 double cri_atk = 0;
 
                 // A critical happens when the roll is below m_cri_rate, so a rate of 10 gives 10
                 // chances in 100.
-                if (isCritical >= m_cri_rate)
+                if (criticalRoll >= m_cri_rate)
                 {
                     GetComponent<Animator>().SetTrigger("Attack");
                     m_Critical = 0;

@@ -211,21 +211,21 @@ public class MonsterStatus : MonoBehaviour
 
                 isBattle = true;
 
-                double skill_lv_05 = Value.ValueCalculation.Calculation_Skill_French_Passive_05_Shadower(CharSkillDataJson.instance.m_Passive_French_List[4].skill_level) * 100;
+                double evadeRate = Value.ValueCalculation.Calculation_Skill_French_Passive_05_Shadower(CharSkillDataJson.instance.m_Passive_French_List[4].skill_level) * 100;
 
                 // Float Random.Range(0, 100) would be inclusive, but these int arguments give 0 to
                 // 99. An evade happens when the roll is at or below the skill percentage.
-                double random = Random.Range(0, 100);
+                double evadeRoll = Random.Range(0, 100);
 
-                if (random > skill_lv_05) 
+                if (evadeRoll > evadeRate) 
                 {
                     DaengDaengScript.instance.m_dogsHp -= m_atk;
 
-                    double skill_lv = Value.ValueCalculation.Calculation_Skill_Daeng_Passive_05_Reflection(CharSkillDataJson.instance.m_Passive_Daeng_List[4].skill_level) * 100f;
+                    double reflectRate = Value.ValueCalculation.Calculation_Skill_Daeng_Passive_05_Reflection(CharSkillDataJson.instance.m_Passive_Daeng_List[4].skill_level) * 100f;
 
-                    double random_sk = Random.Range(0, 100);
+                    double reflectRoll = Random.Range(0, 100);
 
-                    if (random_sk < skill_lv)
+                    if (reflectRoll < reflectRate)
                     {
                         Debug.Log("Reflection");
 

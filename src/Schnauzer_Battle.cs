@@ -123,12 +123,12 @@ public class Schnauzer_Battle : MonoBehaviour
                 yield return new WaitForSeconds(0.01f);
                 GetComponent<Animator>().speed = (float)BuffSystem.instance.m_buffSpeed;
 
-                int isCritical = Random.Range(0, 100);
+                int criticalRoll = Random.Range(0, 100);
                 double cri_atk = 0;
 
                 // A critical happens when the roll is below m_cri_rate, so a rate of 10 gives 10
                 // chances in 100.
-                if (isCritical >= m_cri_rate)
+                if (criticalRoll >= m_cri_rate)
                 {
                     GetComponent<Animator>().SetTrigger("Attack");
                     m_Critical = 0;

@@ -340,15 +340,15 @@ public class DungeonManager : MonoBehaviour
     /// </summary>
     public void Max_DPS_Check(){
 
-        double comp = 0;
+        double maxDps = 0;
 
         for(int i = 0; i < Dps_List.Count; i++)
         {
 
-            if(comp < Dps_List[i])
+            if(maxDps < Dps_List[i])
             {
 
-                comp = Dps_List[i];
+                maxDps = Dps_List[i];
 
             }
 
@@ -357,7 +357,7 @@ public class DungeonManager : MonoBehaviour
         for(int i = 0; i < Dungeon_Dogs.instance.dogs.Count; i++)
         {
 
-            Dungeon_Dogs.instance.dogs[i].GetComponent<Dungeon_Dogs_Battle>().dpsBar.GetComponent<Dungeon_Dps_Bar>().MaxValue = comp;
+            Dungeon_Dogs.instance.dogs[i].GetComponent<Dungeon_Dogs_Battle>().dpsBar.GetComponent<Dungeon_Dps_Bar>().MaxValue = maxDps;
 
         }
 

@@ -62,14 +62,14 @@ public class Dungeon_Dogs_Status : MonoBehaviour
 
         double dungeon_Costume_Daeng = 0;
         dungeon_Costume_Daeng = atk * Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(CostumeDataJson.instance.Costume_01_Daeng_List[9].costume_level);
-        double dungeon_Costume_Delete = 0;
-        dungeon_Costume_Delete = atk * Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(CostumeDataJson.instance.Costume_01_Daeng_List[10].costume_level);
+        double dungeon_Costume_Daeng_Ranger = 0;
+        dungeon_Costume_Daeng_Ranger = atk * Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(CostumeDataJson.instance.Costume_01_Daeng_List[10].costume_level);
 
         // Final attack is base times one plus the summed percentages, e.g. base 100 with bonuses
         // of 0.1 and 0.2 gives 130.
         m_atk = atk + dungeon_Treasure_Material_01 + 
             dungeon_skill_DaengPassive + dungeon_skill_FrenchPassive + dungeon_skill_BeaglePassive
-            + dungeon_Costume_Collection + dungeon_Costume_Daeng + dungeon_Costume_Delete;
+            + dungeon_Costume_Collection + dungeon_Costume_Daeng + dungeon_Costume_Daeng_Ranger;
 
         #endregion
 
@@ -94,12 +94,12 @@ public class Dungeon_Dogs_Status : MonoBehaviour
         dungeon_Costume_Schnauzer = hp * Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP
              (CostumeDataJson.instance.Costume_04_Schnauzer_List[9].costume_level);
 
-        double dungeon_Costume_Daeng2 = 0;
-        dungeon_Costume_Daeng2 = hp * Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(CostumeDataJson.instance.Costume_02_Beagle_List[10].costume_level);
+        double dungeon_Costume_Beagle_Ranger = 0;
+        dungeon_Costume_Beagle_Ranger = hp * Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(CostumeDataJson.instance.Costume_02_Beagle_List[10].costume_level);
 
 
         m_maxHP = hp + dungeon_Treasure_Material_02 + dungeon_skill_FrenchPassive2 + dungeon_skill_DaengPassive2 + dungeon_Costume_Collection2 +
-            dungeon_Costume_Schnauzer + dungeon_Costume_Daeng2;
+            dungeon_Costume_Schnauzer + dungeon_Costume_Beagle_Ranger;
 
         #endregion
 

@@ -52,7 +52,7 @@ public class Dungeon_Monster_Public_HpBar : MonoBehaviour
     /// </summary>
     private float CurHp(){
 
-        float A = 0;
+        float totalCurHp = 0;
 
         switch(DungeonManager.instance.dungeon_Type)
         {
@@ -65,14 +65,14 @@ public class Dungeon_Monster_Public_HpBar : MonoBehaviour
                         if(Dungeon_MonsterManager.instance.m_Monsters[i].activeInHierarchy){
                 
                             //아레나에서 몬스터 목록을 돌면서 살아있는 몬스터를 검사하여 현재HP를 추출함
-                            A += (float)Dungeon_MonsterManager.instance.m_Monsters[i].GetComponent<Dungeon_Monster_Status>().m_curHP;
+                            totalCurHp += (float)Dungeon_MonsterManager.instance.m_Monsters[i].GetComponent<Dungeon_Monster_Status>().m_curHP;
 
                         }
                     }
 
                 } else if(DungeonManager.instance.isBoss){ //보스 웨이브 중일 때
 
-                    A += (float)Dungeon_MonsterManager.instance.m_Boss.GetComponent<Dungeon_Monster_Status>().m_curHP;
+                    totalCurHp += (float)Dungeon_MonsterManager.instance.m_Boss.GetComponent<Dungeon_Monster_Status>().m_curHP;
 
                 }
 
@@ -80,14 +80,14 @@ public class Dungeon_Monster_Public_HpBar : MonoBehaviour
             // Type 1 tracks only the boss object, since each floor is a single enemy.
             case 1:
 
-                A += (float)Dungeon_MonsterManager.instance.m_Boss.GetComponent<Dungeon_Monster_Status>().m_curHP;
+                totalCurHp += (float)Dungeon_MonsterManager.instance.m_Boss.GetComponent<Dungeon_Monster_Status>().m_curHP;
                 break;
 
         }
 
 
 
-        return A;
+        return totalCurHp;
 
     }
 

@@ -58,10 +58,10 @@ public class Dungeon_Skill_02_Moneybomb : MonoBehaviour
     {
         for(int i=0; i< Dungeon_Dogs.instance.curDogs.Count;i++)
         {
-            double MaxHp = Dungeon_Dogs.instance.curDogs[i].GetComponent<Dungeon_Dogs_Status>().m_maxHP * Value.ValueCalculation.Calculation_Dungeon_Skill_Beagle_Active_Goldbomb(CharSkillDataJson.instance.m_ActiveList[1].skill_level);
+            double healAmount = Dungeon_Dogs.instance.curDogs[i].GetComponent<Dungeon_Dogs_Status>().m_maxHP * Value.ValueCalculation.Calculation_Dungeon_Skill_Beagle_Active_Goldbomb(CharSkillDataJson.instance.m_ActiveList[1].skill_level);
             Dungeon_Dogs_Status dog = Dungeon_Dogs.instance.curDogs[i].GetComponent<Dungeon_Dogs_Status>();
-            dog.curHp = System.Math.Min(dog.curHp + MaxHp, dog.m_maxHP);
-            DamageFont(MaxHp, Dungeon_Dogs.instance.curDogs[i].transform.position);
+            dog.curHp = System.Math.Min(dog.curHp + healAmount, dog.m_maxHP);
+            DamageFont(healAmount, Dungeon_Dogs.instance.curDogs[i].transform.position);
 
             GameObject effect = Pooling_Effect.instance.GetPooled_Effect_Heal();
             // Sorting order 4 draws the heal effect above the hit effects, which use order 3.

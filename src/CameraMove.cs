@@ -17,7 +17,7 @@ public class CameraMove : MonoBehaviour
 
     public Image[] m_Background;
 
-    private int m_c;
+    private int m_shownBackground;
 
     private float zoomSize = 6.4f;
 
@@ -40,17 +40,17 @@ public class CameraMove : MonoBehaviour
         // background cross-fade back and forth.
         if(Input.GetKey(KeyCode.Space))
         {
-            if(m_c == 0)
+            if(m_shownBackground == 0)
             {
                 m_Background[0].DOFade(0, 1.5f);
                 m_Background[1].DOFade(1, 1.5f);
-                m_c = 1;
+                m_shownBackground = 1;
             }
-            else if(m_c == 1)
+            else if(m_shownBackground == 1)
             {
                 m_Background[0].DOFade(1, 1.5f);
                 m_Background[1].DOFade(0, 1.5f);
-                m_c = 0;
+                m_shownBackground = 0;
             }
         }
         // Zooms in at 3 units per second down to 6.4 and eases 4% of the way toward the dog each

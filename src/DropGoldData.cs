@@ -74,9 +74,9 @@ public class DropGoldData : MonoBehaviour
         // object before then loses it.
         UserDataScript.instance.Update_Add_Gold(m_Gold);
         Vector2 pos = new Vector2(-220, 580);
-        GameObject soulFont = Pooling_DamageFont.instance.GetPooled_GoldFont();
-        soulFont.GetComponent<TapGoldFont>().Init_Font(m_Gold, pos);
-        soulFont.SetActive(true);
+        GameObject goldFont = Pooling_DamageFont.instance.GetPooled_GoldFont();
+        goldFont.GetComponent<TapGoldFont>().Init_Font(m_Gold, pos);
+        goldFont.SetActive(true);
         
         yield return new WaitForSeconds(0.5f);
         // Every piece is hidden before the holder is disabled so the next pooled use starts with

@@ -217,24 +217,24 @@ public class MainClickerSystem : MonoBehaviour
                 hit.Append(target.GetComponent<SpriteRenderer>().DOColor(new Color(1f, 0.55f, 0.2f), 0.1f))
                 .Append(target.GetComponent<SpriteRenderer>().DOColor(Color.white, 0.1f));
                 Vector2 damagePos = target.transform.position;
-                GameObject lvup = Pooling_Effect.instance.GetPooled_Effect_Lighting();
+                GameObject lightning = Pooling_Effect.instance.GetPooled_Effect_Lighting();
                 // A zero-length tween places the effect at once, half a unit above the target.
-                lvup.transform.DOMove(new Vector3(damagePos.x, damagePos.y + 0.5f, lvup.transform.position.z), 0f);
+                lightning.transform.DOMove(new Vector3(damagePos.x, damagePos.y + 0.5f, lightning.transform.position.z), 0f);
                 if(Tap_Max == false)
                 {
-                    lvup.GetComponent<SpriteRenderer>().DOColor(Color.white, 0f);
-                    lvup.transform.DOScale(new Vector2(0.5f, 0.75f), 0f);
+                    lightning.GetComponent<SpriteRenderer>().DOColor(Color.white, 0f);
+                    lightning.transform.DOScale(new Vector2(0.5f, 0.75f), 0f);
                 }
                 else if(Tap_Max == true)
                 {
-                    lvup.GetComponent<SpriteRenderer>().DOColor(Color.red, 0f);
-                    lvup.transform.DOScale(new Vector2(0.75f, 1.125f), 0f);
+                    lightning.GetComponent<SpriteRenderer>().DOColor(Color.red, 0f);
+                    lightning.transform.DOScale(new Vector2(0.75f, 1.125f), 0f);
                     CameraMove.instance.ShakeCamera();
                     Tap_Max = false;
                     Tap_Count = 0f;
                     Tap_Bar.fillAmount = Tap_Count;
                 }
-                lvup.SetActive(true);
+                lightning.SetActive(true);
                 MainSoundManager.instance._Effect_Tap_Skill_Atk_Sound();
 
                 // The reward is checked right after this tap, so the tap that lowers HP to 0 or
@@ -250,7 +250,7 @@ public class MainClickerSystem : MonoBehaviour
             && MapMonsterManager.instance.m_Boss.GetComponent<MonsterStatus>().m_Hp > 0)
         {
             Vector2 damagePos = MapMonsterManager.instance.m_Boss.transform.position;
-            GameObject lvup = Pooling_Effect.instance.GetPooled_Effect_Lighting();
+            GameObject lightning = Pooling_Effect.instance.GetPooled_Effect_Lighting();
             
             double _tap_Atk = Value.ValueCalculation.Calculation_Tap_Skill_Atk();
             double _Atk_pumishment = _tap_Atk * Value.ValueCalculation.Calculation_Skill_Schnauzer_Passive_02_Funishment(CharSkillDataJson.instance.m_Passive_Schnauzer_List[1].skill_level);
@@ -264,23 +264,23 @@ public class MainClickerSystem : MonoBehaviour
             {
                 MapMonsterManager.instance.m_Boss.GetComponent<MonsterStatus>().m_Hp -= _total_Atk;
                 damageFont.GetComponent<MainDamageFont>().Init_Font_Boss(_total_Atk, damagePos);
-                lvup.GetComponent<SpriteRenderer>().DOColor(Color.white, 0f);
-                lvup.transform.DOScale(new Vector2(0.5f, 0.75f), 0f);
+                lightning.GetComponent<SpriteRenderer>().DOColor(Color.white, 0f);
+                lightning.transform.DOScale(new Vector2(0.5f, 0.75f), 0f);
             }
             else if(Tap_Max == true)
             {
                 MapMonsterManager.instance.m_Boss.GetComponent<MonsterStatus>().m_Hp -= _total_Atk * 5f;
                 damageFont.GetComponent<MainDamageFont>().Init_Font_Boss(_total_Atk * 5f, damagePos);
-                lvup.GetComponent<SpriteRenderer>().DOColor(Color.red, 0f);
-                lvup.transform.DOScale(new Vector2(0.75f, 1.125f), 0f);
+                lightning.GetComponent<SpriteRenderer>().DOColor(Color.red, 0f);
+                lightning.transform.DOScale(new Vector2(0.75f, 1.125f), 0f);
                 CameraMove.instance.ShakeCamera();
                 Tap_Max = false;
                 Tap_Count = 0f;
                 Tap_Bar.fillAmount = Tap_Count;
             }
             
-            lvup.transform.DOMove(new Vector3(damagePos.x, damagePos.y + 0.5f, lvup.transform.position.z), 0f);
-            lvup.SetActive(true);
+            lightning.transform.DOMove(new Vector3(damagePos.x, damagePos.y + 0.5f, lightning.transform.position.z), 0f);
+            lightning.SetActive(true);
             MainSoundManager.instance._Effect_Tap_Skill_Atk_Sound();
 
             if(MapMonsterManager.instance.m_Boss.GetComponent<MonsterStatus>().m_Hp <= 0)
@@ -302,8 +302,8 @@ public class MainClickerSystem : MonoBehaviour
 
         // The heal uses the attack buff as its multiplier, the same as the tap attack.
         double _tap_Heal = Value.ValueCalculation.Calculation_Tap_Skill_Heal();
-        double _Heal_Punishment = _tap_Heal * Value.ValueCalculation.Calculation_Skill_Schnauzer_Passive_03_PotionUp(CharSkillDataJson.instance.m_Passive_Schnauzer_List[2].skill_level);
-        double _total_Heal = (_tap_Heal + _Heal_Punishment) * BuffSystem.instance.m_buffAtk;
+        double _Heal_PotionUp = _tap_Heal * Value.ValueCalculation.Calculation_Skill_Schnauzer_Passive_03_PotionUp(CharSkillDataJson.instance.m_Passive_Schnauzer_List[2].skill_level);
+        double _total_Heal = (_tap_Heal + _Heal_PotionUp) * BuffSystem.instance.m_buffAtk;
         int isMaxTap= 0;
         if(!Tap_Max)
         {
@@ -328,26 +328,26 @@ public class MainClickerSystem : MonoBehaviour
         // dogsPos must have at least m_ActiveCount entries.
         for(int i = 0; i < GameManager.instance.m_ActiveCount; i++)
         {
-            GameObject lvup = null;
+            GameObject healEffect = null;
 
             Vector3 pos = dogsPos[i].position;
             GameObject damageFont = Pooling_DamageFont.instance.GetPooled_HealFont();
             damageFont.SetActive(true);
             if(isMaxTap == (int)MyEnum.IsMaxTap.Normal)
             {
-                lvup = Pooling_Effect.instance.GetPooled_Effect_Heal();
+                healEffect = Pooling_Effect.instance.GetPooled_Effect_Heal();
                 damageFont.GetComponent<MainDamageFont>().Init_Heal(_total_Heal, pos);
             }
             else if(isMaxTap == (int)MyEnum.IsMaxTap.Max)
             {
-                lvup = Pooling_Effect.instance.GetPooled_Effect_Heal_Max();
+                healEffect = Pooling_Effect.instance.GetPooled_Effect_Heal_Max();
                 // The shared HP gained five times the heal, so each dog's shown number is scaled
                 // to match.
                 damageFont.GetComponent<MainDamageFont>().Init_Heal(_total_Heal*5f, pos);
             }
 
-            lvup.transform.position = new Vector2(dogsPos[i].position.x, dogsPos[i].position.y);
-            lvup.SetActive(true);
+            healEffect.transform.position = new Vector2(dogsPos[i].position.x, dogsPos[i].position.y);
+            healEffect.SetActive(true);
         }
         
         MainSoundManager.instance._Effect_Tap_Skill_Heal_Sound();
@@ -395,10 +395,10 @@ public class MainClickerSystem : MonoBehaviour
         // Gold is credited immediately, before the coin animation plays.
         UserDataScript.instance.Update_Add_Gold(m_gold);
         Vector3 dropPos = new Vector3(input.x, input.y, -0.2f);
-        GameObject golds = Pooling_Item.instance.GetPooled_Item_TapGold();
-        golds.transform.localPosition = new Vector3(dropPos.x, dropPos.y, 0f);
-        golds.GetComponent<TapGoldData>().Initialize_Tap_Gold(dropPos);
-        golds.SetActive(true);
+        GameObject tapGold = Pooling_Item.instance.GetPooled_Item_TapGold();
+        tapGold.transform.localPosition = new Vector3(dropPos.x, dropPos.y, 0f);
+        tapGold.GetComponent<TapGoldData>().Initialize_Tap_Gold(dropPos);
+        tapGold.SetActive(true);
         Sequence s = DOTween.Sequence();
         s.Append(gold_Icon.transform.DOScale(1f, 0f))
         .Append(gold_Icon.transform.DOScale(1.2f, 0.2f))
@@ -406,9 +406,9 @@ public class MainClickerSystem : MonoBehaviour
         
         // A fixed UI position for the gold popup, the same one DropGoldData uses.
         Vector2 pos = new Vector2(-220, 580);
-        GameObject soulFont = Pooling_DamageFont.instance.GetPooled_GoldFont();
-        soulFont.GetComponent<TapGoldFont>().Init_Font(m_gold, pos);
-        soulFont.SetActive(true);
+        GameObject goldFont = Pooling_DamageFont.instance.GetPooled_GoldFont();
+        goldFont.GetComponent<TapGoldFont>().Init_Font(m_gold, pos);
+        goldFont.SetActive(true);
     }
 
 }

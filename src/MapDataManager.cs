@@ -188,12 +188,12 @@ public class MapDataManager : MonoBehaviour
         if (GameManager.instance.monsterCount > 0)
         {
 
-            GameObject g = Pooling_Map.instance.GetPooled_Stage_Block();
-            g.GetComponent<TileData>().m_isItem = -1;
+            GameObject tile = Pooling_Map.instance.GetPooled_Stage_Block();
+            tile.GetComponent<TileData>().m_isItem = -1;
             // Random.Range(0, 3) with ints excludes 3, so only the first three sprites of the
             // theme are used.
-            g.GetComponent<SpriteRenderer>().sprite = cur_Stage_Blocks[UnityEngine.Random.Range(0, 3)];
-            g.transform.localPosition = new Vector2(-100, -100);
+            tile.GetComponent<SpriteRenderer>().sprite = cur_Stage_Blocks[UnityEngine.Random.Range(0, 3)];
+            tile.transform.localPosition = new Vector2(-100, -100);
 
             Vector2 vec;
             vec = new Vector2();
@@ -206,8 +206,8 @@ public class MapDataManager : MonoBehaviour
                 vec = new Vector2(0, -3.5f);
                 // A zero-duration move places the tile 5 units above its target, and the following
                 // 0.7 s linear DOMoveY drops it into place.
-                g.transform.DOMove(new Vector2(vec.x, vec.y + 5f), 0);
-                g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear);
+                tile.transform.DOMove(new Vector2(vec.x, vec.y + 5f), 0);
+                tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear);
             }
             else
             {
@@ -242,7 +242,7 @@ public class MapDataManager : MonoBehaviour
                         break;
                 }
 
-                g.transform.DOMove(new Vector2(vec.x, vec.y + 5f), 0);
+                tile.transform.DOMove(new Vector2(vec.x, vec.y + 5f), 0);
                 // The first five tiles (StartCount 1..5) never carry a monster or an item.
                 if (GameManager.instance.monsterCount > 0 && StartCount > 5)
                 {
@@ -261,24 +261,24 @@ public class MapDataManager : MonoBehaviour
 
                     // The base rate is added to two terms that each scale it, so total = base * (1
                     // + a + b). For example, base 5 with a = 0.2 and b = 0.1 gives 6.5.
-                    double mimicVal = UserDataScript.instance.treasure_MimicRate;
-                    double mimicVal10 = mimicVal * Value.ValueCalculation.Calculation_Treasure_Material_11_Increase_Mimic_Rate(TreasureDataJson.instance.treasureList[10].treasure_lv);
-                    double mimicValue = mimicVal * Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(CostumeDataJson.instance.Costume_01_Daeng_List[12].costume_level);
-                    double totalMimicrate = mimicVal + mimicVal10 + mimicValue;
+                    double baseMimicRate = UserDataScript.instance.treasure_MimicRate;
+                    double treasureMimicRate = baseMimicRate * Value.ValueCalculation.Calculation_Treasure_Material_11_Increase_Mimic_Rate(TreasureDataJson.instance.treasureList[10].treasure_lv);
+                    double costumeMimicRate = baseMimicRate * Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(CostumeDataJson.instance.Costume_01_Daeng_List[12].costume_level);
+                    double totalMimicrate = baseMimicRate + treasureMimicRate + costumeMimicRate;
 
                     // Roll bands: 0-29 monster (30%), 30-34 item (5%), 35-99 empty.
                     if (monRand >= 0 && monRand < 30)
                     {
-                        int mmRand = UnityEngine.Random.Range(0, 100);
+                        int mimicRand = UnityEngine.Random.Range(0, 100);
                         // The rate is truncated to an int. So a rate of 6.5 gives mimics on rolls
                         // 0..5, which is 6%.
-                        if (mmRand >= 0 && mmRand < (int)totalMimicrate)
+                        if (mimicRand >= 0 && mimicRand < (int)totalMimicrate)
                         {
-                            g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(g.GetComponent<TileData>().Monster_Mimic);
+                            tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(tile.GetComponent<TileData>().Monster_Mimic);
                         }
                         else
                         {
-                            g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(g.GetComponent<TileData>().Monster_Normal);
+                            tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(tile.GetComponent<TileData>().Monster_Normal);
                         }
                         // Only monster tiles use up the monster budget. Items and empty tiles do
                         // not.
@@ -294,41 +294,41 @@ public class MapDataManager : MonoBehaviour
                         // once the tile lands.
                         if(itemRand >=0 && itemRand < 70)
                         {
-                            g.GetComponent<TileData>().m_isItem = 0;
-                            g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(g.GetComponent<TileData>().ItemSetup);
+                            tile.GetComponent<TileData>().m_isItem = 0;
+                            tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(tile.GetComponent<TileData>().ItemSetup);
                         }
                         else if (itemRand >= 70 && itemRand < 90)
                         {
-                            g.GetComponent<TileData>().m_isItem = 1;
-                            g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(g.GetComponent<TileData>().ItemSetup);
+                            tile.GetComponent<TileData>().m_isItem = 1;
+                            tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(tile.GetComponent<TileData>().ItemSetup);
                         }
                         else if (itemRand >= 90 && itemRand < 97)
                         {
-                            g.GetComponent<TileData>().m_isItem = 2;
-                            g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(g.GetComponent<TileData>().ItemSetup);
+                            tile.GetComponent<TileData>().m_isItem = 2;
+                            tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(tile.GetComponent<TileData>().ItemSetup);
                         }
                         else
                         {
-                            g.GetComponent<TileData>().m_isItem = 3;
-                            g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(g.GetComponent<TileData>().ItemSetup);
+                            tile.GetComponent<TileData>().m_isItem = 3;
+                            tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear).OnComplete(tile.GetComponent<TileData>().ItemSetup);
                         }
                         
                     }
                     else
                     {
-                        g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear);
+                        tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear);
                         noMonster++;
                     }
                 }
                 else
                 {
-                    g.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear);
+                    tile.transform.DOMoveY(vec.y, 0.7f).SetEase(Ease.Linear);
                 }
             }
 
-            g.SetActive(true);
-            List_StageBlocks.Add(g);
-            List_CurBlocks.Add(g);
+            tile.SetActive(true);
+            List_StageBlocks.Add(tile);
+            List_CurBlocks.Add(tile);
             // The three lists stay index-aligned, and List_BlockPos holds the target position, not
             // the current tween position.
             List_BlockPos.Add(vec);

@@ -100,13 +100,13 @@ public class Pooling_Item : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            GameObject texts = Instantiate(m_skill_healbread);
-            texts.transform.SetParent(Panel_Skill_Healbread);
+            GameObject Item = Instantiate(m_skill_healbread);
+            Item.transform.SetParent(Panel_Skill_Healbread);
             // Z stays at 1 while X and Y are quartered. The other pools that set a scale use 0.5
             // on all three axes or Vector3.one.
-            texts.transform.localScale = new Vector3(0.25f, 0.25f, 1.0f);
-            texts.SetActive(false);
-            List_Skill_Healbread.Add(texts);
+            Item.transform.localScale = new Vector3(0.25f, 0.25f, 1.0f);
+            Item.SetActive(false);
+            List_Skill_Healbread.Add(Item);
         }
 
         List_Block_gold = new List<GameObject>();
@@ -152,14 +152,14 @@ public class Pooling_Item : MonoBehaviour
         List_GetRuby = new List<GameObject>();
         for (int i = 0; i < 5; i++)
         {
-            GameObject texts = Instantiate(prefab_GetRuby);
-            texts.transform.SetParent(GetRuby_Panel);
+            GameObject Item = Instantiate(prefab_GetRuby);
+            Item.transform.SetParent(GetRuby_Panel);
             // This is the only pool that also resets its local position, so every ruby pickup
             // starts at the panel's origin.
-            texts.transform.localPosition = Vector3.zero;
-            texts.transform.localScale = Vector3.one;
-            texts.SetActive(false);
-            List_GetRuby.Add(texts);
+            Item.transform.localPosition = Vector3.zero;
+            Item.transform.localScale = Vector3.one;
+            Item.SetActive(false);
+            List_GetRuby.Add(Item);
         }
     }
 

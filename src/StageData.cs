@@ -17,9 +17,9 @@ public class StageData
         stage_hp = 0.0f;
     }
 
-    public StageData(int num, double atk, double hp)
+    public StageData(int stage, double atk, double hp)
     {
-        stage = num;
+        this.stage = stage;
         stage_atk = atk;
         stage_hp = hp;
     }

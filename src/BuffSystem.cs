@@ -79,9 +79,9 @@ public class BuffSystem : MonoBehaviour
     /// </summary>
     public void Initialize_Buff()
     {
-        Buy_Buff(0, UserDataJson.instance.userData.user_buff_speed_rate, (int)UserDataJson.instance.userData.user_buff_speed);
-        Buy_Buff(1, UserDataJson.instance.userData.user_buff_atk_rate, (int)UserDataJson.instance.userData.user_buff_atk);
-        Buy_Buff(2, UserDataJson.instance.userData.user_buff_gold_rate, (int)UserDataJson.instance.userData.user_buff_gold);
+        Buy_Buff((int)eBuffType.eBuffType_Speed, UserDataJson.instance.userData.user_buff_speed_rate, (int)UserDataJson.instance.userData.user_buff_speed);
+        Buy_Buff((int)eBuffType.eBuffType_Atk, UserDataJson.instance.userData.user_buff_atk_rate, (int)UserDataJson.instance.userData.user_buff_atk);
+        Buy_Buff((int)eBuffType.eBuffType_Item, UserDataJson.instance.userData.user_buff_gold_rate, (int)UserDataJson.instance.userData.user_buff_gold);
         // Begins the 60-second autosave loop; SaveTime reschedules itself, so calling this method
         // twice would run two loops.
         Invoke("SaveTime", 60f);

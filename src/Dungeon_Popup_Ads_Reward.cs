@@ -93,7 +93,7 @@ public class Dungeon_Popup_Ads_Reward : MonoBehaviour
         Time.timeScale = 1f;
         BuffSystem.instance.SaveTime();
         yield return new WaitForSeconds(0.8f);
-        LoadingManager.instance.NextScene = 0;
+        LoadingManager.instance.NextScene = (int)Enum_Library.Scene_Check.SCENE_05_MAINBATTLE;
         SceneManager.LoadScene("Scene_99_Loading");
     }
 

@@ -88,7 +88,7 @@ public class MainClickerSystem : MonoBehaviour
             }
             // In attack mode the gauge only charges during battle, so taps used to start walking
             // don't count toward a charged tap.
-            if (m_Type == 0 && DaengDaengScript.instance.m_Phase == DaengPhase.Battle)
+            if (m_Type == (int)MyEnum.ClickerType.Attack && DaengDaengScript.instance.m_Phase == DaengPhase.Battle)
             {
                 Tap_Count += 0.1f;
                 if (Tap_Count >= 1.1f)
@@ -99,7 +99,7 @@ public class MainClickerSystem : MonoBehaviour
 
                 Tap_Bar.fillAmount = Tap_Count;
             }
-            else if (m_Type != 0)
+            else if (m_Type != (int)MyEnum.ClickerType.Attack)
             {
                 Tap_Count += 0.1f;
                 if (Tap_Count >= 1.1f)

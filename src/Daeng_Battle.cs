@@ -89,8 +89,7 @@ public class Daeng_Battle : MonoBehaviour
             double damage = temp_damage * BuffSystem.instance.m_buffAtk;
 
             curMonster.GetComponent<MonsterStatus>().m_Hp -= damage;
-            string type_font = "Skill";
-            DamageFont(damage, type_font);
+            DamageFont(damage, "Skill");
 
             SkillCutScene.instance.CutScene(m_index);
         }

@@ -81,7 +81,7 @@ public class GameManager : MonoBehaviour
         // Caps rendering at 60 fps and keeps the screen awake, since an idle game has to stay
         // running without touches.
         Application.targetFrameRate = 60;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
     void Start()
     {

@@ -14,9 +14,8 @@ public class MainDamageFont : MonoBehaviour
 {
     public void Init_Font(double damage, Vector3 pos)
     {
-        var getDamage = damage;
         // F0 rounds to a whole number before the value is shortened for display.
-        var getDamageString = getDamage.ToString("F0");
+        var getDamageString = damage.ToString("F0");
         
 
         Sequence mySqeunce = DOTween.Sequence();
@@ -34,8 +33,7 @@ public class MainDamageFont : MonoBehaviour
 
     public void Init_Font_Boss(double damage, Vector3 pos)
     {
-        var getDamage = damage;
-        var getDamageString = getDamage.ToString("F0");
+        var getDamageString = damage.ToString("F0");
 
 
         Sequence mySqeunce = DOTween.Sequence();
@@ -54,8 +52,7 @@ public class MainDamageFont : MonoBehaviour
 
     public void Init_Heal(double heal, Vector3 pos)
     {
-        var getHeal = heal;
-        var getHealString = getHeal.ToString("F0");
+        var getHealString = heal.ToString("F0");
 
         // Heal text shows at full opacity at once with no random offset.
         this.GetComponent<Text>().DOFade(1f, 0f);

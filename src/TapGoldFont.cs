@@ -13,8 +13,6 @@ public class TapGoldFont : MonoBehaviour
 
     public void Init_Font(double m_gold, Vector2 pos)
     {
-        double goldFont = m_gold;
-
         // Stops the earlier move and fade of this label so a reused label restarts cleanly.
         this.transform.DOKill();
         this.GetComponent<Text>().DOKill();
@@ -22,7 +20,7 @@ public class TapGoldFont : MonoBehaviour
         // Alpha is reset to 1 because the previous use faded it to zero.
         this.GetComponent<Text>().color = new Color(1, 1, 1, 1);
         this.GetComponent<Text>().DOFade(0, 0.8f).SetEase(Ease.Linear);
-        this.GetComponent<Text>().text = "+ " + ValueChange.ConvertValue(goldFont.ToString("F0"));
+        this.GetComponent<Text>().text = "+ " + ValueChange.ConvertValue(m_gold.ToString("F0"));
         this.transform.DOLocalMoveY(600, 0.8f).SetEase(Ease.Linear).OnComplete(ActiveFalse);
         
     }

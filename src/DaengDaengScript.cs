@@ -706,8 +706,8 @@ public class DaengDaengScript : MonoBehaviour
                     //미세한 시간차 이동
                     yield return new WaitForSeconds(0.05f);
                     // Unlike Initialize_Move, no 1.8 offset is added here for followers, because
-                    // they reuse positions that already include it. Only the lead adds it at line
-                    // 618.
+                    // they reuse positions that already include it. Only the lead adds it, in the
+                    // i == 0 branch above.
                     m_Dogs[i].transform.DOJump(new Vector3(newPos.x, newPos.y, -0.1f), 0.5f, 1, 0.1f);
                     m_Dogs_Shadow[i].GetComponent<SpriteRenderer>().DOFade(m_ShadowAlpha, 0.2f);
                     if (m_Dogs[i].activeInHierarchy)
@@ -1379,7 +1379,7 @@ public class DaengDaengScript : MonoBehaviour
 
             //퀘스트 처치 진행도
             UI_Popup_Quest.instance.Quest_Check("KillMonster", 1);
-            // 0322 반복퀘스트: 누적 몬스터 처치 + 몬스터 연승
+            // 반복퀘스트: 누적 몬스터 처치 + 몬스터 연승
             if (UI_RepeatQueset.instance.request == (int)UI_RepeatQueset.Repeat_Request_Type.Kill_Monster ||
                     UI_RepeatQueset.instance.request == (int)UI_RepeatQueset.Repeat_Request_Type.Kill_Monster_Success)
                 UI_RepeatQueset.instance.Count_Repeat_Quest(1);
@@ -1423,7 +1423,6 @@ public class DaengDaengScript : MonoBehaviour
         StartCoroutine("Battle_Reward");
     }
     /// <summary>
-    /// 순서 2
     /// Dog 전투 시작 시 함수 bossBattleBlock[0]
     /// </summary>
     public void DaengBattle_Boss()
@@ -1665,7 +1664,6 @@ public class DaengDaengScript : MonoBehaviour
             GameManager.instance.SetMonsterCount();
 
 
-            //순서 6
             //몬스터 횟수 초기화 
             GameManager.instance.m_BossCount = 0;
             GameManager.instance.BossCount();
@@ -1675,12 +1673,12 @@ public class DaengDaengScript : MonoBehaviour
 
             // 퀘스트 스테이지 클리어 체크
             UI_Popup_Quest.instance.Quest_Check("StageClear", 1);
-            // 0322 반복퀘스트: 누적 스테이지 처치 + 스테이지 연승
+            // 반복퀘스트: 누적 스테이지 처치 + 스테이지 연승
             if (UI_RepeatQueset.instance.request == (int)UI_RepeatQueset.Repeat_Request_Type.Stage_Clear ||
                 UI_RepeatQueset.instance.request == (int)UI_RepeatQueset.Repeat_Request_Type.Stage_Clear_Success)
                 UI_RepeatQueset.instance.Count_Repeat_Quest(1);
 
-            //순서 7 동료들의 레벨 확인 -> 조건이 충족되면 깜짝 연출
+            //동료들의 레벨 확인 -> 조건이 충족되면 깜짝 연출
             UI_CharList.instance.Check_LevelUp_Notice();
 
 

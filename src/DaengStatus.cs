@@ -50,14 +50,14 @@ public class DaengStatus : MonoBehaviour
         double add_atk_costume = 0;
         add_atk_costume = atk * Value.ValueCalculation.Calculation_Costume_Collection_Status();
        
-        double add_atk_costume_boss_dmg = 0;
-        add_atk_costume_boss_dmg = atk * Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(CostumeDataJson.instance.Costume_01_Daeng_List[9].costume_level);
+        double add_atk_costume_box = 0;
+        add_atk_costume_box = atk * Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(CostumeDataJson.instance.Costume_01_Daeng_List[9].costume_level);
 
         // 스탯 및 보너스
-        this.add_atk = add_atk_treasure + add_atk_skill + add_atk_remix_skill + add_atk_costume + add_atk_costume_boss_dmg;
+        this.add_atk = add_atk_treasure + add_atk_skill + add_atk_remix_skill + add_atk_costume + add_atk_costume_box;
 
         // Status - 보너스(유물, 스킬, 코스튬, 칭호, ...)
-        this.m_atk = atk + add_atk_treasure + add_atk_skill + add_atk_remix_skill + add_atk_costume + add_atk_costume_boss_dmg;
+        this.m_atk = atk + add_atk_treasure + add_atk_skill + add_atk_remix_skill + add_atk_costume + add_atk_costume_box;
 
         // --> 창고에 있는 Daeng들의 Status 가져옴 ( 레벨에 따른 )
         this.maxHp = Value.ValueCalculation.CalculationStat_Hp(DogDataJson.instance.dogDataList[m_index].ch_level, m_index) + Value.ValueCalculation.CalculationStat_Transcendence_Atk(DogDataJson.instance.dogDataList[m_index].ch_transcendence_level, m_index);
@@ -65,12 +65,12 @@ public class DaengStatus : MonoBehaviour
         double add_Hp_skill = maxHp * Value.ValueCalculation.Calculation_Skill_Daeng_Passive_03_Healthful(CharSkillDataJson.instance.m_Passive_Daeng_List[2].skill_level) + maxHp * Value.ValueCalculation.Calculation_Skill_French_Passive_02_Healthful(CharSkillDataJson.instance.m_Passive_French_List[1].skill_level);
         double add_Hp_costume = 0;
         add_Hp_costume = maxHp * Value.ValueCalculation.Calculation_Costume_Collection_Status();
-        double add_Hp_costume_boss_dmg = 0;
-        add_Hp_costume_boss_dmg = maxHp * Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(CostumeDataJson.instance.Costume_04_Schnauzer_List[9].costume_level);
+        double add_Hp_costume_box = 0;
+        add_Hp_costume_box = maxHp * Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(CostumeDataJson.instance.Costume_04_Schnauzer_List[9].costume_level);
 
 
-        this.add_maxHP = add_Hp_treasure + add_Hp_skill + add_Hp_costume + add_Hp_costume_boss_dmg;
-        this.m_maxHP = maxHp + add_Hp_treasure + add_Hp_skill + add_Hp_costume + add_Hp_costume_boss_dmg;
+        this.add_maxHP = add_Hp_treasure + add_Hp_skill + add_Hp_costume + add_Hp_costume_box;
+        this.m_maxHP = maxHp + add_Hp_treasure + add_Hp_skill + add_Hp_costume + add_Hp_costume_box;
 
 
         // --> 창고에 있는 Daeng들의 Status 가져옴 
@@ -89,19 +89,19 @@ public class DaengStatus : MonoBehaviour
         }
         double cri_dmg_skill_remix = Value.ValueCalculation.Calculation_Skill_French_Passive_03_Scratch(CharSkillDataJson.instance.m_Passive_French_List[2].skill_level);
 
-        double add_cri_dmg_costume_boss_dmg = 0;
-        add_cri_dmg_costume_boss_dmg = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(CostumeDataJson.instance.Costume_03_French_List[9].costume_level);
+        double add_cri_dmg_costume_box = 0;
+        add_cri_dmg_costume_box = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(CostumeDataJson.instance.Costume_03_French_List[9].costume_level);
 
-        this.m_cri_dmg = cri_dmg_dog + cri_dmg_treasure + cri_dmg_skill + cri_dmg_skill_remix + add_cri_dmg_costume_boss_dmg;
+        this.m_cri_dmg = cri_dmg_dog + cri_dmg_treasure + cri_dmg_skill + cri_dmg_skill_remix + add_cri_dmg_costume_box;
 
 
         double atkSpeed_dog = DogDataJson.instance.dogDataList[m_index].ch_atk_speed;
         double atkSpeed_treasure = atkSpeed_dog * Value.ValueCalculation.Calculation_Treasure_Material_05_Increase_Atk_Speed(TreasureDataJson.instance.treasureList[4].treasure_lv);
-        double add_Speed_costume_boss_dmg = 0;
-        add_Speed_costume_boss_dmg = atkSpeed_dog * Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(CostumeDataJson.instance.Costume_04_Schnauzer_List[11].costume_level);
+        double add_Speed_costume_reaper = 0;
+        add_Speed_costume_reaper = atkSpeed_dog * Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(CostumeDataJson.instance.Costume_04_Schnauzer_List[11].costume_level);
         // Speed here is an interval, so bonuses subtract; e.g. 1.5 base with 0.1 and 0.2 rates
         // gives 1.05, and large enough rates push it to zero or below.
-        this.m_atkSpeed = atkSpeed_dog - atkSpeed_treasure - add_Speed_costume_boss_dmg;
+        this.m_atkSpeed = atkSpeed_dog - atkSpeed_treasure - add_Speed_costume_reaper;
 
        // Pushes the new totals into the matching battle script, which must be on this same object.
        switch(m_index)

@@ -341,11 +341,11 @@ public class GameManager : MonoBehaviour
         // 보물 상자일 시 x5
         if (isMimic == 1)
         {
-            var addCount = m_gold * 5;
-            var addTreasue = m_gold * Value.ValueCalculation.Calculation_Treasure_Material_12_Increase_Mimic_Gold(TreasureDataJson.instance.treasureList[11].treasure_lv);
+            var mimicGold = m_gold * 5;
+            var addTreasure = m_gold * Value.ValueCalculation.Calculation_Treasure_Material_12_Increase_Mimic_Gold(TreasureDataJson.instance.treasureList[11].treasure_lv);
             var addCostume = m_gold * Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(CostumeDataJson.instance.Costume_02_Beagle_List[12].costume_level);
 
-            m_gold = addCount + addTreasue + addCostume;
+            m_gold = mimicGold + addTreasure + addCostume;
         }
 
         GameObject Item = Pooling_Item.instance.GetPooled_Item_DropGold();

@@ -18,12 +18,12 @@ public class MainDamageFont : MonoBehaviour
         var getDamageString = damage.ToString("F0");
         
 
-        Sequence mySqeunce = DOTween.Sequence();
+        Sequence mySequence = DOTween.Sequence();
         
 
         // The text first snaps to transparent, then fades in over 0.1 s.
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(0f, 0f));
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(0f, 0f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
 
         this.GetComponent<Text>().text = "- " + ValueChange.ConvertValue(getDamageString);
 
@@ -36,11 +36,11 @@ public class MainDamageFont : MonoBehaviour
         var getDamageString = damage.ToString("F0");
 
 
-        Sequence mySqeunce = DOTween.Sequence();
+        Sequence mySequence = DOTween.Sequence();
 
 
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(0f, 0f));
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(0f, 0f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
 
         this.GetComponent<Text>().text = "- " + ValueChange.ConvertValue(getDamageString);
 

@@ -14,17 +14,16 @@ public class MainDamageFont : MonoBehaviour
 {
     public void Init_Font(double damage, Vector3 pos)
     {
-        var getDamage = damage;
         // F0 rounds to a whole number before the value is shortened for display.
-        var getDamageString = getDamage.ToString("F0");
+        var getDamageString = damage.ToString("F0");
         
 
-        Sequence mySqeunce = DOTween.Sequence();
+        Sequence mySequence = DOTween.Sequence();
         
 
         // The text first snaps to transparent, then fades in over 0.1 s.
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(0f, 0f));
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(0f, 0f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
 
         this.GetComponent<Text>().text = "- " + ValueChange.ConvertValue(getDamageString);
 
@@ -34,15 +33,14 @@ public class MainDamageFont : MonoBehaviour
 
     public void Init_Font_Boss(double damage, Vector3 pos)
     {
-        var getDamage = damage;
-        var getDamageString = getDamage.ToString("F0");
+        var getDamageString = damage.ToString("F0");
 
 
-        Sequence mySqeunce = DOTween.Sequence();
+        Sequence mySequence = DOTween.Sequence();
 
 
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(0f, 0f));
-        mySqeunce.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(0f, 0f));
+        mySequence.Append(this.GetComponent<Text>().DOFade(1f, 0.1f));
 
         this.GetComponent<Text>().text = "- " + ValueChange.ConvertValue(getDamageString);
 
@@ -54,8 +52,7 @@ public class MainDamageFont : MonoBehaviour
 
     public void Init_Heal(double heal, Vector3 pos)
     {
-        var getHeal = heal;
-        var getHealString = getHeal.ToString("F0");
+        var getHealString = heal.ToString("F0");
 
         // Heal text shows at full opacity at once with no random offset.
         this.GetComponent<Text>().DOFade(1f, 0f);

@@ -92,45 +92,45 @@ public class UI_ChallengeList : MonoBehaviour
 	{
 		BackendReturnObject serverTime = Backend.Utils.GetServerTime();
 		string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
-		DateTime dateTime = DateTime.Parse(value);
-		DateTime dateTime2 = new DateTime();
+		DateTime now = DateTime.Parse(value);
+		DateTime lastKeyTime = new DateTime();
 		// With no stored time, the elapsed time is zero and a full 900-second wait starts.
 		if (UserDataJson.instance.userData.user_goldkey_time != string.Empty)
 		{
-			dateTime2 = DateTime.Parse(UserDataJson.instance.userData.user_goldkey_time);
+			lastKeyTime = DateTime.Parse(UserDataJson.instance.userData.user_goldkey_time);
 		}
 		else
 		{
-			dateTime2 = dateTime;
+			lastKeyTime = now;
 		}
-		TimeSpan timeSpan = dateTime - dateTime2;
+		TimeSpan timeSpan = now - lastKeyTime;
 		Debug.ClearDeveloperConsole();
 		Debug.Log("resultTime : " + timeSpan.TotalSeconds);
 		if (timeSpan.TotalSeconds >= 900.0)
 		{
 			// Example: 2000 seconds elapsed gives 2 keys and a remainder of 200, so keyTime
 			// becomes 700.
-			int num = (int)timeSpan.TotalSeconds;
-			int num2 = 0;
+			int leftSeconds = (int)timeSpan.TotalSeconds;
+			int earnedKeys = 0;
 			// Each pass stores the current server time less the seconds still left over, so the
 			// remainder counts toward the next key on the next open.
-			while (num >= 900)
+			while (leftSeconds >= 900)
 			{
-				num -= 900;
-				num2++;
-				BackendReturnObject serverTime2 = Backend.Utils.GetServerTime();
-				string value2 = serverTime2.GetReturnValuetoJSON()["utcTime"].ToString();
-				DateTime dateTime3 = DateTime.Parse(value2);
-				UserDataJson.instance.userData.user_goldkey_time = dateTime3.AddSeconds(-num).ToString();
+				leftSeconds -= 900;
+				earnedKeys++;
+				BackendReturnObject serverTimeNow = Backend.Utils.GetServerTime();
+				string utcNow = serverTimeNow.GetReturnValuetoJSON()["utcTime"].ToString();
+				DateTime serverNow = DateTime.Parse(utcNow);
+				UserDataJson.instance.userData.user_goldkey_time = serverNow.AddSeconds(-leftSeconds).ToString();
 				UserDataJson.instance.SaveUserJson();
 			}
-			UserDataScript.instance.Update_Add_GoldKey(num2);
+			UserDataScript.instance.Update_Add_GoldKey(earnedKeys);
 			// The batch grant can go past the cap, so the excess is trimmed afterwards.
 			if (UserDataScript.instance.Goldkey > UserDataScript.instance.GoldKey_Max)
 			{
 				UserDataScript.instance.Update_Over_GoldKey();
 			}
-			keyTime = 900 - num;
+			keyTime = 900 - leftSeconds;
 		}
 		else
 		{

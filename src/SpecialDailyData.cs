@@ -102,17 +102,17 @@ public class SpecialDailyData : MonoBehaviour
 	/// </summary>
 	public void SpecialDaily_CheckAble()
 	{
-		// num stays 0 if the index is not in the list, so an unmatched cell is handled like the
+		// target stays 0 if the index is not in the list, so an unmatched cell is handled like the
 		// first day.
-		int num = 0;
+		int target = 0;
 		for (int i = 0; i < SpecialDailyDataJson.instance.List_Special_DailyItem.Count; i++)
 		{
 			if (SpecialDailyDataJson.instance.List_Special_DailyItem[i].index == sdaily.index)
 			{
-				num = i;
+				target = i;
 			}
 		}
-		if (num == 0)
+		if (target == 0)
 		{
 			if (sdaily.sdaily_get == 0)
 			{
@@ -121,27 +121,27 @@ public class SpecialDailyData : MonoBehaviour
 				UI_Special_DailyCheck.instance.sdaily_effect.SetActive(true);
 			}
 		}
-		else if (num != 0 && !UI_Special_DailyCheck.instance.sdaily_effect.activeInHierarchy && sdaily.sdaily_get == 0)
+		else if (target != 0 && !UI_Special_DailyCheck.instance.sdaily_effect.activeInHierarchy && sdaily.sdaily_get == 0)
 		{
-			DateTime dateTime = new DateTime();
+			DateTime lastClaim = new DateTime();
 			// "0" marks a previous day that was never claimed, and it never triggers the effect.
-			if (SpecialDailyDataJson.instance.List_Special_DailyItem[num - 1].sdaily_time != "0")
+			if (SpecialDailyDataJson.instance.List_Special_DailyItem[target - 1].sdaily_time != "0")
 			{
-				dateTime = DateTime.Parse(SpecialDailyDataJson.instance.List_Special_DailyItem[num - 1].sdaily_time);
+				lastClaim = DateTime.Parse(SpecialDailyDataJson.instance.List_Special_DailyItem[target - 1].sdaily_time);
 				BackendReturnObject serverTime = Backend.Utils.GetServerTime();
 				string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
-				DateTime dateTime2 = DateTime.Parse(value);
+				DateTime now = DateTime.Parse(value);
 				// Day, then month, then year are compared separately. A claim on the 31st and a
 				// visit on the 1st of the next month pass on the month test.
-				if (dateTime2.Day > dateTime.Day)
+				if (now.Day > lastClaim.Day)
 				{
 					EffectOn();
 				}
-				else if (dateTime2.Month > dateTime.Month)
+				else if (now.Month > lastClaim.Month)
 				{
 					EffectOn();
 				}
-				else if (dateTime2.Year > dateTime.Year)
+				else if (now.Year > lastClaim.Year)
 				{
 					EffectOn();
 				}
@@ -159,55 +159,55 @@ public class SpecialDailyData : MonoBehaviour
 	/// </summary>
 	public void SpecialDaily_Confirm()
 	{
-		bool flag = false;
-		int num = 0;
+		bool claimable = false;
+		int target = 0;
 		for (int i = 0; i < SpecialDailyDataJson.instance.List_Special_DailyItem.Count; i++)
 		{
 			if (SpecialDailyDataJson.instance.List_Special_DailyItem[i].index == sdaily.index)
 			{
-				num = i;
+				target = i;
 			}
 		}
 		BackendReturnObject serverTime = Backend.Utils.GetServerTime();
 		string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
-		DateTime dateTime = DateTime.Parse(value);
+		DateTime now = DateTime.Parse(value);
 		if (sdaily.sdaily_get == 0)
 		{
-			if (num != 0)
+			if (target != 0)
 			{
 				// Days must be claimed in order, so an unclaimed previous day blocks this one.
-				if (SpecialDailyDataJson.instance.List_Special_DailyItem[num - 1].sdaily_get == 0)
+				if (SpecialDailyDataJson.instance.List_Special_DailyItem[target - 1].sdaily_get == 0)
 				{
 					return;
 				}
-				DateTime dateTime2 = DateTime.Parse(SpecialDailyDataJson.instance.List_Special_DailyItem[num - 1].sdaily_time);
-				if (dateTime.Day > dateTime2.Day)
+				DateTime lastClaim = DateTime.Parse(SpecialDailyDataJson.instance.List_Special_DailyItem[target - 1].sdaily_time);
+				if (now.Day > lastClaim.Day)
 				{
-					flag = true;
+					claimable = true;
 				}
-				else if (dateTime.Month > dateTime2.Month)
+				else if (now.Month > lastClaim.Month)
 				{
-					flag = true;
+					claimable = true;
 				}
-				else if (dateTime.Year > dateTime2.Year)
+				else if (now.Year > lastClaim.Year)
 				{
-					flag = true;
+					claimable = true;
 				}
 				else
 				{
-					flag = false;
+					claimable = false;
 				}
 			}
-			else if (num == 0)
+			else if (target == 0)
 			{
-				flag = true;
+				claimable = true;
 			}
 		}
 		else if (sdaily.sdaily_get == 1)
 		{
 			return;
 		}
-		if (flag)
+		if (claimable)
 		{
 			// Before hiding the effect, it is reparented back to the popup root so it is not left
 			// under this cell.
@@ -221,13 +221,13 @@ public class SpecialDailyData : MonoBehaviour
 			sdaily.sdaily_get = 1;
 			// The stored time is the server UTC value in the current culture's format, and later
 			// checks read it back with DateTime.Parse.
-			string text = dateTime.ToString();
+			string time_text = now.ToString();
 			for (int j = 0; j < SpecialDailyDataJson.instance.List_Special_DailyItem.Count; j++)
 			{
 				if (SpecialDailyDataJson.instance.List_Special_DailyItem[j].index == sdaily.index)
 				{
 					SpecialDailyDataJson.instance.List_Special_DailyItem[j].sdaily_get = 1;
-					SpecialDailyDataJson.instance.List_Special_DailyItem[j].sdaily_time = text;
+					SpecialDailyDataJson.instance.List_Special_DailyItem[j].sdaily_time = time_text;
 					// Claiming the seventh entry hides the special-attendance icon.
 					if (j == 6)
 					{
@@ -239,7 +239,7 @@ public class SpecialDailyData : MonoBehaviour
 			// claimable again.
 			SpecialDailyDataJson.instance.Save_Json_Special_Daily();
 			TheBackend_Post.instance.SendPost(sdaily.index);
-			PlayerPrefs.SetString("GetSpecialDay", dateTime.ToString("yyyy-MM-dd"));
+			PlayerPrefs.SetString("GetSpecialDay", now.ToString("yyyy-MM-dd"));
 		}
 	}
 

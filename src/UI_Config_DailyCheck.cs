@@ -55,8 +55,8 @@ public class UI_Config_DailyCheck : MonoBehaviour
 			string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
 			DateTime dateTime = DateTime.Parse(value);
 			// The date of the last claim; empty means nothing has been recorded yet.
-			string @string = PlayerPrefs.GetString("GetDay", "");
-			if (dateTime.ToString("yyyy-MM-dd") == @string)
+			string lastDay = PlayerPrefs.GetString("GetDay", "");
+			if (dateTime.ToString("yyyy-MM-dd") == lastDay)
 			{
 				m_UI_DailyCheck.SetActive(false);
 				return;

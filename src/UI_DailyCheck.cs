@@ -50,14 +50,14 @@ public class UI_DailyCheck : MonoBehaviour
 		// This needs at least twenty entries in List_DailyItem, or the indexer throws.
 		for (int i = 0; i < 20; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(prefab_Daily);
-			gameObject.transform.SetParent(daily_panel);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.SetActive(true);
-			gameObject.GetComponent<DailyData>().daily = DailyDataJson.instance.List_DailyItem[i];
-			gameObject.GetComponent<DailyData>().today.text = "D-" + (i + 1);
-			gameObject.GetComponent<DailyData>().DailyCheck_Initialize();
-			List_Daily.Add(gameObject);
+			GameObject cell = UnityEngine.Object.Instantiate(prefab_Daily);
+			cell.transform.SetParent(daily_panel);
+			cell.transform.localScale = Vector3.one;
+			cell.SetActive(true);
+			cell.GetComponent<DailyData>().daily = DailyDataJson.instance.List_DailyItem[i];
+			cell.GetComponent<DailyData>().today.text = "D-" + (i + 1);
+			cell.GetComponent<DailyData>().DailyCheck_Initialize();
+			List_Daily.Add(cell);
 		}
 		daily_vip.text = "출석레벨 " + UserDataJson.instance.userData.user_vip;
 	}
@@ -68,40 +68,40 @@ public class UI_DailyCheck : MonoBehaviour
 	/// </summary>
 	public void Check_ChangeDaily()
 	{
-		int num = 0;
-		bool flag = false;
+		int claimed = 0;
+		bool newDay = false;
 		for (int i = 0; i < List_Daily.Count; i++)
 		{
 			if (List_Daily[i].GetComponent<DailyData>().daily.daily_get == 1)
 			{
-				num++;
+				claimed++;
 			}
 		}
-		if (num == 20)
+		if (claimed == 20)
 		{
 			BackendReturnObject serverTime = Backend.Utils.GetServerTime();
 			string value = serverTime.GetReturnValuetoJSON()["utcTime"].ToString();
-			DateTime dateTime = DateTime.Parse(value);
+			DateTime now = DateTime.Parse(value);
 			// Entry 19 is the last day of the cycle, and its claim time decides when the reset is
 			// allowed.
-			DateTime dateTime2 = DateTime.Parse(DailyDataJson.instance.List_DailyItem[19].daily_time);
-			if (dateTime.Day > dateTime2.Day)
+			DateTime lastClaim = DateTime.Parse(DailyDataJson.instance.List_DailyItem[19].daily_time);
+			if (now.Day > lastClaim.Day)
 			{
-				flag = true;
+				newDay = true;
 			}
-			else if (dateTime.Month > dateTime2.Month)
+			else if (now.Month > lastClaim.Month)
 			{
-				flag = true;
+				newDay = true;
 			}
-			else if (dateTime.Year > dateTime2.Year)
+			else if (now.Year > lastClaim.Year)
 			{
-				flag = true;
+				newDay = true;
 			}
 			else
 			{
-				flag = false;
+				newDay = false;
 			}
-			if (flag)
+			if (newDay)
 			{
 				// The level is saved before the cells are cleared, so the reset cannot repeat for
 				// the same cycle.

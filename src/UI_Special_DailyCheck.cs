@@ -47,14 +47,14 @@ public class UI_Special_DailyCheck : MonoBehaviour
 		List_sDaily = new List<GameObject>();
 		for (int i = 0; i < 7; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(prefab_sDaily);
-			gameObject.transform.SetParent(sDaily_panel);
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.SetActive(true);
-			gameObject.GetComponent<SpecialDailyData>().sdaily = SpecialDailyDataJson.instance.List_Special_DailyItem[i];
-			gameObject.GetComponent<SpecialDailyData>().today.text = (i + 1) + "일차";
-			gameObject.GetComponent<SpecialDailyData>().SpecialDaily_Initialize();
-			List_sDaily.Add(gameObject);
+			GameObject cell = UnityEngine.Object.Instantiate(prefab_sDaily);
+			cell.transform.SetParent(sDaily_panel);
+			cell.transform.localScale = Vector3.one;
+			cell.SetActive(true);
+			cell.GetComponent<SpecialDailyData>().sdaily = SpecialDailyDataJson.instance.List_Special_DailyItem[i];
+			cell.GetComponent<SpecialDailyData>().today.text = (i + 1) + "일차";
+			cell.GetComponent<SpecialDailyData>().SpecialDaily_Initialize();
+			List_sDaily.Add(cell);
 		}
 	}
 

@@ -114,34 +114,33 @@ public class UI_Popup_Reset : MonoBehaviour
             ExitManager.instance.InsertPopup(m_UI_Popup_Reset);
 
             double soul = ValueCalculation.Calculation_SoulStone(UserDataScript.instance.m_Stage);
-            double temp_28 = soul * ValueCalculation.Calculation_Treasure_Gem_01_Reset_Increase_Soul(TreasureDataJson.instance.gTreasureList[0].treasure_lv);
-            double temp_20 = soul * ValueCalculation.Calculation_Skill_Beagle_Passive_03_SoulHunter(CharSkillDataJson.instance.m_Passive_Beagle_List[2].skill_level);
+            double treasure_soul = soul * ValueCalculation.Calculation_Treasure_Gem_01_Reset_Increase_Soul(TreasureDataJson.instance.gTreasureList[0].treasure_lv);
+            double skill_soul = soul * ValueCalculation.Calculation_Skill_Beagle_Passive_03_SoulHunter(CharSkillDataJson.instance.m_Passive_Beagle_List[2].skill_level);
             // The bonus is soul × (treasure rate + skill rate). The same rates are summed again
             // below for the percentage label.
-            double temp_result = temp_28 + temp_20;
+            double bonus_soul = treasure_soul + skill_soul;
 
-            double temp_treasure = ValueCalculation.Calculation_Treasure_Gem_01_Reset_Increase_Soul(TreasureDataJson.instance.gTreasureList[0].treasure_lv);
-            double temp_skill = ValueCalculation.Calculation_Skill_Beagle_Passive_03_SoulHunter(CharSkillDataJson.instance.m_Passive_Beagle_List[2].skill_level);
-            double temp_result_2 = (temp_treasure + temp_skill);
+            double treasure_rate = ValueCalculation.Calculation_Treasure_Gem_01_Reset_Increase_Soul(TreasureDataJson.instance.gTreasureList[0].treasure_lv);
+            double skill_rate = ValueCalculation.Calculation_Skill_Beagle_Passive_03_SoulHunter(CharSkillDataJson.instance.m_Passive_Beagle_List[2].skill_level);
+            double bonus_rate = (treasure_rate + skill_rate);
             m_Soul_Value.text = ValueChange.ConvertValue(soul.ToString("F0")) + " + "
                 + string.Format("<color=#ce2f13>{0}({1})</color>", 
-                ValueChange.ConvertValue(temp_result.ToString("F0")), ValueCalculation._Convert_Value_To_Percent(1,temp_result_2));
+                ValueChange.ConvertValue(bonus_soul.ToString("F0")), ValueCalculation._Convert_Value_To_Percent(1,bonus_rate));
 
-            double temp_26 = UserDataScript.instance.m_Stage;
             // Start stage = 1 + current stage × treasure rate, truncated to an int. For example,
             // stage 100 with a rate of 0.1 gives 11, and the result is never below 1.
-            double reset_stage = 1 + (temp_26 * ValueCalculation.Calculation_Treasure_Gem_02_Reset_Increase_Stage(TreasureDataJson.instance.gTreasureList[1].treasure_lv));
+            double reset_stage = 1 + (UserDataScript.instance.m_Stage * ValueCalculation.Calculation_Treasure_Gem_02_Reset_Increase_Stage(TreasureDataJson.instance.gTreasureList[1].treasure_lv));
             if (reset_stage < 1)
             {
                 reset_stage = 1;
             }
 
-            int reset_st = (int)reset_stage;
+            int start_stage = (int)reset_stage;
            
             // The start stage is stored when the popup opens, so it reflects the stage at open
             // time rather than at reset time.
-            UserDataScript.instance.reset_stage = reset_st;
-            m_Reset_Stage.text = "환생 시 시작 스테이지 : " + reset_st.ToString();
+            UserDataScript.instance.reset_stage = start_stage;
+            m_Reset_Stage.text = "환생 시 시작 스테이지 : " + start_stage.ToString();
         }
         else
         {

@@ -804,14 +804,14 @@ public class QuestListData : MonoBehaviour
     /// </summary>
     public void TextLengthToIcon()
     {
-        int vv = quest_reward_Text.text.Length;
+        int length = quest_reward_Text.text.Length;
 
-        string v_value = quest_reward_Text.text;
+        string text = quest_reward_Text.text;
         // Text with a decimal point, such as "1.5K"-style output, uses its own offset table for
         // lengths 4 to 6. Any length not listed in either table leaves the icon where it was.
-        if (v_value.Contains("."))
+        if (text.Contains("."))
         {
-            switch (vv)
+            switch (length)
             {
                 case 4:
                     quest_reward_Icon.transform.localPosition = new Vector2(-40, 0);
@@ -826,7 +826,7 @@ public class QuestListData : MonoBehaviour
         }
         else
         {
-            switch (vv)
+            switch (length)
             {
                 // Plain numbers move about 5 pixels left for each extra digit. For example, "7"
                 // goes to -35, "25" to -40 and "120" to -45. A reward of 1000 has length 4, so it

@@ -260,7 +260,7 @@ public class TreasureScrollData : MonoBehaviour
     // 보물 레벨업
     public void _Treasure_LevelUp()
     {
-        bool _Okay = false;
+        bool paid = false;
 
         switch (type)
         {
@@ -269,7 +269,7 @@ public class TreasureScrollData : MonoBehaviour
                 {
                     UserDataScript.instance.Update_Min_Gem(price_01);
 
-                    _Okay = true;
+                    paid = true;
                 }
                 else
                 {
@@ -284,14 +284,14 @@ public class TreasureScrollData : MonoBehaviour
                 {
                     UserDataScript.instance.Update_Min_Goldbone(price_01);
 
-                    _Okay = true;
+                    paid = true;
                 }
                 break;
         }
 
         // The max check comes after the currency is already deducted. At max level the price is
         // spent but the level does not rise.
-        if (_Okay && info_data.treasure_max_lv > info_data.treasure_lv)
+        if (paid && info_data.treasure_max_lv > info_data.treasure_lv)
         {
             switch (type)
             {
@@ -360,17 +360,17 @@ public class TreasureScrollData : MonoBehaviour
     /// </summary>
     public void TextLengthToIcon()
     {
-        int _Length = buttonPirce_01_Text.text.Length;
+        int length = buttonPirce_01_Text.text.Length;
 
         // #.#X 타입 대응
         string str = buttonPirce_01_Text.text;
         // A shortened value with a decimal point, such as "1.2K", gets its own spacing table (-40
         // at length 4, stepping by 9).
-        bool isDot1 = str.Contains(".");
+        bool hasDot = str.Contains(".");
 
-        if (isDot1)
+        if (hasDot)
         {
-            switch (_Length)
+            switch (length)
             {
                 case 4:
                     buttonPirce_01_Icon.transform.localPosition = new Vector2(-40f, 0f);
@@ -387,7 +387,7 @@ public class TreasureScrollData : MonoBehaviour
         {
             // Plain numbers step by 5 per character. Lengths outside the cases leave the icon
             // where it was.
-            switch (_Length)
+            switch (length)
             {
                 case 1:
                     buttonPirce_01_Icon.transform.localPosition = new Vector2(-30f, 0f);

@@ -635,21 +635,21 @@ public class UI_CostumeList : MonoBehaviour
                 else if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == 2)
                 {
                     // The current stat is the formula evaluated at the saved level.
-                    int tNum = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(level);
                             break;
                     }
 
@@ -660,12 +660,12 @@ public class UI_CostumeList : MonoBehaviour
                     // same choice, so keep all three in step.
                     if(index != 12)
                     {
-                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                     }
 
                     else if (index == 12)
                     {
-                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, tValue));
+                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, statValue));
                     }
                 }
 
@@ -729,7 +729,7 @@ public class UI_CostumeList : MonoBehaviour
                             }
                             // The next-level cost and gain are computed even at the cap, but the
                             // button is disabled there.
-                            int uNum = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
@@ -738,26 +738,26 @@ public class UI_CostumeList : MonoBehaviour
                                     // The gain shown is f(level + 1) - f(level). For example, if
                                     // f(3) = 0.30 and f(4) = 0.35, the button shows +0.05
                                     // formatted.
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
                                     // The price is taken at the current level, so it is the cost
                                     // of going from level to level + 1.
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(2, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(level);
                                     break;
                             }
                             // m_Price is what _Upgrade_Costume charges, so it must be set together
@@ -779,26 +779,26 @@ public class UI_CostumeList : MonoBehaviour
 
                 else if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == 2)
                 {
-                    int tNum = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(level);
                             break;
                     }
-                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name + " Lv " + tNum;
+                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name + " Lv " + level;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_info;
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
 
@@ -853,30 +853,30 @@ public class UI_CostumeList : MonoBehaviour
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.gameObject.SetActive(false);
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(true);
                             }
-                            int uNum = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
                             {
                                 case 9:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(level);
                                     break;
                             }
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = upPrice;
@@ -896,26 +896,26 @@ public class UI_CostumeList : MonoBehaviour
 
                 else if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == 2)
                 {
-                    int tNum = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(level);
                             break;
                     }
-                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name + " Lv " + tNum;
+                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name + " Lv " + level;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_info;
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
 
@@ -970,30 +970,30 @@ public class UI_CostumeList : MonoBehaviour
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.gameObject.SetActive(false);
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(true);
                             }
-                            int uNum = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
                             {
                                 case 9:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(level + 1) - Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(level + 1) - Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(level + 1) - Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(level);
                                     break;
                             }
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = upPrice;
@@ -1013,26 +1013,26 @@ public class UI_CostumeList : MonoBehaviour
 
                 else if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == 2)
                 {
-                    int tNum = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(level);
                             break;
                     }
-                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name + " Lv " + tNum;
+                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name + " Lv " + level;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_info;
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
 
@@ -1087,30 +1087,30 @@ public class UI_CostumeList : MonoBehaviour
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.gameObject.SetActive(false);
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(true);
                             }
-                            int uNum = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
                             {
                                 case 9:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(level);
                                     break;
                             }
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = upPrice;
@@ -1507,8 +1507,8 @@ public class UI_CostumeList : MonoBehaviour
         }
 
         int lv = 0; 
-        double lvData_01 = 0;
-        double lvData_02 = 0;
+        double statValue = 0;
+        double nextPrice = 0;
 
         switch (attribute)
         {
@@ -1528,21 +1528,21 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(lv);
                         // The price at the new level becomes the cost of the next upgrade.
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(lv);
                         break;
                 }
 
@@ -1550,18 +1550,18 @@ public class UI_CostumeList : MonoBehaviour
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_info;
                 if(index != 12)
                 {
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
                 else if (index == 12)
                 {
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, lvData_01));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, statValue));
                 }
 
                 // Writes the same next price into both m_Price and the label, so the charge
                 // matches what is shown.
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
 
@@ -1578,29 +1578,29 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(lv);
                         break;
                 }
 
                 m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name + " Lv " + CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_info;
-                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
 
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
 
@@ -1617,29 +1617,29 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(lv);
                         break;
                 }
 
                 m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name + " Lv " + CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_info;
-                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
 
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
 
@@ -1656,29 +1656,29 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(lv);
                         break;
                 }
 
                 m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name + " Lv " + CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_info;
-                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
 
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
         }

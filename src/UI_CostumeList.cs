@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
+using CostumeStats;
 
 /// <summary>
 /// Costume screen controller. A costume id encodes its dog and its list slot. The first digit is
@@ -373,28 +374,28 @@ public class UI_CostumeList : MonoBehaviour
             CostumeDataJson.instance.Costume_03_French_List.Count + CostumeDataJson.instance.Costume_04_Schnauzer_List.Count);
         for (int i = 0; i < CostumeDataJson.instance.Costume_01_Daeng_List.Count; i++)
         {
-            if(CostumeDataJson.instance.Costume_01_Daeng_List[i].costume_get == 1)
+            if(CostumeDataJson.instance.Costume_01_Daeng_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
         }
         for (int i = 0; i < CostumeDataJson.instance.Costume_02_Beagle_List.Count; i++)
         {
-            if (CostumeDataJson.instance.Costume_02_Beagle_List[i].costume_get == 1)
+            if (CostumeDataJson.instance.Costume_02_Beagle_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
         }
         for (int i = 0; i < CostumeDataJson.instance.Costume_03_French_List.Count; i++)
         {
-            if (CostumeDataJson.instance.Costume_03_French_List[i].costume_get == 1)
+            if (CostumeDataJson.instance.Costume_03_French_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
         }
         for (int i = 0; i < CostumeDataJson.instance.Costume_04_Schnauzer_List.Count; i++)
         {
-            if (CostumeDataJson.instance.Costume_04_Schnauzer_List[i].costume_get == 1)
+            if (CostumeDataJson.instance.Costume_04_Schnauzer_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
@@ -625,14 +626,14 @@ public class UI_CostumeList : MonoBehaviour
             case 0:
                 // Grade 1 is a plain costume with no stat line. Grade 2 carries a level and a stat
                 // value from its own formula, chosen by position.
-                if(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == 1)
+                if(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
                     // The current stat is the formula evaluated at the saved level.
                     int level = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
@@ -674,19 +675,19 @@ public class UI_CostumeList : MonoBehaviour
 
                 // Not owned shows the buy tab. Grade 2 costumes also show the second buy button.
                 // Any other grade leaves the buy buttons as they were.
-                if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -702,14 +703,14 @@ public class UI_CostumeList : MonoBehaviour
                     // its maximum.
                     switch (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             // Level 10 is the cap. A higher saved value is clamped back to 10 in
                             // the data, and the upgrade button is disabled.
                             if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level >= 10)
@@ -770,14 +771,14 @@ public class UI_CostumeList : MonoBehaviour
                 }
                 break;
             case 1:
-                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == 1)
+                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
                     int level = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
                     double statValue = 0;
@@ -804,19 +805,19 @@ public class UI_CostumeList : MonoBehaviour
 
 
 
-                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -830,14 +831,14 @@ public class UI_CostumeList : MonoBehaviour
 
                     switch (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level >= 10)
                             {
                                 CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level = 10;
@@ -887,14 +888,14 @@ public class UI_CostumeList : MonoBehaviour
                 }
                 break;
             case 2:
-                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == 1)
+                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
                     int level = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
                     double statValue = 0;
@@ -921,19 +922,19 @@ public class UI_CostumeList : MonoBehaviour
 
 
 
-                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -947,14 +948,14 @@ public class UI_CostumeList : MonoBehaviour
 
                     switch (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             if (CostumeDataJson.instance.Costume_03_French_List[index].costume_level >= 10)
                             {
                                 CostumeDataJson.instance.Costume_03_French_List[index].costume_level = 10;
@@ -1004,14 +1005,14 @@ public class UI_CostumeList : MonoBehaviour
                 }
                 break;
             case 3:
-                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == 1)
+                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
                     int level = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
                     double statValue = 0;
@@ -1038,19 +1039,19 @@ public class UI_CostumeList : MonoBehaviour
 
 
 
-                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -1064,14 +1065,14 @@ public class UI_CostumeList : MonoBehaviour
 
                     switch (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level >= 10)
                             {
                                 CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level = 10;
@@ -1138,7 +1139,7 @@ public class UI_CostumeList : MonoBehaviour
             case 0:
                 // Owned: shows the costume in full colour with the attack animation. Both the
                 // preview and the in-game dog take it.
-                if (CostumeDataJson.instance.Costume_01_Daeng_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_01_Daeng_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();
@@ -1186,7 +1187,7 @@ public class UI_CostumeList : MonoBehaviour
                 break;
 
             case 1:
-                if (CostumeDataJson.instance.Costume_02_Beagle_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_02_Beagle_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();
@@ -1225,7 +1226,7 @@ public class UI_CostumeList : MonoBehaviour
                 break;
 
             case 2:
-                if (CostumeDataJson.instance.Costume_03_French_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_03_French_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();
@@ -1264,7 +1265,7 @@ public class UI_CostumeList : MonoBehaviour
                 break;
 
             case 3:
-                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();

@@ -63,7 +63,7 @@ public class UI_Costume_BuyButton : MonoBehaviour
                 // granted.
                 for(int i = 0; i < CostumeDataJson.instance.Costume_01_Daeng_List.Count; i++){
                     if(m_cosId == CostumeDataJson.instance.Costume_01_Daeng_List[i].index){
-                        CostumeDataJson.instance.Costume_01_Daeng_List[i].costume_get = 1;
+                        CostumeDataJson.instance.Costume_01_Daeng_List[i].costume_get = (int)DefineData.CostumeGetState.owned;
                         CostumeDataJson.instance.Costume_01_Daeng_List[i].costume_level = 1;
                         UI_CostumeList.instance.m_List_Daeng_Costume[i].GetComponent<CostumeData>().BuyCostume();
                         UI_CostumeList.instance.Select_Costume();
@@ -73,7 +73,7 @@ public class UI_Costume_BuyButton : MonoBehaviour
             case 1:
                 for(int j = 0; j < CostumeDataJson.instance.Costume_02_Beagle_List.Count; j++){
                     if(m_cosId == CostumeDataJson.instance.Costume_02_Beagle_List[j].index){
-                        CostumeDataJson.instance.Costume_02_Beagle_List[j].costume_get = 1;
+                        CostumeDataJson.instance.Costume_02_Beagle_List[j].costume_get = (int)DefineData.CostumeGetState.owned;
                         CostumeDataJson.instance.Costume_02_Beagle_List[j].costume_level = 1;
                         UI_CostumeList.instance.m_List_Beagle_Costume[j].GetComponent<CostumeData>().BuyCostume();
                         UI_CostumeList.instance.Select_Costume();
@@ -83,7 +83,7 @@ public class UI_Costume_BuyButton : MonoBehaviour
             case 2:
                 for(int k = 0; k < CostumeDataJson.instance.Costume_03_French_List.Count; k++){
                     if(m_cosId == CostumeDataJson.instance.Costume_03_French_List[k].index){
-                        CostumeDataJson.instance.Costume_03_French_List[k].costume_get = 1;
+                        CostumeDataJson.instance.Costume_03_French_List[k].costume_get = (int)DefineData.CostumeGetState.owned;
                         CostumeDataJson.instance.Costume_03_French_List[k].costume_level = 1;
                         UI_CostumeList.instance.m_List_French_Costume[k].GetComponent<CostumeData>().BuyCostume();
                         UI_CostumeList.instance.Select_Costume();
@@ -93,7 +93,7 @@ public class UI_Costume_BuyButton : MonoBehaviour
             case 3:
                 for(int l = 0; l < CostumeDataJson.instance.Costume_04_Schnauzer_List.Count; l++){
                     if(m_cosId == CostumeDataJson.instance.Costume_04_Schnauzer_List[l].index){
-                        CostumeDataJson.instance.Costume_04_Schnauzer_List[l].costume_get = 1;
+                        CostumeDataJson.instance.Costume_04_Schnauzer_List[l].costume_get = (int)DefineData.CostumeGetState.owned;
                         CostumeDataJson.instance.Costume_04_Schnauzer_List[l].costume_level = 1;
                         UI_CostumeList.instance.m_List_Schnauzer_Costume[l].GetComponent<CostumeData>().BuyCostume();
                         UI_CostumeList.instance.Select_Costume();

@@ -117,7 +117,7 @@ public class UI_CharInfo : MonoBehaviour
         {
             // One active-skill view per dog, added in dog order so m_Active_List[i] belongs to dog
             // i.
-            GameObject go_active = (GameObject)Instantiate(m_Acitve);
+            GameObject go_active = Instantiate(m_Acitve);
             switch (i)
             {
                 case 0:
@@ -148,7 +148,7 @@ public class UI_CharInfo : MonoBehaviour
         {
             for (int j = 0; j < 5; j++)
             {
-                GameObject go_passive = (GameObject)Instantiate(m_Passive);
+                GameObject go_passive = Instantiate(m_Passive);
                 go_passive.GetComponent<Info_Passive_Skill>().Init_Data(i,j);
                 switch (i)
                 {

@@ -40,7 +40,7 @@ public class UI_Popup_StoryBook : MonoBehaviour
         List_Story = new List<GameObject>();
         for (int i = 0; i < StoryDataJson.instance.List_Storys.Count; i++)
         {
-            GameObject go_storybook = (GameObject)Instantiate(prefab_Storybook);
+            GameObject go_storybook = Instantiate(prefab_Storybook);
             go_storybook.transform.SetParent(storybook_panel);
             go_storybook.transform.localScale = Vector3.one;
 

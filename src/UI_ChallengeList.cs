@@ -322,7 +322,6 @@ public class UI_ChallengeList : MonoBehaviour
 		yield return new WaitForSeconds(0.8f);
 		// The scene name comes from PlayerPrefs "Loading". NextScene = 1 tells the loading scene
 		// where to go next.
-		string strLoadScene = PlayerPrefs.GetString("Loading");
-		SceneManager.LoadScene(strLoadScene);
+		SceneManager.LoadScene(PlayerPrefs.GetString("Loading"));
 	}
 }

@@ -81,13 +81,10 @@ public class UI_Popup_Config : MonoBehaviour
     {
         MainSoundManager.instance._UI_Btn_Sound();
 
-        string id = GPGSManager.instance.gpgs_nickname;
-        string ex_id = GPGSManager.instance.gpgs_id;
-        user_id.text = "ID : " + id + "(" + ex_id + ")";
+        user_id.text = "ID : " + GPGSManager.instance.gpgs_nickname + "(" + GPGSManager.instance.gpgs_id + ")";
         user_id.fontSize = 20;
 
-        string version = UnityEngine.Application.version;
-        game_version.text = "Version : " + version;
+        game_version.text = "Version : " + UnityEngine.Application.version;
 
         // Any value other than 0 or 1 leaves both labels as they were.
         if(UserDataJson.instance.userData.user_get_facebook == 0)
@@ -156,12 +153,9 @@ public class UI_Popup_Config : MonoBehaviour
 
         // Scores are reported before the leaderboard UI opens so it shows current values; results
         // are ignored.
-        string topFloor = "LEADERBOARD_ID_TOP_FLOOR";
-        UnityEngine.Social.ReportScore(UserDataJson.instance.userData.user_best_stage, topFloor, (bool success) => { });
-        string torchTower = "LEADERBOARD_ID_TORCH_TOWER";
-        UnityEngine.Social.ReportScore(UserDataJson.instance.userData.user_lv_challenge_tower, torchTower, (bool success) => { });
-        string catDungeon = "LEADERBOARD_ID_CAT_DUNGEON";
-        UnityEngine.Social.ReportScore(UserDataJson.instance.userData.user_max_cat_dungeon, catDungeon, (bool success) => { });
+        UnityEngine.Social.ReportScore(UserDataJson.instance.userData.user_best_stage, "LEADERBOARD_ID_TOP_FLOOR", (bool success) => { });
+        UnityEngine.Social.ReportScore(UserDataJson.instance.userData.user_lv_challenge_tower, "LEADERBOARD_ID_TORCH_TOWER", (bool success) => { });
+        UnityEngine.Social.ReportScore(UserDataJson.instance.userData.user_max_cat_dungeon, "LEADERBOARD_ID_CAT_DUNGEON", (bool success) => { });
         GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI();
     }
 

@@ -279,15 +279,15 @@ public class Info_Passive_Skill : MonoBehaviour
     }
 
     /// <summary>
-    /// t_lv is the level compared against the skill's requirement. The method raises the stored
+    /// transcendenceLevel is compared against the skill's requirement. The method raises the stored
     /// skill level by at most one per call, updates the panel text and then saves. It works on the
     /// dog and skill last given to Init_Data.
     /// </summary>
-    public void Passive_LevelUp_Check(int t_lv)
+    public void Passive_LevelUp_Check(int transcendenceLevel)
     {
         // Player level required for the next upgrade. It is computed from the skill level before
         // any increment in this call.
-        int result = 0;
+        int requiredLevel = 0;
         // Effect value after the upgrade. It is used only for the refreshed effect text.
         double t_value = 0;
 
@@ -299,12 +299,12 @@ public class Info_Passive_Skill : MonoBehaviour
                     case 0:
                         // The requirement is read before the level changes. The comparison below
                         // therefore gates the step from the current level to the next one.
-                        result = ValueCalculation.Calculation_Skill_Daeng_Passive_01_TripleKick_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Daeng_Passive_01_TripleKick_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
 
-                        // Reaching the required level exactly is enough. If t_lv is below it,
-                        // nothing in the stored data changes, but the name is still rewritten and
-                        // the data still saved.
-                        if (t_lv >= result)
+                        // Reaching the required level exactly is enough. If transcendenceLevel is
+                        // below it, nothing in the stored data changes, but the name is still
+                        // rewritten and the data still saved.
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             // This guard keeps skill_level at or below skill_max_level. When the
                             // skill is already at max, the level stays the same but the effect
@@ -322,9 +322,9 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 1:
-                        result = ValueCalculation.Calculation_Skill_Daeng_Passive_02_Scratch_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Daeng_Passive_02_Scratch_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_max_level)
                             {
@@ -337,9 +337,9 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 2:
-                        result = ValueCalculation.Calculation_Skill_Daeng_Passive_03_Healthful_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Daeng_Passive_03_Healthful_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_max_level)
                             {
@@ -351,9 +351,9 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 3:
-                        result = ValueCalculation.Calculation_Skill_Daeng_Passive_04_LockOn_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Daeng_Passive_04_LockOn_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_max_level)
                             {
@@ -366,8 +366,8 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 4:
-                        result = ValueCalculation.Calculation_Skill_Daeng_Passive_05_Reflection_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
-                        if (t_lv >= result)
+                        requiredLevel = ValueCalculation.Calculation_Skill_Daeng_Passive_05_Reflection_Check(CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level);
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Daeng_List[m_Passive_Index].skill_max_level)
                             {
@@ -392,9 +392,9 @@ public class Info_Passive_Skill : MonoBehaviour
                     case 0:
                         // The Beagle cases follow the Daeng steps: check the requirement,
                         // increment below max, then recompute the effect.
-                        result = ValueCalculation.Calculation_Skill_Beagle_Passive_01_TimeCheat_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Beagle_Passive_01_TimeCheat_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_max_level)
                             {
@@ -406,9 +406,9 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 1:
-                        result = ValueCalculation.Calculation_Skill_Beagle_Passive_02_GoldHunter_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Beagle_Passive_02_GoldHunter_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_max_level)
                             {
@@ -420,8 +420,8 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 2:
-                        result = ValueCalculation.Calculation_Skill_Beagle_Passive_03_SoulHunter_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
-                        if (t_lv >= result)
+                        requiredLevel = ValueCalculation.Calculation_Skill_Beagle_Passive_03_SoulHunter_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_max_level)
                             {
@@ -433,9 +433,9 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 3:
-                        result = ValueCalculation.Calculation_Skill_Beagle_Passive_04_Strength_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Beagle_Passive_04_Strength_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_max_level)
                             {
@@ -447,9 +447,9 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 4:
-                        result = ValueCalculation.Calculation_Skill_Beagle_Passive_05_ThiefMind_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Beagle_Passive_05_ThiefMind_Check(CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Beagle_List[m_Passive_Index].skill_max_level)
                             {
@@ -472,9 +472,9 @@ public class Info_Passive_Skill : MonoBehaviour
                     case 0:
                         // The French cases use the same requirement check and the same max-level
                         // guard.
-                        result = ValueCalculation.Calculation_Skill_French_Passive_01_Strength_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_French_Passive_01_Strength_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_max_level)
                             {
@@ -486,9 +486,9 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 1:
-                        result = ValueCalculation.Calculation_Skill_French_Passive_02_Healthful_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_French_Passive_02_Healthful_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_max_level)
                             {
@@ -501,9 +501,9 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 2:
-                        result = ValueCalculation.Calculation_Skill_French_Passive_03_Scratch_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_French_Passive_03_Scratch_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_max_level)
                             {
@@ -515,9 +515,9 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 3:
-                        result = ValueCalculation.Calculation_Skill_French_Passive_04_HighSpeed_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_French_Passive_04_HighSpeed_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_max_level)
                             {
@@ -529,8 +529,8 @@ public class Info_Passive_Skill : MonoBehaviour
                         }
                         break;
                     case 4:
-                        result = ValueCalculation.Calculation_Skill_French_Passive_05_Shadower_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
-                        if (t_lv >= result)
+                        requiredLevel = ValueCalculation.Calculation_Skill_French_Passive_05_Shadower_Check(CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level);
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_French_List[m_Passive_Index].skill_max_level)
                             {
@@ -553,8 +553,8 @@ public class Info_Passive_Skill : MonoBehaviour
                     case 0:
                         // The Schnauzer cases use the same requirement check and the same
                         // max-level guard.
-                        result = ValueCalculation.Calculation_Skill_Schnauzer_Passive_01_GoldHunter_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
-                        if (t_lv >= result)
+                        requiredLevel = ValueCalculation.Calculation_Skill_Schnauzer_Passive_01_GoldHunter_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_max_level)
                             {
@@ -567,8 +567,8 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 1:
-                        result = ValueCalculation.Calculation_Skill_Schnauzer_Passive_02_Funishment_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
-                        if (t_lv >= result)
+                        requiredLevel = ValueCalculation.Calculation_Skill_Schnauzer_Passive_02_Funishment_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_max_level)
                             {
@@ -581,8 +581,8 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 2:
-                        result = ValueCalculation.Calculation_Skill_Schnauzer_Passive_03_PotionUp_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
-                        if (t_lv >= result)
+                        requiredLevel = ValueCalculation.Calculation_Skill_Schnauzer_Passive_03_PotionUp_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_max_level)
                             {
@@ -595,8 +595,8 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 3:
-                        result = ValueCalculation.Calculation_Skill_Schnauzer_Passive_04_LockOn_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
-                        if (t_lv >= result)
+                        requiredLevel = ValueCalculation.Calculation_Skill_Schnauzer_Passive_04_LockOn_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_max_level)
                             {
@@ -609,9 +609,9 @@ public class Info_Passive_Skill : MonoBehaviour
 
                         break;
                     case 4:
-                        result = ValueCalculation.Calculation_Skill_Schnauzer_Passive_05_HealBread_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
+                        requiredLevel = ValueCalculation.Calculation_Skill_Schnauzer_Passive_05_HealBread_Check(CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level);
 
-                        if (t_lv >= result)
+                        if (transcendenceLevel >= requiredLevel)
                         {
                             if (CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_level < CharSkillDataJson.instance.m_Passive_Schnauzer_List[m_Passive_Index].skill_max_level)
                             {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
+using CostumeStats;
 
 /// <summary>
 /// Costume screen controller. A costume id encodes its dog and its list slot. The first digit is
@@ -373,28 +374,28 @@ public class UI_CostumeList : MonoBehaviour
             CostumeDataJson.instance.Costume_03_French_List.Count + CostumeDataJson.instance.Costume_04_Schnauzer_List.Count);
         for (int i = 0; i < CostumeDataJson.instance.Costume_01_Daeng_List.Count; i++)
         {
-            if(CostumeDataJson.instance.Costume_01_Daeng_List[i].costume_get == 1)
+            if(CostumeDataJson.instance.Costume_01_Daeng_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
         }
         for (int i = 0; i < CostumeDataJson.instance.Costume_02_Beagle_List.Count; i++)
         {
-            if (CostumeDataJson.instance.Costume_02_Beagle_List[i].costume_get == 1)
+            if (CostumeDataJson.instance.Costume_02_Beagle_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
         }
         for (int i = 0; i < CostumeDataJson.instance.Costume_03_French_List.Count; i++)
         {
-            if (CostumeDataJson.instance.Costume_03_French_List[i].costume_get == 1)
+            if (CostumeDataJson.instance.Costume_03_French_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
         }
         for (int i = 0; i < CostumeDataJson.instance.Costume_04_Schnauzer_List.Count; i++)
         {
-            if (CostumeDataJson.instance.Costume_04_Schnauzer_List[i].costume_get == 1)
+            if (CostumeDataJson.instance.Costume_04_Schnauzer_List[i].costume_get == (int)DefineData.CostumeGetState.owned)
             {
                 m_Costume_Count++;
             }
@@ -625,31 +626,31 @@ public class UI_CostumeList : MonoBehaviour
             case 0:
                 // Grade 1 is a plain costume with no stat line. Grade 2 carries a level and a stat
                 // value from its own formula, chosen by position.
-                if(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == 1)
+                if(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
                     // The current stat is the formula evaluated at the saved level.
-                    int tNum = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(level);
                             break;
                     }
 
@@ -660,12 +661,12 @@ public class UI_CostumeList : MonoBehaviour
                     // same choice, so keep all three in step.
                     if(index != 12)
                     {
-                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                     }
 
                     else if (index == 12)
                     {
-                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, tValue));
+                        m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, statValue));
                     }
                 }
 
@@ -674,19 +675,19 @@ public class UI_CostumeList : MonoBehaviour
 
                 // Not owned shows the buy tab. Grade 2 costumes also show the second buy button.
                 // Any other grade leaves the buy buttons as they were.
-                if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -702,14 +703,14 @@ public class UI_CostumeList : MonoBehaviour
                     // its maximum.
                     switch (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             // Level 10 is the cap. A higher saved value is clamped back to 10 in
                             // the data, and the upgrade button is disabled.
                             if (CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level >= 10)
@@ -729,7 +730,7 @@ public class UI_CostumeList : MonoBehaviour
                             }
                             // The next-level cost and gain are computed even at the cap, but the
                             // button is disabled there.
-                            int uNum = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
@@ -738,26 +739,26 @@ public class UI_CostumeList : MonoBehaviour
                                     // The gain shown is f(level + 1) - f(level). For example, if
                                     // f(3) = 0.30 and f(4) = 0.35, the button shows +0.05
                                     // formatted.
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
                                     // The price is taken at the current level, so it is the cost
                                     // of going from level to level + 1.
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(level + 1) - Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(2, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(level);
                                     break;
                             }
                             // m_Price is what _Upgrade_Costume charges, so it must be set together
@@ -770,53 +771,53 @@ public class UI_CostumeList : MonoBehaviour
                 }
                 break;
             case 1:
-                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == 1)
+                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
-                    int tNum = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(level);
                             break;
                     }
-                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name + " Lv " + tNum;
+                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name + " Lv " + level;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_info;
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
 
 
 
-                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -830,14 +831,14 @@ public class UI_CostumeList : MonoBehaviour
 
                     switch (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             if (CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level >= 10)
                             {
                                 CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level = 10;
@@ -853,30 +854,30 @@ public class UI_CostumeList : MonoBehaviour
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.gameObject.SetActive(false);
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(true);
                             }
-                            int uNum = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
                             {
                                 case 9:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(level + 1) - Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(level);
                                     break;
                             }
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = upPrice;
@@ -887,53 +888,53 @@ public class UI_CostumeList : MonoBehaviour
                 }
                 break;
             case 2:
-                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == 1)
+                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
-                    int tNum = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(level);
                             break;
                     }
-                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name + " Lv " + tNum;
+                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name + " Lv " + level;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_info;
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
 
 
 
-                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_03_French_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -947,14 +948,14 @@ public class UI_CostumeList : MonoBehaviour
 
                     switch (CostumeDataJson.instance.Costume_03_French_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             if (CostumeDataJson.instance.Costume_03_French_List[index].costume_level >= 10)
                             {
                                 CostumeDataJson.instance.Costume_03_French_List[index].costume_level = 10;
@@ -970,30 +971,30 @@ public class UI_CostumeList : MonoBehaviour
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.gameObject.SetActive(false);
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(true);
                             }
-                            int uNum = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
                             {
                                 case 9:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(level + 1) - Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(level + 1) - Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(level + 1) - Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(level);
                                     break;
                             }
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = upPrice;
@@ -1004,53 +1005,53 @@ public class UI_CostumeList : MonoBehaviour
                 }
                 break;
             case 3:
-                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == 1)
+                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == (int)DefineData.CostumeGrade.unique)
                 {
                     m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_info;
                     m_Costume_SkillField.text = null;
                 }
 
-                else if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == 2)
+                else if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade == (int)DefineData.CostumeGrade.epic)
                 {
-                    int tNum = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
-                    double tValue = 0;
+                    int level = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
+                    double statValue = 0;
                     switch (index)
                     {
                         case 9:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(level);
                             break;
                         case 10:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(level);
                             break;
                         case 11:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(level);
                             break;
                         case 12:
-                            tValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(tNum);
+                            statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(level);
                             break;
                     }
-                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name + " Lv " + tNum;
+                    m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name + " Lv " + level;
                     m_Costume_InfoField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_info;
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, tValue));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
 
 
 
-                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_get == 0)
+                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_get == (int)DefineData.CostumeGetState.unOwned)
                 {
                     Buy_Btn_Tap.SetActive(true);
                     Upgrade_Btn_Tap.SetActive(false);
 
                     switch (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             Buy_Btn[0].SetActive(true);
                             Buy_Btn[1].SetActive(true);
                             break;
@@ -1064,14 +1065,14 @@ public class UI_CostumeList : MonoBehaviour
 
                     switch (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_grade)
                     {
-                        case 1:
+                        case (int)DefineData.CostumeGrade.unique:
                             Upgrade_Btn.GetComponent<Button>().enabled = false;
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.SetActive(true);
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.GetComponent<Text>().text = "최대\n레벨";
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(false);
                             break;
 
-                        case 2:
+                        case (int)DefineData.CostumeGrade.epic:
                             if (CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level >= 10)
                             {
                                 CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level = 10;
@@ -1087,30 +1088,30 @@ public class UI_CostumeList : MonoBehaviour
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().NonUpgrade_Btn.gameObject.SetActive(false);
                                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Btn.SetActive(true);
                             }
-                            int uNum = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
+                            int level = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
                             double upPrice = 0;
                             double upValue = 0;
                             switch (index)
                             {
                                 case 9:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(level);
                                     break;
                                 case 10:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(level);
                                     break;
                                 case 11:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(level);
                                     break;
                                 case 12:
-                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(uNum + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(uNum);
+                                    upValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(level + 1) - Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(level);
                                     Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Value.text = "+" + Value.ValueCalculation._Convert_Value_To_Percent(1, upValue);
-                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(uNum);
+                                    upPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(level);
                                     break;
                             }
                             Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = upPrice;
@@ -1138,7 +1139,7 @@ public class UI_CostumeList : MonoBehaviour
             case 0:
                 // Owned: shows the costume in full colour with the attack animation. Both the
                 // preview and the in-game dog take it.
-                if (CostumeDataJson.instance.Costume_01_Daeng_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_01_Daeng_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();
@@ -1186,7 +1187,7 @@ public class UI_CostumeList : MonoBehaviour
                 break;
 
             case 1:
-                if (CostumeDataJson.instance.Costume_02_Beagle_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_02_Beagle_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();
@@ -1225,7 +1226,7 @@ public class UI_CostumeList : MonoBehaviour
                 break;
 
             case 2:
-                if (CostumeDataJson.instance.Costume_03_French_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_03_French_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();
@@ -1264,7 +1265,7 @@ public class UI_CostumeList : MonoBehaviour
                 break;
 
             case 3:
-                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[costumeIndex].costume_get == 1)
+                if (CostumeDataJson.instance.Costume_04_Schnauzer_List[costumeIndex].costume_get == (int)DefineData.CostumeGetState.owned)
                 {
                     Select_Effect.SetActive(true);
                     Select_Effect.GetComponent<Animator>().Rebind();
@@ -1507,8 +1508,8 @@ public class UI_CostumeList : MonoBehaviour
         }
 
         int lv = 0; 
-        double lvData_01 = 0;
-        double lvData_02 = 0;
+        double statValue = 0;
+        double nextPrice = 0;
 
         switch (attribute)
         {
@@ -1528,21 +1529,21 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk(lv);
                         // The price at the new level becomes the cost of the next upgrade.
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_01_Box_All_Character_Increase_Atk_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_02_Ranger_Challenge_Increase_Atk_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_03_HahoeMask_Challenge_Increase_MoveSpeed_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Daeng_04_Xmas_Increase_MimicRate_Price(lv);
                         break;
                 }
 
@@ -1550,18 +1551,18 @@ public class UI_CostumeList : MonoBehaviour
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_info;
                 if(index != 12)
                 {
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
                 }
 
                 else if (index == 12)
                 {
-                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, lvData_01));
+                    m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_01_Daeng_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(2, statValue));
                 }
 
                 // Writes the same next price into both m_Price and the label, so the charge
                 // matches what is shown.
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
 
@@ -1578,29 +1579,29 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_01_Box_Increase_Gold_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_02_Ranger_Challenge_Increase_HP_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_03_Inmyeonjo_Increase_GoldBone_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Beagle_04_Xmas_Increase_MimicGold_Price(lv);
                         break;
                 }
 
                 m_Costume_NameField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_name + " Lv " + CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_level;
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_info;
-                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_02_Beagle_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
 
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
 
@@ -1617,29 +1618,29 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_01_Box_All_Character_Increase_Critical_Damage_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_02_Ranger_Challenge_Decrease_Monster_HP_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_03_Tiger_Decrease_LevelUp_Gold_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_French_04_Xmas_Decrease_Monster_Atk_Price(lv);
                         break;
                 }
 
                 m_Costume_NameField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_name + " Lv " + CostumeDataJson.instance.Costume_03_French_List[index].costume_level;
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_03_French_List[index].costume_info;
-                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_03_French_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
 
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
 
@@ -1656,29 +1657,29 @@ public class UI_CostumeList : MonoBehaviour
                 switch (index)
                 {
                     case 9:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_01_Box_All_Character_Increase_HP_Price(lv);
                         break;
                     case 10:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_02_Ranger_Challenge_Decrease_Monster_Atk_Price(lv);
                         break;
                     case 11:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_03_Reaper_Increase_Atk_Speed_Price(lv);
                         break;
                     case 12:
-                        lvData_01 = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(lv);
-                        lvData_02 = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(lv);
+                        statValue = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp(lv);
+                        nextPrice = Value.ValueCalculation.Calculation_Costume_Schnauzer_04_Xmas_Decrease_Monster_Hp_Price(lv);
                         break;
                 }
 
                 m_Costume_NameField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_name + " Lv " + CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_level;
                 m_Costume_InfoField.text = CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_info;
-                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, lvData_01));
+                m_Costume_SkillField.text = string.Format(CostumeDataJson.instance.Costume_04_Schnauzer_List[index].costume_stat, Value.ValueCalculation._Convert_Value_To_Percent(1, statValue));
 
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = lvData_02;
-                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = lvData_02.ToString();
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().m_Price = nextPrice;
+                Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().Upgrade_Price.text = nextPrice.ToString();
                 Upgrade_Btn.GetComponent<UI_Costume_UpgradeButton>().TextLengthToIcon();
                 break;
         }

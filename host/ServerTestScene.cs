@@ -37,7 +37,7 @@ public static partial class Scenes
         Add<TestScript>("TestScript", canvas).t = Label("t", canvas, "");
 
         // Touch effects to preview: each plays once and hides itself (EffectFalse.ActiveFalse).
-        var preview = Add<tttt>("tttt", canvas);
+        var preview = Add<TouchEffectTester>("TouchEffectTester", canvas);
         preview.panel = Make("panel", canvas, typeof(Image));
         preview.effects = Enumerable.Range(0, 3).Select(i => Effect("TouchEffect_" + i, 0.5f)).ToList();
     }

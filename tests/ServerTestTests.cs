@@ -258,10 +258,10 @@ public class ServerTestTests : HostedGameTest
     }
 
     [Fact]
-    public void TtttCyclesTheEffectsAndPlaysTheChosenOneAtTheTouch()
+    public void TouchEffectTesterCyclesTheEffectsAndPlaysTheChosenOneAtTheTouch()
     {
         Open();
-        var preview = Find<tttt>();
+        var preview = Find<TouchEffectTester>();
         Run("key D");
         Assert.Equal(1, preview.index);
         Run("key A");
@@ -269,7 +269,7 @@ public class ServerTestTests : HostedGameTest
         Assert.Equal(2, preview.index);
 
         Run("tap 540 640");
-        Run("press tttt EffectTouch");
+        Run("press TouchEffectTester EffectTouch");
         var effect = preview.panel.transform.GetChild(0).gameObject;
         Assert.Equal("TouchEffect_2(Clone)", effect.name);
         Assert.True(effect.activeSelf);

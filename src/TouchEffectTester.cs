@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Tester tool that previews touch effects; D and A cycle the chosen prefab.
 /// </summary>
-public class tttt : MonoBehaviour
+public class TouchEffectTester : MonoBehaviour
 {
     public List<GameObject> effects;
     public GameObject panel;
@@ -47,10 +47,10 @@ public class tttt : MonoBehaviour
         // Converts the touch to world space; z -1 keeps the effect in front of the panel.
         Vector2 mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-        GameObject coin = Instantiate(effects[index]);
-        coin.transform.SetParent(panel.transform);
-        coin.transform.position = new Vector3(mousePos.x, mousePos.y, -1f);
-        coin.SetActive(true);
+        GameObject effect = Instantiate(effects[index]);
+        effect.transform.SetParent(panel.transform);
+        effect.transform.position = new Vector3(mousePos.x, mousePos.y, -1f);
+        effect.SetActive(true);
 
         Debug.Log("Touch");
     }

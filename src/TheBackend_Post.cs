@@ -81,7 +81,7 @@ public class TheBackend_Post : MonoBehaviour
 
     public void Get_PostList()
     {
-        //배구로 받은 공지 + 우편
+        //뒤끝으로 받은 공지 + 우편
         int count = 0;
 
         //오브젝트 개수 초기화
@@ -90,7 +90,7 @@ public class TheBackend_Post : MonoBehaviour
             received_admin_post_object[i].SetActive(false);
         }
 
-        //배구에서 받아오기
+        //뒤끝에서 받아오기
         BackendReturnObject bro = BackEnd.Backend.Social.Post.GetPostList();
 
         Debug.Log(bro);
@@ -270,7 +270,7 @@ public class TheBackend_Post : MonoBehaviour
             }
         }
 
-        //배구로 받은 공지, 우편 외에 같은 공용으로 만들어진 우편 갯수도 추가
+        //뒤끝으로 받은 공지, 우편 외에 같은 공용으로 만들어진 우편 갯수도 추가
         if (UserPostDataJson.instance.List_User_Post.Count > 0)
         {
             for (int i = 0; i < UserPostDataJson.instance.List_User_Post.Count; i++)
@@ -282,7 +282,7 @@ public class TheBackend_Post : MonoBehaviour
         return count;
     }
 
-    //배구 자체에서 받는 우편
+    //뒤끝 자체에서 받는 우편
     public void ReceiveAdminPost(int index) //receieved_admin_post 의 index
     {
         Debug.Log("post id : " + index);
@@ -429,13 +429,13 @@ public class TheBackend_Post : MonoBehaviour
             m_Popup_Post_All_Reward_Column[i].SetActive(true);
         }
 
-        ///배구 우편
+        ///뒤끝 우편
         ///코스튬, 버프를 제외한 재화만 받을 수 있습니다.
         for (int i = 0; i < receieved_admin_post.Count; i++)
         {
             if(receieved_admin_post[i].post_costume_count == 0 && receieved_admin_post[i].post_buff_count == 0)
             {
-                //배구에서 우편 받기 처리
+                //뒤끝에서 우편 받기 처리
                 BackendReturnObject bro = BackEnd.Backend.Social.Post.ReceiveAdminPostItem(receieved_backend_admin_post[i]);
                 if (!bro.IsSuccess())
                 {

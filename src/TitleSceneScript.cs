@@ -186,7 +186,7 @@ public class TitleSceneScript : MonoBehaviour
     public void _Go_Main()
     {
         LoadingSceneAnim.instance.LoadingGate_Close();
-        LoadingManager.instance.NextScene = 0;
+        LoadingManager.instance.NextScene = (int)Enum_Library.Scene_Check.SCENE_05_MAINBATTLE;
         StartCoroutine("LoadingSceneMove");
     }
 

@@ -18,7 +18,7 @@ public class TheBackend_Post : MonoBehaviour
     public GameObject m_Popup_Post;
     public GameObject m_post;
     public Transform m_post_panel;
-    private List<GameObject> received_admin_post_object = new List<GameObject>();
+    private List<GameObject> post_rows = new List<GameObject>();
 
     private List<string> receieved_backend_admin_post = new List<string>();
     private List<AdminPostItem> receieved_admin_post = new List<AdminPostItem>();
@@ -50,12 +50,12 @@ public class TheBackend_Post : MonoBehaviour
     {
         for (int i = 0; i < 50; i++)
         {
-            GameObject temp = Instantiate(m_post);
-            temp.transform.SetParent(m_post_panel);
-            temp.transform.localScale = Vector3.one;
-            temp.SetActive(false);
+            GameObject postRow = Instantiate(m_post);
+            postRow.transform.SetParent(m_post_panel);
+            postRow.transform.localScale = Vector3.one;
+            postRow.SetActive(false);
 
-            received_admin_post_object.Add(temp);
+            post_rows.Add(postRow);
         }
     }
 
@@ -85,9 +85,9 @@ public class TheBackend_Post : MonoBehaviour
         int count = 0;
 
         //오브젝트 개수 초기화
-        for (int i = 0; i < received_admin_post_object.Count; i++)
+        for (int i = 0; i < post_rows.Count; i++)
         {
-            received_admin_post_object[i].SetActive(false);
+            post_rows[i].SetActive(false);
         }
 
         //뒤끝에서 받아오기
@@ -466,7 +466,7 @@ public class TheBackend_Post : MonoBehaviour
         }
 
         //외부 우편
-        List<PostData> tempPost = new List<PostData>();
+        List<PostData> keptPosts = new List<PostData>();
 
         for (int i = 0; i < UserPostDataJson.instance.List_User_Post.Count; i++)
         {
@@ -495,14 +495,14 @@ public class TheBackend_Post : MonoBehaviour
             }
             else
             {
-                tempPost.Add(UserPostDataJson.instance.List_User_Post[i]);
+                keptPosts.Add(UserPostDataJson.instance.List_User_Post[i]);
             }
         }
 
         UserPostDataJson.instance.List_User_Post = new List<PostData>();
 
-        for (int i = 0; i < tempPost.Count; i++)
-            UserPostDataJson.instance.List_User_Post.Add(tempPost[i]);
+        for (int i = 0; i < keptPosts.Count; i++)
+            UserPostDataJson.instance.List_User_Post.Add(keptPosts[i]);
 
         UserPostDataJson.instance.Save_Json_User_Post();
 
@@ -573,27 +573,27 @@ public class TheBackend_Post : MonoBehaviour
     //로컬 우편
     public void SendPost(int index) //PostItem의 index
     {
-        int instantIndex = 0;
+        int templateIndex = 0;
 
         for (int i = 0; i < PostDataJson.instance.List_PostItem.Count; i++)
         {
             if (PostDataJson.instance.List_PostItem[i].index == index)
             {
-                instantIndex = i;
+                templateIndex = i;
                 break;
             }
         }
 
-        int post_index = PostDataJson.instance.List_PostItem[instantIndex].index;
-        string post_title = PostDataJson.instance.List_PostItem[instantIndex].post_title;
-        string post_content = PostDataJson.instance.List_PostItem[instantIndex].post_content;
-        int post_ruby = PostDataJson.instance.List_PostItem[instantIndex].post_ruby;
-        double post_gold = PostDataJson.instance.List_PostItem[instantIndex].post_gold;
-        double post_refreshstone = PostDataJson.instance.List_PostItem[instantIndex].post_refreshstone;
-        double post_goldbone = PostDataJson.instance.List_PostItem[instantIndex].post_goldbone;
-        int post_goldkey = PostDataJson.instance.List_PostItem[instantIndex].post_goldkey;
-        int post_costume = PostDataJson.instance.List_PostItem[instantIndex].post_costume;
-        double post_buff = PostDataJson.instance.List_PostItem[instantIndex].post_buff;
+        int post_index = PostDataJson.instance.List_PostItem[templateIndex].index;
+        string post_title = PostDataJson.instance.List_PostItem[templateIndex].post_title;
+        string post_content = PostDataJson.instance.List_PostItem[templateIndex].post_content;
+        int post_ruby = PostDataJson.instance.List_PostItem[templateIndex].post_ruby;
+        double post_gold = PostDataJson.instance.List_PostItem[templateIndex].post_gold;
+        double post_refreshstone = PostDataJson.instance.List_PostItem[templateIndex].post_refreshstone;
+        double post_goldbone = PostDataJson.instance.List_PostItem[templateIndex].post_goldbone;
+        int post_goldkey = PostDataJson.instance.List_PostItem[templateIndex].post_goldkey;
+        int post_costume = PostDataJson.instance.List_PostItem[templateIndex].post_costume;
+        double post_buff = PostDataJson.instance.List_PostItem[templateIndex].post_buff;
 
         BackendReturnObject bro = Backend.Utils.GetServerTime();
         // Without the server time the post is dated by the device clock.
@@ -674,19 +674,19 @@ public class TheBackend_Post : MonoBehaviour
     ///Post 오브젝트 Pool 기능 구현
     GameObject GetPooled_Post_Item()
     {
-        for (int i = 0; i < received_admin_post_object.Count; i++)
+        for (int i = 0; i < post_rows.Count; i++)
         {
-            if (!received_admin_post_object[i].activeInHierarchy)
+            if (!post_rows[i].activeInHierarchy)
             {
-                return received_admin_post_object[i];
+                return post_rows[i];
             }
         }
 
         // Every row is in use: the pool grows by one.
-        GameObject temp = Instantiate(m_post);
-        temp.transform.SetParent(m_post_panel);
-        temp.transform.localScale = Vector3.one;
-        received_admin_post_object.Add(temp);
-        return temp;
+        GameObject postRow = Instantiate(m_post);
+        postRow.transform.SetParent(m_post_panel);
+        postRow.transform.localScale = Vector3.one;
+        post_rows.Add(postRow);
+        return postRow;
     }
 }

@@ -23,14 +23,13 @@ public class PostRewardData : MonoBehaviour
     public void LengthToIcon()
     {
         // 取得數字的位數(Length)，並使用Switch來判斷要進行的動作
-        int _InputLegth = t_reward_value.text.Length;
-        string _Input = t_reward_value.text;
+        int length = t_reward_value.text.Length;
 
         // Amounts with a decimal point use their own table; lengths outside 4 to 6 leave the icon
         // where it was.
-        if (_Input.Contains("."))
+        if (t_reward_value.text.Contains("."))
         {
-            switch (_InputLegth)
+            switch (length)
             {
                 case 4:
                     t_reward_icon.transform.localPosition = new Vector2(-65, 0);
@@ -47,7 +46,7 @@ public class PostRewardData : MonoBehaviour
         {
             // Lengths of 6 or more without a decimal point fall through every case, so the icon
             // keeps its previous position.
-            switch (_InputLegth)
+            switch (length)
             {
                 case 0:
                 case 1:
@@ -70,11 +69,10 @@ public class PostRewardData : MonoBehaviour
     public void LengthToIcon_Costume()
     {
         // 取得數字的位數(Length)，並使用Switch來判斷要進行的動作
-        int _InputLegth = t_reward_value.text.Length;
-        string _Input = t_reward_value.text;
+        int length = t_reward_value.text.Length;
         // Each extra character moves the icon 5 to 10 units left, e.g. length 3 gives -70, length
         // 7 gives -105.
-        switch (_InputLegth)
+        switch (length)
         {
             case 0:
             case 1:

@@ -321,8 +321,7 @@ public class SocialTest_sync : MonoBehaviour
             try
             {
                 JsonData json = BRO.GetReturnValuetoJSON();
-                var temp = json["row"]["isRead"]["BOOL"];
-                Debug.Log(temp);
+                Debug.Log(json["row"]["isRead"]["BOOL"]);
             }
             catch(Exception e)
             {

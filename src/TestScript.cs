@@ -22,9 +22,7 @@ public class TestScript : MonoBehaviour
             count++;
             // skill_exp is used as a format string, so its placeholders beyond {0} and {1} would
             // throw a FormatException.
-            string str = CharSkillDataJson.instance.m_ActiveList[0].skill_exp;
-
-            t.text = string.Format(str, count, 3);
+            t.text = string.Format(CharSkillDataJson.instance.m_ActiveList[0].skill_exp, count, 3);
         }
     }
 }

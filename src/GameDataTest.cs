@@ -498,10 +498,10 @@ public class GameDataTest : MonoBehaviour
 		var bro = Backend.Chart.GetChartList();
 		Debug.Log(bro);
 		// Only the first chart is checked; without a selected file the earlier uuid is kept.
-		var chartArray = bro.GetReturnValuetoJSON()["rows"][0];
-		if (chartArray.Keys.Contains("selectedChartFile"))
+		var firstChart = bro.GetReturnValuetoJSON()["rows"][0];
+		if (firstChart.Keys.Contains("selectedChartFile"))
 		{
-			ChartFileUuid = chartArray["selectedChartFile"]["M"]["uuid"]["S"].ToString();
+			ChartFileUuid = firstChart["selectedChartFile"]["M"]["uuid"]["S"].ToString();
 			Debug.Log($"chartuuid {ChartFileUuid}");
 		}
 	}
@@ -511,10 +511,10 @@ public class GameDataTest : MonoBehaviour
 		Backend.Chart.GetChartList(delegate (BackendReturnObject list)
 		{
 			Debug.Log(list);
-			var chartArray = list.GetReturnValuetoJSON()["rows"][0];
-			if (chartArray.Keys.Contains("selectedChartFile"))
+			var firstChart = list.GetReturnValuetoJSON()["rows"][0];
+			if (firstChart.Keys.Contains("selectedChartFile"))
 			{
-				ChartFileUuid = chartArray["selectedChartFile"]["M"]["uuid"]["S"].ToString();
+				ChartFileUuid = firstChart["selectedChartFile"]["M"]["uuid"]["S"].ToString();
 				Debug.Log($"chartuuid {ChartFileUuid}");
 			}
 		});

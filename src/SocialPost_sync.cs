@@ -146,9 +146,9 @@ public class SocialPost_sync : MonoBehaviour
 		BackendReturnObject bro = Backend.GameInfo.GetPrivateContents(table_name);
 		if (bro.IsSuccess() && bro.GetReturnValuetoJSON()["rows"].Count > 0)
 		{
-			JsonData rows = bro.GetReturnValuetoJSON()["rows"][0];
-			JsonData json = rows[column_name];
-			indate = rows["inDate"]["S"].ToString();
+			JsonData row = bro.GetReturnValuetoJSON()["rows"][0];
+			JsonData json = row[column_name];
+			indate = row["inDate"]["S"].ToString();
 			if (json.Keys.Contains("NULL"))
 			{
 				bool isnull = (bool)json["NULL"];

@@ -45,7 +45,7 @@ public class TouchEffectTester : MonoBehaviour
     public void EffectTouch()
     {
         // Converts the touch to world space; z -1 keeps the effect in front of the panel.
-        Vector2 mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         GameObject effect = Instantiate(effects[index]);
         effect.transform.SetParent(panel.transform);

@@ -27,16 +27,3 @@ namespace CostumeStats
         }
     }
 }
-
-// 다른 파일에서 using 만 하는 네임스페이스
-namespace SRand
-{
-}
-
-namespace TFProtocol
-{
-}
-
-namespace StoreSetting
-{
-}

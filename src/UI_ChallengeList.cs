@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using BackEnd;
 using DG.Tweening;
 using LitJson;
-using StoreSetting;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using CostumeStats;
-using SRand;
-using TFProtocol;
 using Value;
 
 /// <summary>
